@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a guard-wave ripple whenever a hit fails to hurt the bull, except stomps and hits not
+/// aimed at enemies.
+/// </summary>
+[RequireComponent(typeof(CharacterHurtScript))]
+public class CoworkerBullHurtEffectScript : MonoBehaviour
+{
+    [SerializeField] Animator waveEffect;
+
+    private void Start()
+    {
+        BaseHurtScript characterHurtScript = GetComponent<BaseHurtScript>();
+        characterHurtScript.FailEffectCollider2D += EffectShow;
+    }
+
+    private void EffectShow(Collider2D collider2D)
+    {
+        if (!collider2D.GetComponent<HitScript>().AttackMode_JumpTread && collider2D.GetComponent<HitScript>().AttackTarget == AttackTarget.Enemy)
+        {
+            // Keeps the ripple's x and z and clamps its y to the bull's box collider span around
+            // the hit point, offset included.
+            waveEffect.transform.position = new Vector3(waveEffect.transform.position.x, Mathf.Clamp(collider2D.transform.position.y,collider2D.transform.position.y - (GetComponent<BoxCollider2D>().size.y/2) + GetComponent<BoxCollider2D>().offset.y, collider2D.transform.position.y + GetComponent<BoxCollider2D>().size.y/2 + GetComponent<BoxCollider2D>().offset.y),waveEffect.transform.position.z);
+            print("执行动画抵挡");
+            waveEffect.Play("GuardWave", 0, 0);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// This inherits all of BaguetteWeaponScript's attack behaviour unchanged.
+/// </summary>
+public class CrowbarWeaponScript : BaguetteWeaponScript
+{
+}

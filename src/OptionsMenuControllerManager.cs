@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class OptionsMenuControllerManager : Singleton<OptionsMenuControllerManager>
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            // Only a timeScale of exactly 1 counts as running. Any other value, such as 0.5, is
+            // treated as paused, and the key resumes at 1.
+            if (Time.timeScale == 1)
+            {
+                // Player control is released before time stops. Pausing raises PauseClose and
+                // resuming raises PauseOpen.
+                CharacterControllerManager.Instance.PauseCloseController();
+                Time.timeScale = 0;
+                SettingManager.Instance.Active();
+            }
+            else
+            {
+                CharacterControllerManager.Instance.PauseOpenController();
+                Time.timeScale = 1;
+                SettingManager.Instance.Active();
+            }
+        }
+        // If Escape and Tab are pressed in the same frame, the pause toggles twice and ends where
+        // it started.
+        if (Input.GetKeyDown(KeyCode.Tab))
+        {
+            if (Time.timeScale == 1)
+            {
+                CharacterControllerManager.Instance.PauseCloseController();
+                Time.timeScale = 0;
+                SettingManager.Instance.ActiveMenuWindows();
+            }
+            else
+            {
+                CharacterControllerManager.Instance.PauseOpenController();
+                Time.timeScale = 1;
+                SettingManager.Instance.ActiveMenuWindows();
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; Start and Update do nothing.
+/// </summary>
+public class StoryTextSystemLauncher : MonoBehaviour
+{
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
