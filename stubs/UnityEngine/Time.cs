@@ -1,0 +1,140 @@
+// Stand-in for UnityEngine.Time (game time advanced by Engine.Step) and the coroutine yield
+// instructions.
+using System;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static float frameDelta;
+        private static float unscaledDelta;
+        internal static bool inFixedStep;
+
+        public static float timeScale { get; set; } = 1f;
+
+        public static float time { get; private set; }
+
+        public static float unscaledTime { get; private set; }
+
+        public static float fixedTime { get; private set; }
+
+        public static float realtimeSinceStartup => unscaledTime;
+
+        public static float timeSinceLevelLoad => time;
+
+        public static int frameCount { get; private set; }
+
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
+        public static float deltaTime => inFixedStep ? fixedDeltaTime : frameDelta;
+
+        public static float unscaledDeltaTime => unscaledDelta;
+
+        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
+
+        public static float smoothDeltaTime => frameDelta;
+
+        internal static void BeginFrame(float frame)
+        {
+            frameCount++;
+            unscaledDelta = frame;
+            frameDelta = frame * timeScale;
+            unscaledTime += frame;
+            time += frameDelta;
+        }
+
+        internal static void AdvanceFixed() => fixedTime += fixedDeltaTime;
+
+        internal static void ResetClock()
+        {
+            time = unscaledTime = fixedTime = 0f;
+            frameDelta = unscaledDelta = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+            inFixedStep = false;
+        }
+    }
+
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
+    public sealed class WaitForFixedUpdate : YieldInstruction
+    {
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public abstract class CustomYieldInstruction : System.Collections.IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+
+        public object Current => null;
+
+        public bool MoveNext() => keepWaiting;
+
+        public void Reset()
+        {
+        }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        public float waitTime { get; set; }
+
+        private readonly float until;
+
+        public WaitForSecondsRealtime(float time)
+        {
+            waitTime = time;
+            until = Time.unscaledTime + time;
+        }
+
+        public override bool keepWaiting => Time.unscaledTime < until;
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitUntil(Func<bool> predicate)
+        {
+            this.predicate = predicate;
+        }
+
+        public override bool keepWaiting => !predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitWhile(Func<bool> predicate)
+        {
+            this.predicate = predicate;
+        }
+
+        public override bool keepWaiting => predicate();
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+
+        public float progress => isDone ? 1f : 0f;
+
+        public bool allowSceneActivation { get; set; } = true;
+    }
+}
