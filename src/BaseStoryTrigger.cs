@@ -23,7 +23,7 @@ public class BaseStoryTrigger : MonoBehaviour
     [Header("--------------这个是下拉箭头的的ScriptObject------------------")]
     [SerializeField] private StoryWindowArrowScriptObject _arrowScriptObject = null;
 
-    [SerializeField] protected StoryTextSystemValue storyTextSystemValue = null;
+    [SerializeField] protected StoryTextSystemValue storyTextSystemValue = default;
 
     [SerializeField] private string _textPath;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using SolratroAdventure;
-using SolratroAdventure.CharacterStates;
+using static SolratroAdventure.CharacterStates;
 
 /// <summary>
 /// 这个脚本会恢复角色的通用动画切换模块，这些模式有一定的影响条件，其中有的条件会导致动画切换方式作用Idle动画出现不明因素的错乱

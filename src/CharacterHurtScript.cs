@@ -99,10 +99,10 @@ public class CharacterHurtScript : BaseHurtScript
 						{
                            //傷害數值計算方式
 
-                            if (targetCharater.damageCountMode == DamageCountMode.Detail)
+                            if (targetCharater.damageCountMode == DamageCountMode.Simple)
                             {
-                                // Detail uses part 1 only. With parts 5, 3, 2 and DefendPoint 4,
-                                // Detail gives 1 and Precision gives 6.
+                                // Simple uses part 1 only. With parts 5, 3, 2 and DefendPoint 4,
+                                // Simple gives 1 and Precision gives 6.
                                 hurtPoint = collision.GetComponent<HitScript>().HitDamagePart1()- this.targetCharater.DefendPoint;
                             }
                             else if (targetCharater.damageCountMode == DamageCountMode.Precision)

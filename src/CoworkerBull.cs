@@ -196,7 +196,7 @@ public class CoworkerBull : Character, ISetCharacterTarget
             if((transform.localScale.x < 0 && rigidbody2D.velocity.x > 0)  ||  (transform.localScale.x > 0 && rigidbody2D.velocity.x < 0))
             {
                 MoveSpeed = 0;
-                MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Idle : CharacterStates.MovementStates.Idle_Low_Blood;
+                MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Idle : CharacterStates.MovementStates.Idle_Hurt;
                 //结束攻击状态
                 Attacking = false;
                 // Resetting direction and timer lets the next dash pick a fresh direction.
@@ -270,7 +270,7 @@ public class CoworkerBull : Character, ISetCharacterTarget
     }
     protected override void SetMovementStatesIdle()
     {
-        MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Idle : CharacterStates.MovementStates.Idle_Low_Blood;
+        MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Idle : CharacterStates.MovementStates.Idle_Hurt;
     }
 
     public override void Move(float speed)
@@ -341,7 +341,7 @@ public class CoworkerBull : Character, ISetCharacterTarget
             //造成硬直
             if (HealthPoint > 0)
             {
-                MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Hurt : CharacterStates.MovementStates.Hurt_Low_Blood;
+                MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Hurt : CharacterStates.MovementStates.Hurt_Hurt;
             }
             else
             {

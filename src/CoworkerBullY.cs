@@ -100,7 +100,7 @@ public class CoworkerBullY : CoworkerBull
         // health-matched idle.
         if (_strikeForce <= 0.05f)
         {
-            MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Idle : CharacterStates.MovementStates.Idle_Low_Blood;
+            MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Idle : CharacterStates.MovementStates.Idle_Hurt;
             _isAttack = false;
         }
 

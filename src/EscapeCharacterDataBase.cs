@@ -53,7 +53,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         {
             // Gamepad mode uses fixed Key4 sprite names, with one set for Microsoft pads and
             // another for every other pad type.
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft) //微软
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox) //微软
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_18\">";
             }
@@ -75,7 +75,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         }
         else //手柄模式
         {
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft)
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox)
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_19\">";
             }
@@ -97,7 +97,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         }
         else //手柄模式
         {
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft)
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox)
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_21\">";
             }
@@ -119,7 +119,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         }
         else //手柄模式
         {
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft)
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox)
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_16\">";
             }
@@ -149,7 +149,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         }
         else //手柄模式
         {
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft)
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox)
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_14\">";//微软A
             }
@@ -171,7 +171,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         }
         else //手柄模式
         {
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft)
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox)
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_15\">";
             }
@@ -193,7 +193,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
         }
         else //手柄模式
         {
-            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Microsoft)
+            if (Singleton<InputKeyGamePadCheck>.Instance.gamePadMode == GamePadMode.Xbox)
             {
                 return "<sprite=\"Key4\" name=\"12px_con1_20\">";
             }

@@ -4,11 +4,6 @@ using DG;
 using DG.Tweening;
 using TMPro;
 
-public enum Language
-{
-    简体中文,
-    English,
-}
 /// <summary>
 /// Game settings page. Rows 0 to 3 form a 2x2 grid: row 0 is the language, and rows 1 to 3 map to
 /// toggle[0] to toggle[2].

@@ -1,6 +1,6 @@
 using UnityEngine;
 using SolratroAdventure;
-using SolratroAdventure.CharacterStates;
+using static SolratroAdventure.CharacterStates;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 

@@ -90,7 +90,7 @@ public class SolratroToolsTextEffect : MonoBehaviour
     /// <returns></returns>
     private int TextLoopSize()
     {
-        if (solratroToolsTextEffect == SolratroToolsTextEffectMode.Outline)
+        if (solratroToolsTextEffect == SolratroToolsTextEffectMode.STROKE)
         {
             return 8;
         }
@@ -299,7 +299,7 @@ public class SolratroToolsTextEffect : MonoBehaviour
             // Copy 0 is offset down-right in every mode, so with PolarStereographic it becomes the
             // drop shadow.
             obj[0].transform.localPosition = new Vector2(borderSize, -borderSize);
-            if (solratroToolsTextEffect == SolratroToolsTextEffectMode.Outline)
+            if (solratroToolsTextEffect == SolratroToolsTextEffectMode.STROKE)
             {
                 obj[1].transform.localPosition = new Vector2(0, -borderSize);
 

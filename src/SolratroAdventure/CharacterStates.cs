@@ -139,6 +139,9 @@ namespace SolratroAdventure
             NoAttack = 83,
 
             #endregion
+
+            Covert_Low = 84,
+            Covert_High = 85,
         }
         
         /// <summary>

@@ -575,6 +575,11 @@ namespace UnityEngine
         /// <summary>Destroys every object without messages and clears time, input, scenes and the stand-ins' state.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.isDestroyed = true;
+                go.components.ForEach(c => c.isDestroyed = true);
+            }
             objects.Clear();
             states.Clear();
             invokes.Clear();

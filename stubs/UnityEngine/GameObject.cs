@@ -53,6 +53,13 @@ namespace UnityEngine
 
         public bool activeSelf => activeSelfValue;
 
+        [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
+        public bool active
+        {
+            get => activeInHierarchy;
+            set => SetActive(value);
+        }
+
         public bool activeInHierarchy => !isDestroyed && !isAsset && activeSelfValue
                                          && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

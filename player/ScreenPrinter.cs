@@ -1,0 +1,89 @@
+// The player program's `screen` command: the active objects as a tree with their positions, animator
+// states and the texts, sprites, fills and values of the UI.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static class ScreenPrinter
+    {
+        public static void Print(TextWriter output)
+        {
+            output.WriteLine($"--- screen at {Time.time:0.00} s, timeScale {Time.timeScale} ---");
+            foreach (Transform root in Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+            {
+                Print(root, 0, output);
+            }
+        }
+
+        private static void Print(Transform t, int depth, TextWriter output)
+        {
+            if (!t.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            Vector3 p = t.position;
+            var line = new StringBuilder($"{new string(' ', depth * 2)}{t.name} ({p.x:0.##}, {p.y:0.##})");
+            foreach (string part in t.gameObject.GetComponents<Component>().SelectMany(Describe))
+            {
+                line.Append(' ').Append(part);
+            }
+            output.WriteLine(line);
+            foreach (Transform child in t)
+            {
+                Print(child, depth + 1, output);
+            }
+        }
+
+        private static IEnumerable<string> Describe(Component c)
+        {
+            switch (c)
+            {
+                case Animator animator:
+                    AnimatorClipInfo[] clips = animator.GetCurrentAnimatorClipInfo(0);
+                    if (clips.Length > 0)
+                    {
+                        yield return $"anim={clips[0].clip.name}@{animator.GetCurrentAnimatorStateInfo(0).normalizedTime:0.00}";
+                    }
+                    break;
+                case SpriteRenderer renderer when renderer.sprite != null:
+                    yield return $"sprite={renderer.sprite.name}";
+                    break;
+                case Image image:
+                    yield return $"image={(image.sprite != null ? image.sprite.name : "none")}";
+                    if (image.fillAmount < 1f)
+                    {
+                        yield return $"fill={image.fillAmount:0.00}";
+                    }
+                    break;
+                case Text text:
+                    yield return $"text=\"{text.text}\"";
+                    break;
+                case TMP_Text tmp:
+                    string shown = tmp.text ?? "";
+                    yield return $"text=\"{(tmp.maxVisibleCharacters < shown.Length ? shown.Substring(0, tmp.maxVisibleCharacters) + "…" : shown)}\"";
+                    break;
+                case Slider slider:
+                    yield return $"value={slider.value:0.00}";
+                    break;
+                case Toggle toggle:
+                    yield return $"isOn={toggle.isOn}";
+                    break;
+                case Scrollbar scrollbar:
+                    yield return $"scroll={scrollbar.value:0.00}";
+                    break;
+                case AudioSource audio when audio.clip != null:
+                    yield return $"audio={audio.clip.name}{(audio.isPlaying ? " playing" : "")} vol={audio.volume:0.00}";
+                    break;
+                case Rigidbody2D body when body.velocity != Vector2.zero:
+                    yield return $"vel=({body.velocity.x:0.##}, {body.velocity.y:0.##})";
+                    break;
+            }
+        }
+    }
+}

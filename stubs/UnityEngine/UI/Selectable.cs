@@ -1,0 +1,128 @@
+// Stand-in for UnityEngine.UI's Selectable, Button, Toggle, Slider and Scrollbar: controls that hold
+// their value; Slider clamps to its range, Toggle and Slider raise onValueChanged on a change.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public class Selectable : EventSystems.UIBehaviour
+    {
+        [SerializeField] private bool m_Interactable = true;
+        [SerializeField] private Graphic m_TargetGraphic;
+
+        public bool interactable
+        {
+            get => m_Interactable;
+            set => m_Interactable = value;
+        }
+
+        // Unset, it is the Image beside it, as the editor sets a new control's target graphic.
+        public Image image
+        {
+            get => m_TargetGraphic != null ? m_TargetGraphic as Image : GetComponent<Image>();
+            set => m_TargetGraphic = value;
+        }
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick => m_OnClick;
+    }
+
+    public class Toggle : Selectable
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        [SerializeField] private bool m_IsOn;
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn
+        {
+            get => m_IsOn;
+            set
+            {
+                if (m_IsOn == value)
+                {
+                    return;
+                }
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        [SerializeField] private float m_MinValue;
+        [SerializeField] private float m_MaxValue = 1f;
+        [SerializeField] private float m_Value;
+        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public SliderEvent onValueChanged => m_OnValueChanged;
+
+        public float minValue
+        {
+            get => m_MinValue;
+            set
+            {
+                m_MinValue = value;
+                Set(m_Value);
+            }
+        }
+
+        public float maxValue
+        {
+            get => m_MaxValue;
+            set
+            {
+                m_MaxValue = value;
+                Set(m_Value);
+            }
+        }
+
+        public float value
+        {
+            get => m_Value;
+            set => Set(value);
+        }
+
+        private void Set(float input)
+        {
+            float clamped = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            if (m_Value == clamped)
+            {
+                return;
+            }
+            m_Value = clamped;
+            m_OnValueChanged.Invoke(clamped);
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        [SerializeField] private float m_Value;
+
+        public float value
+        {
+            get => m_Value;
+            set => m_Value = Mathf.Clamp01(value);
+        }
+    }
+}
