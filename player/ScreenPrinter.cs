@@ -1,5 +1,5 @@
-// The player program's `screen` command: the active objects as a tree with their positions, animator
-// states and the texts, sprites, fills and values of the UI.
+// The player program's `screen` command: the active objects as a tree with their positions, UI sizes
+// (other than the default 100 x 100), animator states and the texts, sprites, fills and values of the UI.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -29,6 +29,10 @@ namespace Player
             }
             Vector3 p = t.position;
             var line = new StringBuilder($"{new string(' ', depth * 2)}{t.name} ({p.x:0.##}, {p.y:0.##})");
+            if (t is RectTransform rect && rect.sizeDelta != new Vector2(100f, 100f))
+            {
+                line.Append($" size=({rect.sizeDelta.x:0.##}, {rect.sizeDelta.y:0.##})");
+            }
             foreach (string part in t.gameObject.GetComponents<Component>().SelectMany(Describe))
             {
                 line.Append(' ').Append(part);

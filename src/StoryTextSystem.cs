@@ -615,8 +615,9 @@ public class StoryTextSystem : Singleton<StoryTextSystem>
         text.text = "";
         NarrationModeCheck();
 
+        SetAbsoluteStoryWindowPosition(storyTextSystemValue.absoluteStoryWindowPosition);
         MoveWindowPosition();
-        SetFontSize(_fontSize);
+        SetFontSize((int)storyTextSystemValue.fontSize);
         // A portrait prefab with an Animator is played as an animation; otherwise its Image sprite
         // is copied.
         if (_headImage[storyTextSystemValue.faceImageCharacterID]._headImage[storyTextSystemValue.faceImageID].GetComponent<Animator>() == null)

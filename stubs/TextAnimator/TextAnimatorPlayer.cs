@@ -1,6 +1,7 @@
 // Stand-in for Febucci's Text Animator: TextAnimatorPlayer (on TAnimPlayerBase) types its text into
 // the TMP_Text of its GameObject at a fixed rate of game time, revealing it through
-// maxVisibleCharacters, and raises onTextShowed once all is shown. Driven by Engine.FrameUpdate.
+// maxVisibleCharacters, and raises onTextShowed once all is shown. Driven by Engine.FrameUpdate (after
+// Update, as the package's coroutine); SkipTypewriter shows the rest at that next step.
 // Tags (<...>, {...}) count as no characters, a <sprite> as one. TAnimSoundWriter (the package's
 // example) plays one of its clips on request.
 using System;
@@ -84,11 +85,12 @@ namespace Febucci.UI.Core
             }
         }
 
+        /// <summary>As the package's typewriter routine: the rest shows, and onTextShowed fires, at its next step.</summary>
         public void SkipTypewriter()
         {
             if (typing.Contains(this))
             {
-                Reveal(length);
+                visible = length;
             }
         }
 
