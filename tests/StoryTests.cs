@@ -1,6 +1,10 @@
 // Issue 8: the dialogue (J22) and the text lookups (J23), through scene 2 as the player program builds it.
 using System.IO;
+using Player;
+using SolratroAdventure.Controller;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -8,6 +12,172 @@ namespace Tests
     public class StoryTests : GameTest
     {
         private static string Escape(string text) => Singleton<EscapeCharacterDataBase>.Instance.EscapeCharacter(text);
+
+        private static StoryTextSystem Story => Singleton<StoryTextSystem>.Instance;
+
+        private static float Width => ((RectTransform)Story.transform).sizeDelta.x;
+
+        private static TMP_Text Line => Field<TextMeshProUGUI>(Story, "text");
+
+        private static string Name => Field<TextMeshProUGUI>(Story, "characterName").text;
+
+        private static string Face => Field<Image>(Story, "faceImage").sprite.name;
+
+        private static bool Arrow => Field<GameObject>(Story, "_arrowObject").activeSelf;
+
+        private static BaseController Controller => PlayRoom.Character.GetComponent<BaseController>();
+
+        /// <summary>Scene 2 with the player standing just before the trigger at x, then walking in.</summary>
+        private void WalkInto(float x)
+        {
+            Start(2);
+            Scaffold();
+            Frames(2);
+            PlayRoom.Character.transform.position = new Vector3(x, PlayRoom.StoryGroundY + 1f, 0f);
+            Frames(2);
+        }
+
+        // TEMPORARY until the play room's character lands.
+        private static void Scaffold()
+        {
+            if (PlayRoom.Character != null) return;
+            var ui = new GameObject("UIBasic").AddComponent<UIBasicScript>();
+            Scenes.Set(ui, "_information_Canvas", new GameObject("HUD"));
+            var ch = new GameObject("Character");
+            ch.tag = "Player";
+            ch.AddComponent<Rigidbody2D>().gravityScale = 0;
+            ch.AddComponent<BoxCollider2D>();
+            ch.AddComponent<BaseController>();
+            typeof(PlayRoom).GetProperty("Character").SetValue(null, ch);
+            ch.transform.position = new Vector3(40, 1.5f, 0);
+            var cam = new GameObject("Main Camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>();
+        }
+
+        /// <summary>Completes the typing (Attack), then goes on (Attack on the arrow).</summary>
+        private static void Next()
+        {
+            Press(KeyCode.J);
+            Press(KeyCode.J);
+        }
+
+        [Fact]
+        public void WalkingIntoTheTriggerPlaysItsLinesAndGivesControlBack()
+        {
+            WalkInto(PlayRoom.StoryEnterX);
+            Assert.False(Controller.ControllerEnable);
+            Frames(10);
+            Assert.InRange(Width, 1f, 799f);
+            Frames(25);
+
+            Assert.Equal(800f, Width);
+            Assert.Equal(174f, Story.transform.localPosition.y);
+            Assert.Equal(("HeadA_00", "路人"), (Face, Name));
+            Assert.StartsWith("按<sprite=\"Key2\" name=\"J\">继续", Line.text);
+            Assert.InRange(Line.maxVisibleCharacters, 1, 10);
+            Next();
+            Assert.Equal(("HeadA_01", "索拉"), (Face, Name));
+            Assert.StartsWith("用<sprite=\"Key2\" name=\"A\"><sprite=\"Key2\" name=\"D\">走路", Line.text);
+            for (int line = 2; line < 15; line++)
+            {
+                Next();
+            }
+            Assert.Equal(("HeadA_14", "走进来的对话第十五句。"), (Face, Line.text));
+            Next();
+            Frames(16);
+
+            Assert.Equal(0f, Width);
+            Assert.True(Controller.ControllerEnable);
+        }
+
+        [Fact]
+        public void AttackOrJumpCompletesTheLineOnlyAttackOnTheArrowGoesOnAndHeldEscapeSkips()
+        {
+            WalkInto(PlayRoom.StoryEnterX);
+            Frames(40);
+            Press(KeyCode.K);
+            Assert.True(Arrow);
+            Press(KeyCode.K);
+            Assert.Equal("路人", Name);
+            Press(KeyCode.J);
+            Assert.Equal("索拉", Name);
+            Assert.False(Arrow);
+            Press(KeyCode.J);
+            Assert.True(Arrow);
+            Assert.Equal("索拉", Name);
+
+            Commands.Hold(KeyCode.Escape, 30);
+            Frames(1);
+            Image[] gauge = Story.skipImageGroup;
+            Assert.Equal(0f, gauge[1].fillAmount);
+            Assert.Equal(800f, Width);
+            Commands.Hold(KeyCode.Escape, 39);
+            Assert.InRange(gauge[1].fillAmount, 0.9f, 0.99f);
+            Assert.Equal(800f, Width);
+            Commands.Hold(KeyCode.Escape, 2);
+            Frames(15);
+
+            Assert.Equal(0f, Width);
+            Assert.True(Controller.ControllerEnable);
+            Assert.Null(Story.skipStory);
+        }
+
+        [Fact]
+        public void WindowGoesWhereTheLineTheTriggerOrTheTargetOnScreenSaysAndStaysInBetween()
+        {
+            WalkInto(PlayRoom.StoryEnterX - 5f);
+            Story.AbsolutePosition = true;
+            foreach (var (id, y) in new[] { (0, -174f), (1, 174f), (2, 0f), (7, -174f) })
+            {
+                Story.SetAbsoluteStoryWindowPosition(id);
+                Story.MoveWindowPosition();
+                Assert.Equal(y, Story.transform.localPosition.y);
+            }
+            Story.AbsolutePosition = false;
+            Camera camera = Camera.main;
+            var target = new GameObject("Target");
+            Story.TriggerGameObjectPosition = target;
+            foreach (var (screenY, y) in new[] { (400f, -174f), (300f, -174f), (200f, 174f), (300f, 174f) })
+            {
+                target.transform.position = camera.transform.position + new Vector3(0f, (screenY / Screen.height - 0.5f) * 2f * camera.orthographicSize, 0f);
+                Story.MoveWindowPosition();
+                Assert.Equal(y, Story.transform.localPosition.y);
+            }
+        }
+
+        [Fact]
+        public void Demo0225Story01PlaysTwentySevenLinesAcrossTwoPortraitSetsOneAnimated()
+        {
+            WalkInto(PlayRoom.StoryDemo01X);
+            Frames(35);
+            Assert.Equal(("HeadA_14", "索拉"), (Face, Name));
+            for (int line = 1; line < 8; line++)
+            {
+                Next();
+            }
+            Assert.Equal("HeadA_07", Face);
+            Next();
+            Assert.Equal("HeadB_01", Face);
+            for (int line = 9; line < 22; line++)
+            {
+                Next();
+            }
+            Animator animated = Field<Image>(Story, "faceImage").GetComponent<Animator>();
+            Assert.Equal("HeadB_16", animated.runtimeAnimatorController.name);
+            Next();
+            Assert.Null(Field<Image>(Story, "faceImage").GetComponent<Animator>());
+            Assert.Equal("HeadA_01", Face);
+            for (int line = 23; line < 27; line++)
+            {
+                Next();
+            }
+            Assert.Equal(("HeadA_15", "演示剧情第二十七句。"), (Face, Line.text));
+            Next();
+            Frames(16);
+            Assert.Equal(0f, Width);
+            Assert.True(Controller.ControllerEnable);
+        }
 
         [Fact]
         public void TextLookupsGiveKeyIconsTicketsItemAndSkillTexts()
