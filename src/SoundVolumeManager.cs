@@ -86,6 +86,7 @@ public class SoundVolumeManager : Singleton<SoundVolumeManager>
         // Only the asset is saved, not the fields of this manager, so changed values must be
         // written back to _soundScriptableObject first.
         _saveData.SaveSound(_soundScriptableObject);
+        saveVolumeData?.Invoke();
 
     }
     /// <summary>
