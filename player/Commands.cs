@@ -1,4 +1,5 @@
-// The player program's commands: key NAME [FRAMES], wait FRAMES, event OBJECT METHOD, screen, quit.
+// The player program's commands: key NAME [FRAMES], hold NAME, release NAME, wait FRAMES, event OBJECT
+// METHOD, screen, quit.
 using System;
 using System.IO;
 using UnityEngine;
@@ -19,6 +20,12 @@ namespace Player
             {
                 case "key" when parts.Length >= 2 && Enum.TryParse(parts[1], true, out KeyCode key):
                     Hold(key, parts.Length > 2 ? int.Parse(parts[2]) : 1);
+                    break;
+                case "hold" when parts.Length == 2 && Enum.TryParse(parts[1], true, out KeyCode held):
+                    Input.SetKey(held, true);
+                    break;
+                case "release" when parts.Length == 2 && Enum.TryParse(parts[1], true, out KeyCode released):
+                    Input.SetKey(released, false);
                     break;
                 case "wait" when parts.Length == 2:
                     Frames(int.Parse(parts[1]));
