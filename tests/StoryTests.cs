@@ -180,6 +180,66 @@ namespace Tests
         }
 
         [Fact]
+        public void UseAtTheNpcTurnsBothToFaceEachOtherAndTalksFromWhereTheTriggerPlacesIt()
+        {
+            WalkInto(PlayRoom.StoryTalkX + 0.5f);
+            Press(KeyCode.F);
+
+            Assert.True(PlayRoom.Character.transform.localScale.x < 0f);
+            Assert.True(GameObject.Find("StoryNPC").transform.localScale.x < 0f);
+            Assert.False(Controller.ControllerEnable);
+            Frames(10);
+            Assert.Equal(0f, Story.transform.localPosition.y);
+            Frames(25);
+            Assert.Equal(174f, Story.transform.localPosition.y);
+            Assert.Equal(("HeadA_00", "老板"), (Face, Name));
+            Assert.StartsWith("站在人旁边按<sprite=\"Key2\" name=\"F\">说话", Line.text);
+        }
+
+        [Fact]
+        public void QuickModeWalksItsLinesWithTheirPortraitsAndStartsOverNextTime()
+        {
+            WalkInto(PlayRoom.StoryQuickX);
+            Press(KeyCode.F);
+            Frames(35);
+            var quick = Object.FindObjectOfType<QuickModeStoryTrigger>();
+            for (int line = 0; line < 4; line++)
+            {
+                Assert.Equal(($"HeadA_0{line}", line % 2 == 0 ? "同事" : "索拉"), (Face, Name));
+                Next();
+            }
+            Frames(16);
+
+            Assert.Equal(0f, Width);
+            Assert.Equal(0, Field<int>(quick, "_storyTextIndex"));
+            Assert.True(Controller.ControllerEnable);
+        }
+
+        [Fact]
+        public void Demo0225Story26ShowsTheFireworksAfterTheWindowClosesUntilTheirRecoverEvent()
+        {
+            WalkInto(PlayRoom.StoryDemo26X);
+            Press(KeyCode.F);
+            Frames(35);
+            for (int line = 0; line < 3; line++)
+            {
+                Next();
+            }
+            Frames(16);
+            GameObject fireworks = GameObject.Find("Demo0225Story_26").transform.Find("Fireworks").gameObject;
+            Assert.False(fireworks.activeSelf);
+            Frames(12);
+
+            Assert.True(fireworks.activeSelf);
+            Assert.False(Controller.ControllerEnable);
+            Commands.SendEvent("Fireworks", "PlaySound", null);
+            Assert.True(Singleton<SoundEffectManager>.Instance.transform.Find("FireworksSound(Clone)").GetComponent<AudioSource>().isPlaying);
+            Commands.SendEvent("Fireworks", "Recover", null);
+            Assert.False(fireworks.activeSelf);
+            Assert.True(Controller.ControllerEnable);
+        }
+
+        [Fact]
         public void TextLookupsGiveKeyIconsTicketsItemAndSkillTexts()
         {
             Start(2);
