@@ -1,0 +1,212 @@
+// Issue 4: the settings window (J3-J7) opened from the main menu of scene 1, and the state menu in
+// scene 2 (J8), through the prefabs as Resources loads them.
+using System.IO;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class SettingsTests : GameTest
+    {
+        private Transform window;
+
+        /// <summary>Scene 1: the menu shown, entry 1 chosen, Return opens the settings window.</summary>
+        private void OpenSettings()
+        {
+            Start(1);
+            Frames(130);
+            Press(KeyCode.Return);
+            Press(KeyCode.S);
+            Press(KeyCode.Return);
+            window = Object.FindObjectOfType<SettingScript>().transform;
+        }
+
+        private T Get<T>(string path) where T : Component => window.Find(path).GetComponent<T>();
+
+        private string Text(string path) => Get<TextMeshProUGUI>(path).text;
+
+        private string Saved(string file) => File.ReadAllText(Path.Combine(DataPath, "Set", file));
+
+        private static void Press(params KeyCode[] keys)
+        {
+            foreach (KeyCode key in keys)
+            {
+                GameTest.Press(key);
+            }
+        }
+
+        [Fact]
+        public void QAndECycleTheTabsAndWrapWithTheirTexts()
+        {
+            OpenSettings();
+            GameObject[] tabs = window.GetComponent<SettingScript>().SettingsLaber;
+
+            Press(KeyCode.Q);
+            Assert.True(tabs[3].activeSelf);
+            Assert.False(tabs[0].activeSelf);
+            Assert.Equal("键盘", Text("KeyBoard/Title"));
+            Press(KeyCode.E);
+            Assert.True(tabs[0].activeSelf);
+            Press(KeyCode.E);
+            Assert.True(tabs[1].activeSelf);
+            Assert.False(tabs[0].activeSelf);
+            Frames(60);
+            Assert.Equal("游戏", Text("Game/Title"));
+            Assert.Equal("设置游戏语言", Text("Game/Help"));
+            Press(KeyCode.E, KeyCode.E, KeyCode.E);
+            Assert.True(tabs[0].activeSelf);
+            Assert.False(tabs[3].activeSelf);
+        }
+
+        [Fact]
+        public void VolumesAndMutesAreSavedAndReachAPlayingSource()
+        {
+            OpenSettings();
+            AudioSource music = GameObject.Find("MenuMusic").GetComponent<AudioSource>();
+            Assert.Equal(0.8f, music.volume, 3);
+
+            Press(KeyCode.Return, KeyCode.Return, KeyCode.D, KeyCode.D);
+            Frames(1);
+            Assert.Equal(0.82f, Get<Slider>("Sound/BGM/Slider").value, 3);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal(0.82f, music.volume, 3);
+            Assert.Contains("\"backGroundMusicVolume\":0.82", Saved("Sound.json"));
+
+            // Escape closes the window; Return opens it again with its first row entered.
+            Press(KeyCode.Escape, KeyCode.Return, KeyCode.D, KeyCode.Return);
+            Frames(1);
+            Assert.True(Get<Toggle>("Sound/BGM/Mute").isOn);
+            Assert.Equal(0f, music.volume);
+            Assert.Contains("\"muteBackGroundMusicVolume\":true", Saved("Sound.json"));
+        }
+
+        [Fact]
+        public void LanguageAndTogglesAreSavedAndTheLabelsReload()
+        {
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.D, KeyCode.Return, KeyCode.Return);
+            Assert.False(Get<Toggle>("Game/ScreenShake/Toggle").isOn);
+            Press(KeyCode.Escape, KeyCode.Return, KeyCode.D);
+            Frames(60);
+
+            Assert.Equal("English", Text("Game/Language/Value"));
+            Assert.Contains("\"Language\":1,\"ScreenShake\":false", Saved("GameSet.json"));
+            Assert.Equal("Game", Text("Game/Title"));
+            Assert.Equal("BGM", Text("Sound/BGM/Label"));
+            Assert.Equal("Jump", Text("KeyBoard/ViewPoint/Jump/Label"));
+            Assert.Equal("Change the language of the text in the game.", Text("Game/Help"));
+        }
+
+        [Fact]
+        public void LanguageWrapsBothWays()
+        {
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.Return, KeyCode.A);
+            Assert.Equal("English", Text("Game/Language/Value"));
+            Assert.Equal(1, Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language);
+            Press(KeyCode.D);
+            Assert.Equal("简体中文", Text("Game/Language/Value"));
+            Assert.Equal(0, Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language);
+        }
+
+        [Fact]
+        public void FullScreenAndResolutionAreSavedAndApplied()
+        {
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.E, KeyCode.D, KeyCode.Return, KeyCode.Return);
+            Assert.False(Screen.fullScreen);
+            Press(KeyCode.Escape, KeyCode.Return, KeyCode.D);
+
+            Assert.Equal("960*540", Text("View/Resolution/Value"));
+            Assert.Equal(960, Screen.width);
+            Assert.Equal(540, Screen.height);
+            Assert.False(Screen.fullScreen);
+            Assert.Contains("\"resolutionX\":960,\"resolutionY\":540,\"FullScreen\":false", Saved("Resolution.json"));
+        }
+
+        [Fact]
+        public void ResolutionStartsFromTheScreenAndMapsBothWays()
+        {
+            Start(1);
+            string file = Path.Combine(DataPath, "Set", "Resolution.json");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("1920", "960").Replace("1080", "540"));
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.E, KeyCode.Return);
+            Assert.Equal("960*540", Text("View/Resolution/Value"));
+
+            Press(KeyCode.D);
+            Assert.Equal("1920*1080", Text("View/Resolution/Value"));
+            Assert.Equal(1920, Screen.width);
+            Assert.Equal(1080, Screen.height);
+            Press(KeyCode.A);
+            Assert.Equal(960, Screen.width);
+        }
+
+        [Fact]
+        public void RefreshRateCyclesBothWays()
+        {
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.E, KeyCode.S, KeyCode.S, KeyCode.Return);
+            foreach (string rate in new[] { "30", "120", "60" })
+            {
+                Press(KeyCode.A);
+                Assert.Equal(rate, Text("View/RefreshRate/Value"));
+            }
+            foreach (string rate in new[] { "120", "30" })
+            {
+                Press(KeyCode.D);
+                Assert.Equal(rate, Text("View/RefreshRate/Value"));
+            }
+            Assert.Equal(30, Screen.refreshRate);
+            Assert.Contains("\"ScreenRefreshRate\":30", Saved("Resolution.json"));
+        }
+
+        [Fact]
+        public void AKeySlotCapturesTheNextKeyAndEscapeCancels()
+        {
+            OpenSettings();
+            InputScriptableObject keys = Singleton<InitializationScenesScript>.Instance.InputScriptableObject;
+            Image slot1 = Get<Image>("KeyBoard/ViewPoint/Down/Key1/Image");
+            Image slot2 = Get<Image>("KeyBoard/ViewPoint/Down/Key2/Image");
+            Press(KeyCode.Q, KeyCode.S, KeyCode.Return, KeyCode.Return);
+            Assert.Equal("KeyRed_S", slot1.sprite.name);
+            Assert.True(SolratroSystem.isSetKey);
+
+            Press(KeyCode.P);
+            Assert.Equal(KeyCode.P, keys.DownKey[0]);
+            Assert.Equal("Key_P", slot1.sprite.name);
+            Assert.Contains("\"DownKey\":[112,274,0]", Saved("Input.json"));
+
+            Press(KeyCode.D, KeyCode.Return, KeyCode.Escape);
+            Assert.Equal("Key_DownArrow", slot2.sprite.name);
+            Assert.Equal(KeyCode.DownArrow, keys.DownKey[1]);
+            Assert.True(window.gameObject.activeSelf);
+
+            // Closed, the menu moves down with the new key at once.
+            Press(KeyCode.Escape, KeyCode.P);
+            Assert.False(window.gameObject.activeSelf);
+            Assert.Equal(2, Field<int>(Object.FindObjectOfType<MainMenuManager>(), "menuCount"));
+        }
+
+        [Fact]
+        public void ARebindGoesToItsRowsActionAndSlotAndTheSettingKeysFirstSlotIsKept()
+        {
+            OpenSettings();
+            InputScriptableObject keys = Singleton<InitializationScenesScript>.Instance.InputScriptableObject;
+            Press(KeyCode.Q);
+            for (int i = 0; i < 11; i++)
+            {
+                Press(KeyCode.S);
+            }
+            Press(KeyCode.Return, KeyCode.Return);
+            Assert.False(SolratroSystem.isSetKey);
+
+            Press(KeyCode.D, KeyCode.Return, KeyCode.G);
+            Assert.Equal(new[] { KeyCode.Escape, KeyCode.G, KeyCode.None }, keys.SettingKey);
+            Assert.Equal(new[] { KeyCode.Tab, KeyCode.None, KeyCode.None }, keys.MenuKey);
+            Assert.Equal("Key_G", Get<Image>("KeyBoard/ViewPoint/Setting/Key2/Image").sprite.name);
+        }
+    }
+}
