@@ -298,8 +298,8 @@ public class UI_Mode1MenuScript : UI_ModeBaseMenuScript
                         itemObjectID[boxNumber] =
                             Singleton<ItemActionGroupSystem>.Instance.
                                 itemActionScriptableObject.item_ID[itemNumber];
-                        itemNumber--;
                         itemIndexFirst = itemNumber;
+                        itemNumber--;
                         break;
                     }
                 }
