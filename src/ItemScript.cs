@@ -7,7 +7,10 @@ using UnityEngine.Events;
 /// entering sets Character.itemScript and shows the key icon, leaving clears them, and the Use key
 /// then calls GetItem through the character. Subclasses override GetItem; this base is the weapon
 /// pickup (the "ItemTrigger" child of a dropped or placed weapon), which equips its weapon with its
-/// durability and removes the pickup.
+/// durability and removes the pickup. With an item ID set it is an item pickup instead (honey pomelo
+/// tea, a key card, a coin): Use runs the item through ItemActionGroupSystem.ItemFunction, marks the
+/// pickup taken under its PlayerPrefs key and removes it; a pickup found taken on Start is removed
+/// at once, until the test reset clears its key.
 /// </summary>
 public class ItemScript : MonoBehaviour
 {
@@ -33,6 +36,19 @@ public class ItemScript : MonoBehaviour
 
     [SerializeField] private int _itemDurability;
 
+    /// <summary>
+    /// The item's ID in the item table ("D_001" tea, "D_002".."D_007" key cards, "D_008" coin);
+    /// empty for the weapon pickup.
+    /// </summary>
+    [Header("--------------收集道具--------------------")]
+    [SerializeField] private string _itemID;
+
+    /// <summary>
+    /// The PlayerPrefs key that marks this pickup taken ("蜂蜜柚子茶1号", "测试场地金币0号",
+    /// "测试红色门禁卡1号"); any text but "" counts as taken.
+    /// </summary>
+    [SerializeField] private string _itemSaveKey;
+
     public UnityAction AddFunction;
 
     public bool TalkTrigger
@@ -43,6 +59,14 @@ public class ItemScript : MonoBehaviour
     public int ItemDurability
     {
         set => _itemDurability = value;
+    }
+
+    private void Start()
+    {
+        if (!string.IsNullOrEmpty(_itemID) && PlayerPrefs.GetString(_itemSaveKey) != "")
+        {
+            Destroy(transform.parent.gameObject);
+        }
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
@@ -97,12 +121,20 @@ public class ItemScript : MonoBehaviour
     }
 
     /// <summary>
+    /// Item pickup: runs the item's function on the character, marks the pickup taken and removes it.
     /// Weapon pickup: drops the weapon held in the same slot as a pickup, equips this one with the
     /// stored durability and removes the pickup object (this trigger's parent).
     /// </summary>
     public virtual void GetItem(GameObject character)
     {
         Character characterScript = character.GetComponent<Character>();
+        if (!string.IsNullOrEmpty(_itemID))
+        {
+            Singleton<ItemActionGroupSystem>.Instance.ItemFunction(_itemID, characterScript);
+            PlayerPrefs.SetString(_itemSaveKey, _itemID);
+            Destroy(transform.parent.gameObject);
+            return;
+        }
         Singleton<ItemManager>.Instance.CreateNewItemChapter_1(characterScript, _weaponType);
         switch (_weaponType)
         {

@@ -174,8 +174,21 @@ public class SaveData : Singleton<SaveData>
         return SaveWithJson.Instance.LoadFromJsonFile_Code<ItemActionScriptableObject>(Application.persistentDataPath + "/PlayerData/Data"+_fileName+"/Data_Item.json");
     }
 
+    /// <summary>
+    /// Chooses the save slot (0 X, 1 Y, 2 Z) that every save and load path reads from "DataNumber",
+    /// and takes the slot's item data when it has any; the play scene reads it on its next load.
+    /// </summary>
     public void GameLoadDate(int _DataNumber)
     {
+        PlayerPrefs.SetInt("DataNumber", _DataNumber);
+        try
+        {
+            Singleton<InitializationScenesScript>.Instance.PlayerData_Item_ScriptableObject = LoadSaveItemDate("Item");
+        }
+        catch
+        {
+            print("存档为空");
+        }
     }
 
     public void SaveJson<T>(T t,string filePath)

@@ -55,10 +55,8 @@ public class TransferPoint : ItemScript
                 actionIconcTypeScript = transform.parent.transform.Find("IconGroup").transform.GetComponent<ActionIconcTypeScript>();
                 actionIconcTypeScript.SwitchIcon();
             }
-            else if(collision.tag == "Player" && !collision.GetComponent<Character>().Ground && collision.GetComponent<Character>().eventEnter == null)
+            else if(collision.tag == "Player" && !collision.GetComponent<Character>().Ground && collision.GetComponent<Character>().eventEnter != null)
             {
-                // This branch runs only when eventEnter is null, so removing Enter here changes
-                // nothing; in practice it only hides the prompt while airborne.
                 collision.GetComponent<Character>().eventEnter -= Enter;
                 _itemTakeKeyIcon.SetActive(false);
               
@@ -207,6 +205,7 @@ public class TransferPoint : ItemScript
             // The save keeps only x and y of the target, so the saved Z is always 0.
             PlayerPrefs.SetFloat("SceneRelifePositionZ", 0);
             //背景音乐
+            if (_switchDefaultBackgroundMusicIndex != -1)
             PlayerPrefs.SetInt("DefaultBackgroundMusic", _switchDefaultBackgroundMusicIndex);
             //摄像机区域
             PlayerPrefs.SetFloat("SceneRelifeCameraAreaTop", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().TopBoundary);
