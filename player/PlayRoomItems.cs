@@ -15,7 +15,7 @@ namespace Player
 
         static partial void BuildItems()
         {
-            new GameObject("ItemActionGroupSystem").AddComponent<ItemActionGroupSystem>().TestMode = true;
+            new GameObject("ItemActionGroupSystem").AddComponent<ItemActionGroupSystem>().TestMode = Character != null;
             var sprites = Resources.Load<ItemSpriteScriptableObject>("Scriptable/Item/ItemSpriteScriptableObject/ItemSprite");
             new GameObject("ItemSpriteScriptableObjectManager").AddComponent<ItemSpriteScriptableObjectManager>().ItemSpriteScriptable = sprites;
             new GameObject("ItemFloatIcon").AddComponent<ItemFloatIcon>();
