@@ -1,7 +1,7 @@
 // Scene 2, issue 9: the item system with its pickups (honey pomelo tea, key cards, coins), the
 // interactables (switch, TestDemo1 door and transfer point, reset, checkpoint), the D_1 restore,
-// music and sound, and one of each level helper. They stand in their own stretch of the room,
-// right of the others' objects, each with its key icon and action icon group.
+// music and sound, and one of each level helper. They stand in their own stretch left of the room,
+// each interactable with its key icon and action icon group.
 using System.Collections.Generic;
 using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
@@ -10,35 +10,35 @@ namespace Player
 {
     public static partial class PlayRoom
     {
-        /// <summary>Left end of the items' stretch of the room, on the floor at y 0.</summary>
-        public const float ItemsX = 60f;
+        /// <summary>Right end of the items' stretch, left of the room, on the floor at y 0 (leftwards: pickups, interactables, helpers).</summary>
+        public const float ItemsRight = -20f;
 
         static partial void BuildItems()
         {
-            new GameObject("ItemActionGroupSystem").AddComponent<ItemActionGroupSystem>().TestMode = Character != null;
+            Singleton<ItemActionGroupSystem>.Instance.TestMode = Character != null;
             var sprites = Resources.Load<ItemSpriteScriptableObject>("Scriptable/Item/ItemSpriteScriptableObject/ItemSprite");
             new GameObject("ItemSpriteScriptableObjectManager").AddComponent<ItemSpriteScriptableObjectManager>().ItemSpriteScriptable = sprites;
-            new GameObject("ItemFloatIcon").AddComponent<ItemFloatIcon>();
-            new GameObject("SoundEffectManager").AddComponent<SoundEffectManager>();
+            _ = Singleton<ItemFloatIcon>.Instance;
+            _ = Singleton<SoundEffectManager>.Instance;
             GameObject camera = ItemsCamera();
 
-            GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsX + 30f, -0.5f, 0f));
-            floor.transform.localScale = new Vector3(80f, 1f, 1f);
+            GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsRight - 49f, -0.5f, 0f));
+            floor.transform.localScale = new Vector3(102f, 1f, 1f);
             floor.AddComponent<BoxCollider2D>();
 
             // Pickups: three teas, the six key cards, coins (the second swings left and right).
             for (int i = 1; i <= 3; i++)
             {
-                Pickup("Tea" + i, "D_001", "蜂蜜柚子茶" + i + "号", ItemsX + 2f * i, sprites);
+                Pickup("Tea" + i, "D_001", "蜂蜜柚子茶" + i + "号", ItemsRight - 2f * i, sprites);
             }
             string[] cards = { "红", "橙", "黄", "绿", "青", "蓝" };
             for (int i = 0; i < cards.Length; i++)
             {
-                Pickup("KeyCard" + (i + 1), "D_00" + (i + 2), "测试" + cards[i] + "色门禁卡" + (i + 1) + "号", ItemsX + 8f + 2f * i, sprites);
+                Pickup("KeyCard" + (i + 1), "D_00" + (i + 2), "测试" + cards[i] + "色门禁卡" + (i + 1) + "号", ItemsRight - 9f - 2f * i, sprites);
             }
             for (int i = 0; i < 2; i++)
             {
-                Pickup("Coin" + i, "D_008", "测试场地金币" + i + "号", ItemsX + 20f + 2f * i, sprites);
+                Pickup("Coin" + i, "D_008", "测试场地金币" + i + "号", ItemsRight - 22f - 2f * i, sprites);
             }
             GameObject swingCoin = GameObject.Find("Coin1");
             Rigidbody2D coinBody = swingCoin.AddComponent<Rigidbody2D>();
@@ -49,10 +49,10 @@ namespace Player
             swingCoin.transform.Find("Sprite").gameObject.AddComponent<ItemFloatLeftRightScript>();
 
             // The switch: Use turns its lamp on and off; its key icon bobs with ItemFloatIcon.
-            GameObject lamp = Thing("SwitchLamp", null, new Vector3(ItemsX + 26f, 3f, 0f));
+            GameObject lamp = Thing("SwitchLamp", null, new Vector3(ItemsRight - 28f, 3f, 0f));
             lamp.AddComponent<SpriteRenderer>().sprite = Scenes.Blank("Lamp");
             lamp.SetActive(false);
-            EventTriggerScript lever = Interactable<EventTriggerScript>("Switch", ItemsX + 26f, IconcType.Off);
+            EventTriggerScript lever = Interactable<EventTriggerScript>("Switch", ItemsRight - 28f, IconcType.Off);
             ActionIconcTypeScript leverIcons = lever.transform.parent.Find("IconGroup").GetComponent<ActionIconcTypeScript>();
             lever.AddFunction = () =>
             {
@@ -67,25 +67,25 @@ namespace Player
 
             // The TestDemo1 door: the red card opens its laser and shows the transfer point beyond,
             // which fades, moves the player to the second room, switches the music and auto-saves.
-            GameObject laser = Thing("DoorLazer", null, new Vector3(ItemsX + 31f, 1f, 0f));
+            GameObject laser = Thing("DoorLazer", null, new Vector3(ItemsRight - 33f, 1f, 0f));
             laser.AddComponent<Animator>().Play("DoorLazerShow");
-            var door = Interactable<TestDemo1_1EventTriggerScript>("TestDemo1Door", ItemsX + 30f, IconcType.Enter);
+            var door = Interactable<TestDemo1_1EventTriggerScript>("TestDemo1Door", ItemsRight - 32f, IconcType.Enter);
             Scenes.Set(door, "targetlazer", laser.GetComponent<Animator>());
             Scenes.Set(door, "_index", 1);
 
-            GameObject roomB = Thing("RoomB", null, new Vector3(ItemsX + 60f, 0f, 0f));
+            GameObject roomB = Thing("RoomB", null, new Vector3(ItemsRight - 85f, 0f, 0f));
             roomB.SetActive(false);
-            GameObject cameraArea = Thing("TransferCameraArea", null, new Vector3(ItemsX + 60f, 4f, 0f));
+            GameObject cameraArea = Thing("TransferCameraArea", null, new Vector3(ItemsRight - 85f, 4f, 0f));
             cameraArea.transform.localScale = new Vector3(20f, 12f, 1f);
             ProCamera2DTriggerBoundaries areaB = cameraArea.AddComponent<ProCamera2DTriggerBoundaries>();
             areaB.ProCamera2D = camera.GetComponent<ProCamera2D>();
             areaB.TopBoundary = 10f;
             areaB.BottomBoundary = -2f;
-            areaB.LeftBoundary = ItemsX + 50f;
-            areaB.RightBoundary = ItemsX + 70f;
+            areaB.LeftBoundary = ItemsRight - 95f;
+            areaB.RightBoundary = ItemsRight - 75f;
             cameraArea.SetActive(false);
-            TransferPoint transfer = Interactable<TransferPoint>("TransferPoint", ItemsX + 34f, IconcType.Enter);
-            Scenes.Set(transfer, "targetPosition", new Vector2(ItemsX + 60f, 1f));
+            TransferPoint transfer = Interactable<TransferPoint>("TransferPoint", ItemsRight - 36f, IconcType.Enter);
+            Scenes.Set(transfer, "targetPosition", new Vector2(ItemsRight - 85f, 1f));
             Scenes.Set(transfer, "_cameraMoveObj", cameraArea);
             Scenes.Set(transfer, "_needOpenPrefab", new[] { roomB });
             Scenes.Set(transfer, "_needClosePrefab", new GameObject[0]);
@@ -97,15 +97,15 @@ namespace Player
             Scenes.Set(door, "transPoint", transfer.transform.parent.gameObject);
 
             // The checkpoint with its camera area (shown by TriggerBoundariesManager after 0.75 s).
-            CheckPointEventTriggerScript checkPoint = Interactable<CheckPointEventTriggerScript>("CheckPoint", ItemsX + 38f, IconcType.Save);
+            CheckPointEventTriggerScript checkPoint = Interactable<CheckPointEventTriggerScript>("CheckPoint", ItemsRight - 40f, IconcType.Save);
             checkPoint.checkPointID = "D_1_CheckPoint";
             checkPoint.setCameraArea = true;
-            checkPoint.targetCameraArea = new Vector4(12f, -2f, ItemsX, ItemsX + 45f);
+            checkPoint.targetCameraArea = new Vector4(12f, -2f, ItemsRight - 60f, ItemsRight);
             GameObject boundaries = Thing("TriggerBoundaries", null, Vector3.zero);
             GameObject triggerArea = Thing("TriggerArea", boundaries, Vector3.zero);
             triggerArea.SetActive(false);
-            GameObject areaA = Thing("CheckPointCameraArea", triggerArea, new Vector3(ItemsX + 22.5f, 5f, 0f));
-            areaA.transform.localScale = new Vector3(45f, 14f, 1f);
+            GameObject areaA = Thing("CheckPointCameraArea", triggerArea, new Vector3(ItemsRight - 30f, 5f, 0f));
+            areaA.transform.localScale = new Vector3(60f, 14f, 1f);
             ProCamera2DTriggerBoundaries area = areaA.AddComponent<ProCamera2DTriggerBoundaries>();
             area.ProCamera2D = camera.GetComponent<ProCamera2D>();
             area.TopBoundary = checkPoint.targetCameraArea.x;
@@ -115,13 +115,13 @@ namespace Player
             boundaries.AddComponent<TriggerBoundariesManager>();
 
             // The reset of the test ground.
-            Interactable<TestDemo1_RecoverAllTarEventTriggerScript>("ResetSwitch", ItemsX + 42f, IconcType.On);
+            Interactable<TestDemo1_RecoverAllTarEventTriggerScript>("ResetSwitch", ItemsRight - 44f, IconcType.On);
 
             // The D_1 restore: the three room doors and the camera.
             var doors = new GameObject[3];
             for (int i = 0; i < doors.Length; i++)
             {
-                doors[i] = Thing("RoomDoor" + (i + 1), null, new Vector3(ItemsX + 46f + 2f * i, 1f, 0f));
+                doors[i] = Thing("RoomDoor" + (i + 1), null, new Vector3(ItemsRight - 48f - 2f * i, 1f, 0f));
                 doors[i].AddComponent<SpriteRenderer>().sprite = Scenes.Blank("RoomDoor");
             }
             var restore = new GameObject("InitializationScenes_D_1").AddComponent<InitializationScenes_D_1_LoadScript>();
@@ -166,7 +166,7 @@ namespace Player
         /// <summary>One of each level helper, in the items' stretch of the room.</summary>
         static void BuildLevelHelpers()
         {
-            float x = ItemsX + 54f;
+            float x = ItemsRight - 70f;
 
             // A platform that dips under a lander and carries it, and a panel that carries layer 6.
             GameObject dipRoot = Thing("DipPlatformRoot", null, new Vector3(x, 2f, 0f));
@@ -213,13 +213,13 @@ namespace Player
             new GameObject("ScreenShot").AddComponent<ScreenShotScript>();
 
             // The ProtoShape 2D demo controller on its own ground, and a shadow that keeps its facing.
-            GameObject ps2dGround = Thing("PS2DGround", null, new Vector3(x + 20f, -0.5f, 0f));
+            GameObject ps2dGround = Thing("PS2DGround", null, new Vector3(x - 40f, -0.5f, 0f));
             ps2dGround.AddComponent<BoxCollider2D>().size = new Vector2(10f, 1f);
-            GameObject ps2d = Thing("PS2DPlayer", null, new Vector3(x + 20f, 0.5f, 0f));
+            GameObject ps2d = Thing("PS2DPlayer", null, new Vector3(x - 40f, 0.5f, 0f));
             ps2d.AddComponent<Rigidbody2D>();
             ps2d.AddComponent<BoxCollider2D>();
             ps2d.AddComponent<PS2DPlayerScript>();
-            GameObject shadow = Thing("PS2DShadow", null, new Vector3(x + 20f, 0f, 0f));
+            GameObject shadow = Thing("PS2DShadow", null, new Vector3(x - 40f, 0f, 0f));
             Scenes.Set(shadow.AddComponent<KeepSameScaleScript>(), "targetObject", ps2d);
         }
 
