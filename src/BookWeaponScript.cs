@@ -3,10 +3,9 @@ using UnityEngine;
 public class BookWeaponScript : BaseWeaponScript
 {
     /// <summary>
-    /// This ammo is made here, not taken from the pool, so its characterItemManager is unset unless
-    /// assigned elsewhere.
+    /// The pooled ammo this weapon sits on (or under), which carries the thrower's item manager.
     /// </summary>
-    BaseAmmo baseAmmo = new BaseAmmo();
+    BaseAmmo baseAmmo => GetComponentInParent<BaseAmmo>();
 
     /// <summary>
     /// 武器触碰

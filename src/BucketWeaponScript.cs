@@ -79,5 +79,5 @@ public class BucketWeaponScript : BaseWeaponScript {
         }
     }
 
-    private BaseAmmo baseAmmo = new();
+    private BaseAmmo baseAmmo => GetComponentInParent<BaseAmmo>();
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class CoffeeWaterBallWeaponScript : BaseWeaponScript
 {
-    private BaseAmmo baseAmmo = new BaseAmmo();
+    private BaseAmmo baseAmmo => GetComponentInParent<BaseAmmo>();
 
     public override void WeaponHit()
     {

@@ -50,7 +50,7 @@ public class DumbbellsWeaponScript : BaseWeaponScript {
         }
     }
 
-    private BaseAmmo baseAmmo = new();
+    private BaseAmmo baseAmmo => GetComponentInParent<BaseAmmo>();
 
 
 }

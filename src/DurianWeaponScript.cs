@@ -47,7 +47,7 @@ public class DurianWeaponScript : BaseWeaponScript {
         }
     }
 
-    private BaseAmmo baseAmmo = new();
+    private BaseAmmo baseAmmo => GetComponentInParent<BaseAmmo>();
 
 
 }

@@ -50,7 +50,7 @@ public class MugCupWeaponScript : BaseWeaponScript {
         }
     }
 
-    private BaseAmmo baseAmmo = new();
+    private BaseAmmo baseAmmo => GetComponentInParent<BaseAmmo>();
 
 
 }

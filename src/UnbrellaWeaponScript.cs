@@ -183,9 +183,8 @@ public class UnbrellaWeaponScript : SolratroBaseWeaponScript
     {
         if (!character.Ground)
         {
-            // This condition is always true for any part value, so only the Attacking check
-            // decides.
-            if ((part != 1 || part != 2 || part != 4) && !character.Attacking)
+            // Combo parts 1, 2 and 4 keep the umbrella from opening.
+            if ((part != 1 && part != 2 && part != 4) && !character.Attacking)
             {
                 unbrella = Unbrella.Open;
                 character.DropFloat = true;
