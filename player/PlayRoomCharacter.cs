@@ -1,6 +1,7 @@
 // Scene 2, issue 5: the room (floor, a wall to climb, a slope, a one-way platform, spikes), the
-// player character wired as SolratroCharacter and its helpers read it, and the HUD. The room's own
-// things stand left of x 20; the floor runs under the whole play room.
+// player character wired as SolratroCharacter and its helpers read it, and the HUD. The character
+// starts at x 0; the room's own things stand from x 28 to 58 (RoomLeft), between the weapon pickups and the story; the floor runs under the
+// whole play room.
 using Com.LuisPedroFonseca.ProCamera2D;
 using SolratroAdventure;
 using TMPro;
@@ -21,7 +22,10 @@ namespace Player
         public const int PlatformLayer = 7;
 
         /// <summary>Layer of the player character and its children.</summary>
-        public const int PlayerLayer = 9;
+        public const int PlayerLayer = 12;
+
+        /// <summary>Left end of the room's stretch (climbing wall, platform, slope, spikes).</summary>
+        public const float RoomLeft = 28f;
 
         /// <summary>What the character stands on: ground, the bull's ground panels (layer 6) and platforms.</summary>
         public const int GroundMask = (1 << GroundLayer) | (1 << 6) | (1 << PlatformLayer);
@@ -34,17 +38,17 @@ namespace Player
             roomPrefabs = new GameObject("Prefabs");
             roomPrefabs.SetActive(false);
             RoomSolid("Floor", new Vector2(90f, -0.5f), new Vector2(240f, 1f), GroundLayer);
-            RoomSolid("ClimbWall", new Vector2(-10f, 5f), new Vector2(1f, 10f), GroundLayer);
-            GameObject platform = RoomSolid("OneWayPlatform", new Vector2(6f, 2.5f), new Vector2(4f, 0.2f), PlatformLayer);
+            RoomSolid("ClimbWall", new Vector2(RoomLeft + 2f, 8f), new Vector2(1f, 10f), GroundLayer);
+            GameObject platform = RoomSolid("OneWayPlatform", new Vector2(RoomLeft + 10f, 2.5f), new Vector2(4f, 0.2f), PlatformLayer);
             platform.GetComponent<BoxCollider2D>().usedByEffector = true;
             platform.AddComponent<PlatformEffector2D>();
-            GameObject slope = RoomSolid("Slope", new Vector2(14f, 0.5f), new Vector2(4f, 1f), GroundLayer);
+            GameObject slope = RoomSolid("Slope", new Vector2(RoomLeft + 19f, 0.5f), new Vector2(4f, 1f), GroundLayer);
             slope.GetComponent<BoxCollider2D>().enabled = false;
             var edge = slope.AddComponent<EdgeCollider2D>();
             edge.points = new[] { new Vector2(-2f, -0.5f), new Vector2(2f, 0.5f) };
 
             // Spikes: a level hazard that hits the player for 1 with a strike effect and hit-stop.
-            GameObject spikes = RoomThing("Spikes", null, new Vector3(-5f, 0.25f, 0f));
+            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 28f, 0.25f, 0f));
             spikes.AddComponent<ElementsSpikes>();
             var spikeWeapon = spikes.AddComponent<NormalWeaponScript>();
             Set(spikeWeapon, "hitEffects", new[] { Resources.Load<GameObject>("StrikeFX/StrikeFX1") });
@@ -53,7 +57,7 @@ namespace Player
             spikes.GetComponent<BoxCollider2D>().isTrigger = true;
             var spikeHit = spikes.AddComponent<HitScript>();
             spikeHit.targetScript = spikes;
-            spikeHit.AttackTarget = AttackTarget.Player;
+            spikeHit.AttackTarget = AttackTarget.Enemy;
             spikeHit.hitPauseTime = 6f;
 
             GameObject camera = RoomThing("Main Camera", null, new Vector3(0f, 3f, -10f));
@@ -85,7 +89,7 @@ namespace Player
 
             var character = go.AddComponent<SolratroCharacter>();
             Set(hurt, "targetCharater", character);
-            hurt.attackTarget = AttackTarget.Player;
+            hurt.attackTarget = AttackTarget.Enemy;
             Set(character, "groundLayer", (LayerMask)GroundMask);
             Set(character, "isCanClimbing", true);
             Set(character, "isCanCrouchMove", true);
@@ -137,8 +141,9 @@ namespace Player
             Set(wall, "character", (Character)character);
             wall.AirWallJumpMode = true;
 
-            GameObject slopeCheck = RoomThing("SlopeCheck", go, go.transform.position + new Vector3(0.3f, 0f, 0f));
-            slopeCheck.AddComponent<CapsuleCollider2D>().size = new Vector2(0.4f, 2.4f);
+            // At the feet, inside the body's box: it looks for ground ahead and measures the slope under it.
+            GameObject slopeCheck = RoomThing("SlopeCheck", go, go.transform.position + new Vector3(0.3f, -0.9f, 0f));
+            slopeCheck.AddComponent<CapsuleCollider2D>().size = new Vector2(0.4f, 0.6f);
             var slope = slopeCheck.AddComponent<SlopeCheck>();
             Set(slope, "slopCheckDistance", 0.5f);
             Set(slope, "layerMask", (LayerMask)GroundMask);
@@ -234,6 +239,8 @@ namespace Player
                 Set(demo, "_imageKey" + i, key.GetComponent<Image>());
             }
 
+            // The counters read the item system, which takes its item data in its own Start: it starts first.
+            _ = Singleton<ItemActionGroupSystem>.Instance;
             GameObject counters = UI("CoinAndTea", info, new Vector3(860f, 440f, 0f));
             var coinAndTea = counters.AddComponent<UI_TestDemoCoinAndTeaScript>();
             Set(coinAndTea, "teaUI", UI("Tea", counters, new Vector3(860f, 440f, 0f)).AddComponent<TextMeshProUGUI>());
