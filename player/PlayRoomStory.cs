@@ -17,10 +17,8 @@ namespace Player
 {
     public static partial class PlayRoom
     {
-        /// <summary>Where the story triggers stand (x of each, on the ground at StoryGroundY).</summary>
-        public const float StoryEnterX = 60f, StoryTalkX = 66f, StoryQuickX = 72f, StoryDemo01X = 78f, StoryDemo26X = 84f;
-
-        public const float StoryGroundY = 0.5f;
+        /// <summary>Where the story triggers stand on the floor, between the room and the enemies.</summary>
+        public const float StoryEnterX = 62f, StoryTalkX = 67f, StoryQuickX = 72f, StoryDemo01X = 77f, StoryDemo26X = 82f;
 
         static partial void BuildStory()
         {
@@ -122,7 +120,7 @@ namespace Player
         private static T StoryTrigger<T>(string name, float x, string textFile, params StoryHeadImageScriptableObject[] heads) where T : BaseStoryTrigger
         {
             var go = new GameObject(name);
-            go.transform.position = new Vector3(x, StoryGroundY + 1f, 0f);
+            go.transform.position = new Vector3(x, 1.5f, 0f);
             var trigger = go.AddComponent<T>();
             Set(trigger, "_headImage", new List<StoryHeadImageScriptableObject>(heads));
             Set(trigger, "_characterSound", new List<StoryCharacterSoundScriptableObject> { Resources.Load<StoryCharacterSoundScriptableObject>("Scriptable/Story/CharacterSound/Voice") });

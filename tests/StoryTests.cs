@@ -27,32 +27,13 @@ namespace Tests
 
         private static BaseController Controller => PlayRoom.Character.GetComponent<BaseController>();
 
-        /// <summary>Scene 2 with the player standing just before the trigger at x, then walking in.</summary>
-        private void WalkInto(float x)
+        /// <summary>Scene 2 with the player standing at x.</summary>
+        private void StandAt(float x)
         {
             Start(2);
-            Scaffold();
             Frames(2);
-            PlayRoom.Character.transform.position = new Vector3(x, PlayRoom.StoryGroundY + 1f, 0f);
-            Frames(2);
-        }
-
-        // TEMPORARY until the play room's character lands.
-        private static void Scaffold()
-        {
-            if (PlayRoom.Character != null) return;
-            var ui = new GameObject("UIBasic").AddComponent<UIBasicScript>();
-            Scenes.Set(ui, "_information_Canvas", new GameObject("HUD"));
-            var ch = new GameObject("Character");
-            ch.tag = "Player";
-            ch.AddComponent<Rigidbody2D>().gravityScale = 0;
-            ch.AddComponent<BoxCollider2D>();
-            ch.AddComponent<BaseController>();
-            typeof(PlayRoom).GetProperty("Character").SetValue(null, ch);
-            ch.transform.position = new Vector3(40, 1.5f, 0);
-            var cam = new GameObject("Main Camera");
-            cam.tag = "MainCamera";
-            cam.AddComponent<Camera>();
+            PlayRoom.Character.transform.position = new Vector3(x, 1.2f, 0f);
+            Frames(3);
         }
 
         /// <summary>Completes the typing (Attack), then goes on (Attack on the arrow).</summary>
@@ -65,7 +46,8 @@ namespace Tests
         [Fact]
         public void WalkingIntoTheTriggerPlaysItsLinesAndGivesControlBack()
         {
-            WalkInto(PlayRoom.StoryEnterX);
+            StandAt(PlayRoom.StoryEnterX - 3f);
+            Commands.Hold(KeyCode.D, 30);
             Assert.False(Controller.ControllerEnable);
             Frames(10);
             Assert.InRange(Width, 1f, 799f);
@@ -76,6 +58,7 @@ namespace Tests
             Assert.Equal(("HeadA_00", "路人"), (Face, Name));
             Assert.StartsWith("按<sprite=\"Key2\" name=\"J\">继续", Line.text);
             Assert.InRange(Line.maxVisibleCharacters, 1, 10);
+            Assert.StartsWith("Voice_", Line.GetComponent<AudioSource>().lastOneShot.name);
             Next();
             Assert.Equal(("HeadA_01", "索拉"), (Face, Name));
             Assert.StartsWith("用<sprite=\"Key2\" name=\"A\"><sprite=\"Key2\" name=\"D\">走路", Line.text);
@@ -94,7 +77,7 @@ namespace Tests
         [Fact]
         public void AttackOrJumpCompletesTheLineOnlyAttackOnTheArrowGoesOnAndHeldEscapeSkips()
         {
-            WalkInto(PlayRoom.StoryEnterX);
+            StandAt(PlayRoom.StoryEnterX);
             Frames(40);
             Press(KeyCode.K);
             Assert.True(Arrow);
@@ -126,7 +109,7 @@ namespace Tests
         [Fact]
         public void WindowGoesWhereTheLineTheTriggerOrTheTargetOnScreenSaysAndStaysInBetween()
         {
-            WalkInto(PlayRoom.StoryEnterX - 5f);
+            StandAt(PlayRoom.StoryEnterX - 5f);
             Story.AbsolutePosition = true;
             foreach (var (id, y) in new[] { (0, -174f), (1, 174f), (2, 0f), (7, -174f) })
             {
@@ -149,7 +132,7 @@ namespace Tests
         [Fact]
         public void Demo0225Story01PlaysTwentySevenLinesAcrossTwoPortraitSetsOneAnimated()
         {
-            WalkInto(PlayRoom.StoryDemo01X);
+            StandAt(PlayRoom.StoryDemo01X);
             Frames(35);
             Assert.Equal(("HeadA_14", "索拉"), (Face, Name));
             for (int line = 1; line < 8; line++)
@@ -182,7 +165,7 @@ namespace Tests
         [Fact]
         public void UseAtTheNpcTurnsBothToFaceEachOtherAndTalksFromWhereTheTriggerPlacesIt()
         {
-            WalkInto(PlayRoom.StoryTalkX + 0.5f);
+            StandAt(PlayRoom.StoryTalkX + 0.5f);
             Press(KeyCode.F);
 
             Assert.True(PlayRoom.Character.transform.localScale.x < 0f);
@@ -199,7 +182,7 @@ namespace Tests
         [Fact]
         public void QuickModeWalksItsLinesWithTheirPortraitsAndStartsOverNextTime()
         {
-            WalkInto(PlayRoom.StoryQuickX);
+            StandAt(PlayRoom.StoryQuickX);
             Press(KeyCode.F);
             Frames(35);
             var quick = Object.FindObjectOfType<QuickModeStoryTrigger>();
@@ -218,7 +201,7 @@ namespace Tests
         [Fact]
         public void Demo0225Story26ShowsTheFireworksAfterTheWindowClosesUntilTheirRecoverEvent()
         {
-            WalkInto(PlayRoom.StoryDemo26X);
+            StandAt(PlayRoom.StoryDemo26X);
             Press(KeyCode.F);
             Frames(35);
             for (int line = 0; line < 3; line++)
