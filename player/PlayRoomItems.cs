@@ -11,20 +11,20 @@ namespace Player
     public static partial class PlayRoom
     {
         /// <summary>Right end of the items' stretch, left of the room, on the floor at y 0 (leftwards: pickups, interactables, helpers).</summary>
-        public const float ItemsRight = -20f;
+        public const float ItemsRight = -3f;
 
         static partial void BuildItems()
         {
-            Singleton<ItemActionGroupSystem>.Instance.TestMode = Character != null;
+            Singleton<ItemActionGroupSystem>.Instance.TestMode = true;
             var sprites = Resources.Load<ItemSpriteScriptableObject>("Scriptable/Item/ItemSpriteScriptableObject/ItemSprite");
             new GameObject("ItemSpriteScriptableObjectManager").AddComponent<ItemSpriteScriptableObjectManager>().ItemSpriteScriptable = sprites;
             _ = Singleton<ItemFloatIcon>.Instance;
             _ = Singleton<SoundEffectManager>.Instance;
             GameObject camera = ItemsCamera();
 
-            GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsRight - 49f, -0.5f, 0f));
-            floor.transform.localScale = new Vector3(102f, 1f, 1f);
-            floor.AddComponent<BoxCollider2D>();
+            GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsRight - 55f, -0.5f, 0f));
+            floor.layer = GroundLayer;
+            floor.AddComponent<BoxCollider2D>().size = new Vector2(90f, 1f);
 
             // Pickups: three teas, the six key cards, coins (the second swings left and right).
             for (int i = 1; i <= 3; i++)
@@ -43,7 +43,12 @@ namespace Player
             GameObject swingCoin = GameObject.Find("Coin1");
             Rigidbody2D coinBody = swingCoin.AddComponent<Rigidbody2D>();
             coinBody.gravityScale = 0f;
-            swingCoin.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            BoxCollider2D coinBox = swingCoin.AddComponent<BoxCollider2D>();
+            coinBox.size = new Vector2(0.5f, 0.5f);
+            foreach (Collider2D part in Character.GetComponentsInChildren<Collider2D>())
+            {
+                Physics2D.IgnoreCollision(coinBox, part);
+            }
             swingCoin.transform.position += new Vector3(0f, 0.2f, 0f);
             swingCoin.transform.Find("Sprite").gameObject.AddComponent<Animator>();
             swingCoin.transform.Find("Sprite").gameObject.AddComponent<ItemFloatLeftRightScript>();
@@ -171,10 +176,12 @@ namespace Player
             // A platform that dips under a lander and carries it, and a panel that carries layer 6.
             GameObject dipRoot = Thing("DipPlatformRoot", null, new Vector3(x, 2f, 0f));
             GameObject dip = Thing("DipPlatform", dipRoot, new Vector3(x, 2f, 0f));
+            dip.layer = GroundLayer;
             dip.AddComponent<BoxCollider2D>().size = new Vector2(3f, 0.5f);
             Scenes.Set(dip.AddComponent<PlatformAdditionalEffectScript>(), "panlePosition", dip.transform);
             GameObject panelRoot = Thing("BullPlatform", null, new Vector3(x + 5f, 2f, 0f));
             GameObject panel = Thing("GroundPanel", panelRoot, new Vector3(x + 5f, 2f, 0f));
+            panel.layer = GroundLayer;
             panel.AddComponent<BoxCollider2D>().size = new Vector2(3f, 0.5f);
             panel.AddComponent<BullGroundPanleScript>();
 
@@ -214,6 +221,7 @@ namespace Player
 
             // The ProtoShape 2D demo controller on its own ground, and a shadow that keeps its facing.
             GameObject ps2dGround = Thing("PS2DGround", null, new Vector3(x - 40f, -0.5f, 0f));
+            ps2dGround.layer = GroundLayer;
             ps2dGround.AddComponent<BoxCollider2D>().size = new Vector2(10f, 1f);
             GameObject ps2d = Thing("PS2DPlayer", null, new Vector3(x - 40f, 0.5f, 0f));
             ps2d.AddComponent<Rigidbody2D>();
