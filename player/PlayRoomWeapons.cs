@@ -1,7 +1,9 @@
 // Scene 2, the weapons (issue "Weapons"): the character's weapon lists, the Baguette in hand, the item
-// manager that drops and picks up weapons, and a pickup of each other weapon on the floor beside the
-// start, so that every weapon can be equipped with the Use key.
+// manager that drops and picks up weapons, a pickup of each other weapon on the floor right of the
+// start, so that every weapon can be equipped with the Use key, and a training dummy to hit.
+using SolratroAdventure;
 using UnityEngine;
+using static Player.Scenes;
 
 namespace Player
 {
@@ -9,6 +11,12 @@ namespace Player
     {
         /// <summary>The layer of the thrown cup and the coffee splash: they fly through the player.</summary>
         public const int ThrownLayer = 11;
+
+        /// <summary>The training dummy's layer (the enemies'): the player walks through it.</summary>
+        public const int DummyLayer = 9;
+
+        /// <summary>A pig's body without its brain, 2 units right of the start: what the weapons hit (its HP shows on screen).</summary>
+        public static GameObject Dummy { get; private set; }
 
         /// <summary>The weapon pickups laid out in the room, by weapon name ("Keyboard", ... "Crowbar").</summary>
         public static readonly string[] WeaponPickups = { "Keyboard", "Unbrella", "Mop", "Pan", "Pencill", "Crowbar", "Cup", "CoffeeCup" };
@@ -35,6 +43,34 @@ namespace Player
                 pickup.name = WeaponPickups[i] + "Item";
                 pickup.transform.Find("ItemTrigger").GetComponent<ItemScript>().TriggerEnableSet();
             }
+            Dummy = BuildDummy(new Vector3(start.x + 2f, start.y, 0f));
+        }
+
+        private static GameObject BuildDummy(Vector3 position)
+        {
+            var go = new GameObject("TrainingDummy") { layer = DummyLayer };
+            go.transform.position = position;
+            Physics2D.IgnoreLayerCollision(DummyLayer, Character.layer);
+            go.AddComponent<Rigidbody2D>().gravityScale = 3f;
+            var box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(1f, 2.4f);
+            var hurtBox = new GameObject("HurtBox") { layer = DummyLayer };
+            hurtBox.transform.SetParent(go.transform, false);
+            var hurtCollider = hurtBox.AddComponent<BoxCollider2D>();
+            hurtCollider.isTrigger = true;
+            hurtCollider.size = new Vector2(1.2f, 2.4f);
+            var hurt = hurtBox.AddComponent<CharacterHurtScript>();
+            var dummy = go.AddComponent<ZombieCoworkerPig>();
+            Set(hurt, "targetCharater", dummy);
+            // Hurt boxes that take the player's attacks (the enemies') are "Player".
+            hurt.attackTarget = AttackTarget.Player;
+            Set(dummy, "groundLayer", (LayerMask)(1 << 3));
+            Set(dummy, "_healthPoint", 200);
+            Set(dummy, "_maxHealthPoint", 200);
+            dummy.damageCountMode = DamageCountMode.Precision;
+            dummy.hurtCollider2Ds = new Collider2D[] { hurtCollider };
+            Set(dummy, "collider2Ds", new Collider2D[] { box });
+            return go;
         }
     }
 }
