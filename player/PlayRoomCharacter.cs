@@ -42,13 +42,17 @@ namespace Player
             GameObject platform = RoomSolid("OneWayPlatform", new Vector2(RoomLeft + 10f, 2.5f), new Vector2(4f, 0.2f), PlatformLayer);
             platform.GetComponent<BoxCollider2D>().usedByEffector = true;
             platform.AddComponent<PlatformEffector2D>();
-            GameObject slope = RoomSolid("Slope", new Vector2(RoomLeft + 19f, 0.5f), new Vector2(4f, 1f), GroundLayer);
-            slope.GetComponent<BoxCollider2D>().enabled = false;
-            var edge = slope.AddComponent<EdgeCollider2D>();
-            edge.points = new[] { new Vector2(-2f, -0.5f), new Vector2(2f, 0.5f) };
+            // A hill: a slope up, a flat top, a slope down.
+            RoomSolid("HillTop", new Vector2(RoomLeft + 21f, 0.5f), new Vector2(4f, 1f), GroundLayer);
+            foreach (float side in new[] { -1f, 1f })
+            {
+                GameObject slope = RoomThing(side < 0f ? "SlopeUp" : "SlopeDown", null, new Vector3(RoomLeft + 21f + 4f * side, 0.5f, 0f));
+                slope.layer = GroundLayer;
+                slope.AddComponent<EdgeCollider2D>().points = new[] { new Vector2(-2f * side, 0.5f), new Vector2(2f * side, -0.5f) };
+            }
 
             // Spikes: a level hazard that hits the player for 1 with a strike effect and hit-stop.
-            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 28f, 0.25f, 0f));
+            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 29f, 0.25f, 0f));
             spikes.AddComponent<ElementsSpikes>();
             var spikeWeapon = spikes.AddComponent<NormalWeaponScript>();
             Set(spikeWeapon, "hitEffects", new[] { Resources.Load<GameObject>("StrikeFX/StrikeFX1") });

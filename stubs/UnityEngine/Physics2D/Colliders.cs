@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Collider2D, BoxCollider2D, CapsuleCollider2D, EdgeCollider2D,
 // PlatformEffector2D, Bounds and the 3D Collider (only named by a message signature).
-// Every 2D collider is an axis-aligned box in world space (see Physics2D.cs).
+// Every 2D collider is an axis-aligned box in world space (see Physics2D.cs), but an edge of two points
+// that is neither level nor upright: a slope, a line that rays hit and bodies stand on.
 using System;
 using System.Collections.Generic;
 
@@ -154,6 +155,26 @@ namespace UnityEngine
         }
 
         internal override IEnumerable<Vector2> LocalCorners() => pointList;
+
+        /// <summary>A slope: two points, neither level nor upright, is a line in the world (a and b left to right), not a box.</summary>
+        internal bool Sloped(out Vector2 a, out Vector2 b)
+        {
+            a = b = Vector2.zero;
+            if (pointList.Length != 2)
+            {
+                return false;
+            }
+            a = transform.TransformPoint(pointList[0] + offset);
+            b = transform.TransformPoint(pointList[1] + offset);
+            if (a.x > b.x)
+            {
+                (a, b) = (b, a);
+            }
+            return b.x - a.x > 1e-4f && Math.Abs(b.y - a.y) > 1e-4f;
+        }
+
+        /// <summary>The height of a slope at x (clamped to its ends).</summary>
+        internal static float HeightAt(Vector2 a, Vector2 b, float x) => a.y + (b.y - a.y) * Mathf.Clamp01((x - a.x) / (b.x - a.x));
     }
 
     public class PlatformEffector2D : Behaviour

@@ -168,7 +168,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (RayBox(origin, dir, distance, c.bounds, out float t, out Vector2 normal) && (best.collider == null || t < best.distance))
+                if ((c is EdgeCollider2D edge && edge.Sloped(out Vector2 a, out Vector2 b) ? RaySegment(origin, dir, distance, a, b, out float t, out Vector2 normal)
+                        : RayBox(origin, dir, distance, c.bounds, out t, out normal)) && (best.collider == null || t < best.distance))
                 {
                     best = new RaycastHit2D(c, origin + dir * t, normal, t);
                 }
@@ -246,6 +247,22 @@ namespace UnityEngine
             return true;
         }
 
+        // A ray against a slope's line; the normal faces the ray's side.
+        private static bool RaySegment(Vector2 origin, Vector2 dir, float maxDistance, Vector2 a, Vector2 b, out float t, out Vector2 normal)
+        {
+            Vector2 along = b - a;
+            normal = new Vector2(-along.y, along.x).normalized;
+            if (Vector2.Dot(normal, dir) > 0f)
+            {
+                normal = -normal;
+            }
+            float cross = dir.x * along.y - dir.y * along.x;
+            Vector2 to = a - origin;
+            t = cross == 0f ? -1f : (to.x * along.y - to.y * along.x) / cross;
+            float s = cross == 0f ? -1f : (to.x * dir.y - to.y * dir.x) / cross;
+            return t >= 0f && t <= maxDistance && s >= 0f && s <= 1f;
+        }
+
         private static (int, int) Key(Collider2D a, Collider2D b)
         {
             int x = a.GetInstanceID(), y = b.GetInstanceID();
@@ -312,11 +329,23 @@ namespace UnityEngine
                 }
             }
             var blockers = new List<(int index, Bounds box, bool oneWay, bool movable)>();
+            var slopes = new List<(int index, Vector2 a, Vector2 b)>();
             foreach (Collider2D c in colliders)
             {
                 Rigidbody2D other = c.attachedRigidbody;
                 if (c.isTrigger || ReferenceEquals(other, body))
                 {
+                    continue;
+                }
+                if (c is EdgeCollider2D edge && edge.Sloped(out Vector2 a, out Vector2 b))
+                {
+                    for (int i = 0; i < own.Count; i++)
+                    {
+                        if (Interacts(own[i], c))
+                        {
+                            slopes.Add((i, a, b));
+                        }
+                    }
                     continue;
                 }
                 for (int i = 0; i < own.Count; i++)
@@ -360,6 +389,24 @@ namespace UnityEngine
                     velocity[axis] = 0f;
                 }
                 shift[axis] += allowed;
+            }
+            // A box that comes down onto a slope (or walks into it from above its foot) stands on the
+            // highest point of the line under it.
+            foreach (var slope in slopes)
+            {
+                Bounds box = mine[slope.index];
+                float low = box.min.x + shift.x, high = box.max.x + shift.x;
+                if (high <= slope.a.x || low >= slope.b.x)
+                {
+                    continue;
+                }
+                float surface = Math.Max(EdgeCollider2D.HeightAt(slope.a, slope.b, low), EdgeCollider2D.HeightAt(slope.a, slope.b, high));
+                float before = Math.Max(EdgeCollider2D.HeightAt(slope.a, slope.b, box.min.x), EdgeCollider2D.HeightAt(slope.a, slope.b, box.max.x));
+                if (box.min.y + shift.y < surface && box.min.y >= before - 0.5f)
+                {
+                    shift.y = surface - box.min.y;
+                    velocity.y = Math.Max(velocity.y, 0f);
+                }
             }
             body.velocity = velocity;
             body.transform.position += shift;
