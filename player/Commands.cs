@@ -1,8 +1,12 @@
-// The player program's commands: key NAME [FRAMES], hold NAME, release NAME, wait FRAMES, event OBJECT
-// METHOD, screen, quit.
+// The player program's commands: key NAME [FRAMES], hold NAME, release NAME, pad BUTTON [FRAMES],
+// pad plug xbox|ps|off, wait FRAMES, event OBJECT METHOD, screen, quit.
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.InputSystem.DualShock;
+using UnityEngine.InputSystem.LowLevel;
+using UnityEngine.InputSystem.XInput;
 
 namespace Player
 {
@@ -26,6 +30,12 @@ namespace Player
                     break;
                 case "release" when parts.Length == 2 && Enum.TryParse(parts[1], true, out KeyCode released):
                     Input.SetKey(released, false);
+                    break;
+                case "pad" when parts.Length == 3 && parts[1] == "plug":
+                    Plug(parts[2], output);
+                    break;
+                case "pad" when parts.Length >= 2 && Enum.TryParse(parts[1], true, out GamepadButton button):
+                    Press(button, parts.Length > 2 ? int.Parse(parts[2]) : 1, output);
                     break;
                 case "wait" when parts.Length == 2:
                     Frames(int.Parse(parts[1]));
@@ -59,6 +69,39 @@ namespace Player
             Input.SetKey(key, true);
             Frames(Math.Max(1, frames));
             Input.SetKey(key, false);
+        }
+
+        /// <summary>Plugs in a pad of a kind (xbox, ps) or unplugs it (off).</summary>
+        public static void Plug(string kind, TextWriter output)
+        {
+            switch (kind)
+            {
+                case "xbox":
+                    Gamepad.Plug<XInputController>();
+                    break;
+                case "ps":
+                    Gamepad.Plug<DualShockGamepad>();
+                    break;
+                case "off":
+                    Gamepad.Unplug();
+                    break;
+                default:
+                    output.WriteLine($"unknown pad kind: {kind} (xbox, ps, off)");
+                    break;
+            }
+        }
+
+        /// <summary>Holds a button of the plugged pad for the given frames (1: a press), then lets it go.</summary>
+        public static void Press(GamepadButton button, int frames, TextWriter output)
+        {
+            if (Gamepad.current == null)
+            {
+                output.WriteLine("no pad plugged in: pad plug xbox|ps");
+                return;
+            }
+            Gamepad.current.SetButton(button, true);
+            Frames(Math.Max(1, frames));
+            Gamepad.current?.SetButton(button, false);
         }
 
         /// <summary>Sends an animation event: the named method to every script on the object, as Unity's animator would.</summary>

@@ -87,6 +87,9 @@ namespace Player
                 case Rigidbody2D body when body.velocity != Vector2.zero:
                     yield return $"vel=({body.velocity.x:0.##}, {body.velocity.y:0.##})";
                     break;
+                case InputKeyGamePadCheck check:
+                    yield return $"input={check.lastInputModeKeyOrPad} pad={check.gamePadMode}";
+                    break;
                 case SolratroAdventure.Character character:
                     yield return $"hp={character.HealthPoint}/{character.MaxHealthPoint} state={character.MovementState}";
                     break;
