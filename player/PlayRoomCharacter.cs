@@ -122,6 +122,15 @@ namespace Player
                 Set(character.characterItemManager, list, new System.Collections.Generic.List<BaseItem>());
             }
 
+            // The test item (+1 attack, addition): `event Character TestAddItem` puts it on the list once more.
+            var testItem = go.AddComponent<BaseItem>();
+            testItem.itemType = ItemType.Addition;
+            testItem.itemSort = ItemSort.Attack;
+            testItem.itemScriptableObject = ScriptableObject.CreateInstance<ItemScriptableObject>();
+            testItem.itemScriptableObject.name = "TestItem";
+            testItem.itemScriptableObject.additionAttackValue = 1;
+            Set(character.characterItemManager, "_TestBaseItem", testItem);
+
             var controller = go.AddComponent<CharacterController>();
             Set(controller, "character", character);
             // CharacterType is internal to the game: its member by name.

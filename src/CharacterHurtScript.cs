@@ -214,12 +214,12 @@ public class CharacterHurtScript : BaseHurtScript
 
             //如果傷害來源的頂部低於目標的頂部，則不挨打
             if ((collision.transform.position.y
-                    - collision.GetComponent<BoxCollider2D>().offset.y
+                    + collision.GetComponent<BoxCollider2D>().offset.y
                     + collision.GetComponent<BoxCollider2D>().size.y / 2 - 1.4f)
                     <
                     (gameObject.transform.position.y
                     + gameObject.GetComponent<BoxCollider2D>().size.y / 2
-                    - gameObject.GetComponent<BoxCollider2D>().offset.y))
+                    + gameObject.GetComponent<BoxCollider2D>().offset.y))
 			{
                 // The stomp misses when the attacker's collider top, lowered by 1.4 units, is
                 // below this collider's top.

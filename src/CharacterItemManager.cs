@@ -74,18 +74,18 @@ public class CharacterItemManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Removes by position ID, not by reference. RemoveAt throws if ID is negative or not below
-    /// Count.
+    /// Removes the item itself: its ID is the list's count when it entered (1-based) and goes stale
+    /// once an earlier item leaves.
     /// </summary>
     void RemoveSortAttackList(BaseItem baseItem)
     {
         switch (baseItem.itemType)
         {
             case ItemType.Multiplication:
-                attackItem_multiplication.RemoveAt(baseItem.ID);
+                attackItem_multiplication.Remove(baseItem);
                 break;
             case ItemType.Addition:
-                attackItem_addition.RemoveAt(baseItem.ID);
+                attackItem_addition.Remove(baseItem);
                 break;
         }
     }
@@ -109,7 +109,7 @@ public class CharacterItemManager : MonoBehaviour
         for (int i = 0; i < attackItem_addition.Count; i++)
         {
             
-            attackDamage += attackDamage+(attackItem_addition[i].itemScriptableObject.additionAttackValue);
+            attackDamage += (attackItem_addition[i].itemScriptableObject.additionAttackValue);
         }
         print("复杂模式执行了");
         return attackDamage;
