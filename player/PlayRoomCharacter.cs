@@ -84,7 +84,9 @@ namespace Player
             edge.points = new[] { new Vector2(-0.5f, 1f), new Vector2(0.5f, 1f), new Vector2(0.5f, -1f) };
             edge.enabled = false;
 
+            // The hurt and stomp boxes stand on the Default layer: the enemies' layer ignores the body's.
             GameObject hurtBox = RoomThing("HurtBox", go, go.transform.position);
+            hurtBox.layer = 0;
             var hurtCollider = hurtBox.AddComponent<BoxCollider2D>();
             hurtCollider.isTrigger = true;
             hurtCollider.offset = new Vector2(0.05f, -0.3f);
@@ -165,6 +167,7 @@ namespace Player
             // The stomp box: on while falling; an enemy's hurt box under it takes 1 and bounces the player.
             GameObject tread = RoomThing("JumpTread", go, go.transform.position);
             tread.tag = "JumpTread";
+            tread.layer = 0;
             var treadBox = tread.AddComponent<BoxCollider2D>();
             treadBox.isTrigger = true;
             treadBox.size = new Vector2(1f, 2.4f);
@@ -175,7 +178,7 @@ namespace Player
             Set(treadWeapon, "hitSound", new[] { RoomSound("JumpTreadHit") });
             var treadHit = tread.AddComponent<HitScript>();
             treadHit.targetScript = tread;
-            treadHit.AttackTarget = AttackTarget.Enemy;
+            treadHit.AttackTarget = AttackTarget.Player;
             treadHit.AttackMode_JumpTread = true;
 
             BuildCharacterAnim(go, character);
