@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Com.LuisPedroFonseca.ProCamera2D;
 using Player;
+using SolratroAdventure;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,195 @@ namespace Tests
     public class ItemTests : GameTest
     {
         private static AudioSource Audio(string name) => GameObject.Find(name).GetComponent<AudioSource>();
+
+        private static Character Me => PlayRoom.Character.GetComponent<Character>();
+
+        private static ItemActionGroupSystem Items => Singleton<ItemActionGroupSystem>.Instance;
+
+        /// <summary>Puts the player on the floor at the named object and lets the triggers meet.</summary>
+        private static GameObject StandAt(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            PlayRoom.Character.transform.position = new Vector3(target.transform.position.x, 1.2f, 0f);
+            Frames(3);
+            return target;
+        }
+
+        /// <summary>Use at the named object, then the pickup pose runs out.</summary>
+        private static void Use(string name)
+        {
+            StandAt(name);
+            Press(KeyCode.F);
+            Frames(70);
+        }
+
+        [Fact]
+        public void PickedUpItemsCountAndStayTakenAfterAReload()
+        {
+            Start(2);
+            Frames(30);
+            int maxHp = Me.MaxHealthPoint;
+            GameObject key = StandAt("Tea1").transform.Find("KeyIcon").gameObject;
+            Assert.True(key.activeSelf);
+            foreach (string pickup in new[] { "Tea1", "Tea2", "Tea3", "KeyCard1", "Coin0" })
+            {
+                Use(pickup);
+                Assert.Null(GameObject.Find(pickup));
+            }
+
+            Assert.Equal(new[] { 3, 1, 0, 1 }, new[] { "D_001", "D_002", "D_003", "D_008" }.Select(Items.SelectDataForIDGetValue));
+            Assert.Equal(maxHp + 1, Me.MaxHealthPoint);
+            Assert.Equal("D_001", PlayerPrefs.GetString("蜂蜜柚子茶3号"));
+            Assert.Equal("D_002", PlayerPrefs.GetString("测试红色门禁卡1号"));
+
+            Start(2);
+            Frames(30);
+            Assert.Null(GameObject.Find("Tea2"));
+            Assert.NotNull(GameObject.Find("KeyCard2"));
+            Assert.Equal(maxHp + 1, Me.MaxHealthPoint);
+            Assert.True(GameObject.Find("Key1").activeSelf);
+            Assert.Null(GameObject.Find("Key2"));
+        }
+
+        [Fact]
+        public void EveryThirdTeaAddsMaxHpAndHpUpToTen()
+        {
+            Start(2);
+            Frames(30);
+            Items.SelectDataForIDSetValue("D_001", -1);
+            Me.HealthPoint = 3;
+            int maxHp = Me.MaxHealthPoint;
+
+            Items.ItemFunction("D_001", Me);
+            Assert.Equal((1, maxHp, 3), (Items.SelectDataForIDGetValue("D_001"), Me.MaxHealthPoint, Me.HealthPoint));
+            Items.ItemFunction("D_001", Me);
+            Items.ItemFunction("D_001", Me);
+            Assert.Equal((3, maxHp + 1, 4), (Items.SelectDataForIDGetValue("D_001"), Me.MaxHealthPoint, Me.HealthPoint));
+
+            Me.MaxHealthPoint = 10;
+            Me.HealthPoint = 10;
+            Items.SelectDataForIDSetValue("D_001", 5);
+            Items.ItemFunction("D_001", Me);
+            Assert.Equal((6, 10, 10), (Items.SelectDataForIDGetValue("D_001"), Me.MaxHealthPoint, Me.HealthPoint));
+        }
+
+        [Fact]
+        public void InteractablesShowTheirKeyIconAndActOnUse()
+        {
+            Start(2);
+            Frames(30);
+            GameObject lever = StandAt("Switch");
+            Assert.True(lever.transform.Find("KeyIcon").gameObject.activeSelf);
+            Press(KeyCode.F);
+            Assert.NotNull(GameObject.Find("SwitchLamp"));
+            Assert.True(lever.transform.Find("IconGroup").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("On"));
+            Frames(70);
+
+            Animator laser = GameObject.Find("DoorLazer").GetComponent<Animator>();
+            Use("TestDemo1Door");
+            Assert.True(laser.GetCurrentAnimatorStateInfo(0).IsName("DoorLazerShow"));
+            Assert.Null(GameObject.Find("TransferPoint"));
+            Use("KeyCard1");
+            Use("TestDemo1Door");
+            Assert.True(laser.GetCurrentAnimatorStateInfo(0).IsName("DoorLazerHide"));
+            Assert.NotNull(GameObject.Find("TransferPoint"));
+
+            PlayerPrefs.SetString("ScenecheckPointName", "D_1_CheckPoint");
+            Use("ResetSwitch");
+            Assert.Equal("", PlayerPrefs.GetString("测试红色门禁卡1号"));
+            Assert.Equal("", PlayerPrefs.GetString("ScenecheckPointName"));
+            Assert.Equal(0, Items.SelectDataForIDGetValue("D_002"));
+            Assert.True(Application.isQuitRequested);
+        }
+
+        [Fact]
+        public void CheckpointSavesItsKeysAndHealsAndTheNextLoadRestoresIt()
+        {
+            PlayerPrefs.SetInt("DefaultBackgroundMusic", 1);
+            Start(2);
+            Frames(30);
+            Me.HealthPoint = 2;
+            Vector3 point = StandAt("CheckPoint").transform.position;
+            Press(KeyCode.F);
+
+            Assert.Equal(Me.MaxHealthPoint, Me.HealthPoint);
+            Assert.Contains(Me.MovementState, new[] { CharacterStates.MovementStates.Eat_A1, CharacterStates.MovementStates.Eat_B1 });
+            Assert.False(PlayRoom.Character.GetComponent<SolratroAdventure.CharacterController>().ControllerEnable);
+            Assert.Equal((point.x, point.y, "D_1_CheckPoint", 0), (PlayerPrefs.GetFloat("SceneRelifePositionX"), PlayerPrefs.GetFloat("SceneRelifePositionY"), PlayerPrefs.GetString("ScenecheckPointName"), PlayerPrefs.GetInt("DefaultBackgroundMusic")));
+            Vector4 area = new Vector4(PlayerPrefs.GetFloat("SceneRelifeCameraAreaTop"), PlayerPrefs.GetFloat("SceneRelifeCameraAreaBottom"), PlayerPrefs.GetFloat("SceneRelifeCameraAreaLeft"), PlayerPrefs.GetFloat("SceneRelifeCameraAreaRight"));
+            Assert.Equal(Object.FindObjectOfType<CheckPointEventTriggerScript>().targetCameraArea, area);
+
+            Start(2);
+            Frames(10);
+            Assert.Equal(point.x, PlayRoom.Character.transform.position.x);
+            Assert.Equal(area.z, Object.FindObjectOfType<ProCamera2DNumericBoundaries>().LeftBoundary);
+            Assert.True(Audio("BGM_Room").isPlaying);
+            Assert.Equal(new[] { "RoomDoor1" }, Object.FindObjectOfType<InitializationScenes_D_1_LoadScript>().doors.Where(d => d.activeSelf).Select(d => d.name));
+        }
+
+        [Fact]
+        public void TransferPointFadesMovesThePlayerThenTheCameraThenGivesControlBack()
+        {
+            Start(2);
+            Frames(30);
+            Items.ItemFunction("D_002", Me);
+            Use("TestDemo1Door");
+            GameObject transfer = StandAt("TransferPoint");
+            Assert.True(transfer.transform.Find("KeyIcon").gameObject.activeSelf);
+            Vector2 target = Field<Vector2>(transfer.GetComponentInChildren<TransferPoint>(), "targetPosition");
+            GameObject area = Field<GameObject>(transfer.GetComponentInChildren<TransferPoint>(), "_cameraMoveObj");
+            var controller = PlayRoom.Character.GetComponent<SolratroAdventure.CharacterController>();
+            var camera = Object.FindObjectOfType<ProCamera2D>();
+            Press(KeyCode.W);
+
+            Assert.False(controller.ControllerEnable);
+            Assert.Equal(("D_2_TransferPoint", target.x, 1), (PlayerPrefs.GetString("ScenecheckPointName"), PlayerPrefs.GetFloat("SceneRelifePositionX"), PlayerPrefs.GetInt("DefaultBackgroundMusic")));
+            Assert.Equal(area.GetComponent<ProCamera2DTriggerBoundaries>().LeftBoundary, PlayerPrefs.GetFloat("SceneRelifeCameraAreaLeft"));
+            Frames(70);
+            Assert.Equal(1f, Field<float>(SolratroToolsFade.Instance, "_alpha"));
+            Assert.False(Audio("BGM_Room").isPlaying);
+            Frames(48);
+            Assert.Equal(transfer.transform.position.x, PlayRoom.Character.transform.position.x);
+            Frames(3);
+            Assert.Equal(target.x, PlayRoom.Character.transform.position.x);
+            Assert.True(Audio("BGM_Intro").isPlaying);
+            Assert.NotNull(GameObject.Find("RoomB"));
+            Assert.Equal(0f, camera.HorizontalFollowSmoothness);
+            Assert.Null(GameObject.Find("TransferCameraArea"));
+            Frames(30);
+            Assert.Equal(target, (Vector2)GameObject.Find("TransferCameraArea").transform.position);
+            Assert.False(controller.ControllerEnable);
+            Frames(30);
+            Assert.True(controller.ControllerEnable);
+            Assert.Equal(0.15f, camera.HorizontalFollowSmoothness);
+            Assert.Equal(area.GetComponent<ProCamera2DTriggerBoundaries>().RightBoundary, camera.GetComponent<ProCamera2DNumericBoundaries>().RightBoundary);
+        }
+
+        [Fact]
+        public void TransferPointLetsGoInTheAirAndKeepsTheSavedMusicWhenItSwitchesNone()
+        {
+            Start(2);
+            Frames(30);
+            Items.ItemFunction("D_002", Me);
+            Use("TestDemo1Door");
+            GameObject transfer = StandAt("TransferPoint");
+            Scenes.Set(transfer.GetComponentInChildren<TransferPoint>(), "_switchDefaultBackgroundMusicIndex", -1);
+            Assert.NotNull(Me.eventEnter);
+            Press(KeyCode.K);
+            Frames(6);
+            Assert.False(Me.Ground);
+            Assert.Null(Me.eventEnter);
+            Assert.False(transfer.transform.Find("KeyIcon").gameObject.activeSelf);
+            Frames(60);
+            Assert.NotNull(Me.eventEnter);
+
+            PlayerPrefs.SetInt("DefaultBackgroundMusic", 1);
+            Press(KeyCode.W);
+            Assert.Equal("D_2_TransferPoint", PlayerPrefs.GetString("ScenecheckPointName"));
+            Assert.Equal(1, PlayerPrefs.GetInt("DefaultBackgroundMusic"));
+            Frames(130);
+            Assert.True(Audio("BGM_Room").isPlaying);
+        }
 
         [Fact]
         public void ItemsSaveToTheChosenSlotAndANewBootReadsThem()
