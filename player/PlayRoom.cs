@@ -19,6 +19,7 @@ namespace Player
             BuildEnemies();
             BuildStory();
             BuildItems();
+            BuildMenus();
         }
 
         static partial void BuildRoom();
@@ -34,5 +35,7 @@ namespace Player
         static partial void BuildStory();
 
         static partial void BuildItems();
+
+        static partial void BuildMenus();
     }
 }

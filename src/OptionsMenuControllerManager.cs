@@ -10,7 +10,7 @@ public class OptionsMenuControllerManager : Singleton<OptionsMenuControllerManag
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Tab))
         {
             // Only a timeScale of exactly 1 counts as running. Any other value, such as 0.5, is
             // treated as paused, and the key resumes at 1.
@@ -18,23 +18,6 @@ public class OptionsMenuControllerManager : Singleton<OptionsMenuControllerManag
             {
                 // Player control is released before time stops. Pausing raises PauseClose and
                 // resuming raises PauseOpen.
-                CharacterControllerManager.Instance.PauseCloseController();
-                Time.timeScale = 0;
-                SettingManager.Instance.Active();
-            }
-            else
-            {
-                CharacterControllerManager.Instance.PauseOpenController();
-                Time.timeScale = 1;
-                SettingManager.Instance.Active();
-            }
-        }
-        // If Escape and Tab are pressed in the same frame, the pause toggles twice and ends where
-        // it started.
-        if (Input.GetKeyDown(KeyCode.Tab))
-        {
-            if (Time.timeScale == 1)
-            {
                 CharacterControllerManager.Instance.PauseCloseController();
                 Time.timeScale = 0;
                 SettingManager.Instance.ActiveMenuWindows();

@@ -208,5 +208,92 @@ namespace Tests
             Assert.Equal(new[] { KeyCode.Tab, KeyCode.None, KeyCode.None }, keys.MenuKey);
             Assert.Equal("Key_G", Get<Image>("KeyBoard/ViewPoint/Setting/Key2/Image").sprite.name);
         }
+
+        /// <summary>Scene 2 with the player character; Tab opens the state menu.</summary>
+        private UI_Mode1MenuScript OpenStateMenu()
+        {
+            Start(2);
+            Frames(30);
+            Press(KeyCode.Tab);
+            return Object.FindObjectOfType<UI_Mode1MenuScript>();
+        }
+
+        [Fact]
+        public void TabOpensTheStateMenuWithTimeStoppedAndClosesIt()
+        {
+            UI_Mode1MenuScript menu = OpenStateMenu();
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(menu.gameObject.activeInHierarchy);
+            Assert.True(menu.transform.Find("Heart").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("PoundingHeart1"));
+            Assert.Equal("Weapon_Baguette", menu.transform.Find("WeaponList/Slot4").GetComponent<Image>().sprite.name);
+
+            Press(KeyCode.Tab);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(menu.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ItemPagesPageForwardAndBackToTheFirstItem()
+        {
+            Start(2);
+            Frames(30);
+            bool[] shown = Singleton<ItemActionGroupSystem>.Instance.itemActionScriptableObject._isShowItem;
+            shown[0] = true;
+            for (int i = 18; i < 27; i++)
+            {
+                shown[i] = true;
+            }
+            Press(KeyCode.Tab);
+            var menu = Object.FindObjectOfType<UI_Mode1MenuScript>();
+            Image[] boxes = Field<Image[]>(menu, "itemImage");
+            Press(KeyCode.S, KeyCode.S, KeyCode.Return, KeyCode.D, KeyCode.D, KeyCode.D);
+            Assert.Equal("Item_D_001", boxes[0].sprite.name);
+            TextMeshProUGUI information = Field<TextMeshProUGUI>(menu, "_itemInformationText");
+            Assert.Equal(Singleton<ItemInformationCharacterDataBase>.Instance.EscapeCharacter("1_003"), information.text);
+
+            Press(KeyCode.D);
+            Assert.Equal("Item_1_008", boxes[0].sprite.name);
+            Assert.Equal("Item_1_009", boxes[1].sprite.name);
+            Assert.Equal("ItemNone", boxes[2].sprite.name);
+
+            Press(KeyCode.A);
+            Assert.Equal("Item_D_001", boxes[0].sprite.name);
+            Assert.Equal("Item_1_003", boxes[3].sprite.name);
+            Assert.Equal(4, Field<int>(menu, "secondMenuNumber"));
+        }
+
+        [Fact]
+        public void TheStateMenusSettingsEntryOpensTheOptionsAndEscapeClosesThem()
+        {
+            UI_Mode1MenuScript menu = OpenStateMenu();
+            Press(KeyCode.S, KeyCode.S, KeyCode.S, KeyCode.Return);
+            window = Object.FindObjectOfType<SettingScript>().transform;
+            Assert.True(window.gameObject.activeSelf);
+            Assert.False(menu.gameObject.activeSelf);
+            Assert.True(Singleton<CharacterControllerManager>.Instance.optionsWindowOpen);
+
+            Press(KeyCode.Escape);
+            Assert.False(window.gameObject.activeSelf);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(Singleton<CharacterControllerManager>.Instance.optionsWindowOpen);
+        }
+
+        [Fact]
+        public void EscapeOpensAndClosesTheOptionsOnceNoRowIsOpen()
+        {
+            Start(2);
+            Frames(30);
+            Press(KeyCode.Escape);
+            window = Object.FindObjectOfType<SettingScript>().transform;
+            Assert.True(window.gameObject.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+
+            Press(KeyCode.Return, KeyCode.Escape);
+            Assert.True(window.gameObject.activeSelf);
+            Assert.False(Get<SoundSettingMenuScript>("Sound").FirstMenuSelect);
+            Press(KeyCode.Escape);
+            Assert.False(window.gameObject.activeSelf);
+            Assert.Equal(1f, Time.timeScale);
+        }
     }
 }
