@@ -42,13 +42,17 @@ namespace Player
             GameObject platform = RoomSolid("OneWayPlatform", new Vector2(RoomLeft + 10f, 2.5f), new Vector2(4f, 0.2f), PlatformLayer);
             platform.GetComponent<BoxCollider2D>().usedByEffector = true;
             platform.AddComponent<PlatformEffector2D>();
-            GameObject slope = RoomSolid("Slope", new Vector2(RoomLeft + 19f, 0.5f), new Vector2(4f, 1f), GroundLayer);
-            slope.GetComponent<BoxCollider2D>().enabled = false;
-            var edge = slope.AddComponent<EdgeCollider2D>();
-            edge.points = new[] { new Vector2(-2f, -0.5f), new Vector2(2f, 0.5f) };
+            // A hill: a slope up, a flat top, a slope down.
+            RoomSolid("HillTop", new Vector2(RoomLeft + 21f, 0.5f), new Vector2(4f, 1f), GroundLayer);
+            foreach (float side in new[] { -1f, 1f })
+            {
+                GameObject slope = RoomThing(side < 0f ? "SlopeUp" : "SlopeDown", null, new Vector3(RoomLeft + 21f + 4f * side, 0.5f, 0f));
+                slope.layer = GroundLayer;
+                slope.AddComponent<EdgeCollider2D>().points = new[] { new Vector2(-2f * side, 0.5f), new Vector2(2f * side, -0.5f) };
+            }
 
             // Spikes: a level hazard that hits the player for 1 with a strike effect and hit-stop.
-            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 28f, 0.25f, 0f));
+            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 29f, 0.25f, 0f));
             spikes.AddComponent<ElementsSpikes>();
             var spikeWeapon = spikes.AddComponent<NormalWeaponScript>();
             Set(spikeWeapon, "hitEffects", new[] { Resources.Load<GameObject>("StrikeFX/StrikeFX1") });
@@ -80,7 +84,9 @@ namespace Player
             edge.points = new[] { new Vector2(-0.5f, 1f), new Vector2(0.5f, 1f), new Vector2(0.5f, -1f) };
             edge.enabled = false;
 
+            // The hurt and stomp boxes stand on the Default layer: the enemies' layer ignores the body's.
             GameObject hurtBox = RoomThing("HurtBox", go, go.transform.position);
+            hurtBox.layer = 0;
             var hurtCollider = hurtBox.AddComponent<BoxCollider2D>();
             hurtCollider.isTrigger = true;
             hurtCollider.offset = new Vector2(0.05f, -0.3f);
@@ -118,6 +124,15 @@ namespace Player
                 Set(character.characterItemManager, list, new System.Collections.Generic.List<BaseItem>());
             }
 
+            // The test item (+1 attack, addition): `event Character TestAddItem` puts it on the list once more.
+            var testItem = go.AddComponent<BaseItem>();
+            testItem.itemType = ItemType.Addition;
+            testItem.itemSort = ItemSort.Attack;
+            testItem.itemScriptableObject = ScriptableObject.CreateInstance<ItemScriptableObject>();
+            testItem.itemScriptableObject.name = "TestItem";
+            testItem.itemScriptableObject.additionAttackValue = 1;
+            Set(character.characterItemManager, "_TestBaseItem", testItem);
+
             var controller = go.AddComponent<CharacterController>();
             Set(controller, "character", character);
             // CharacterType is internal to the game: its member by name.
@@ -152,6 +167,7 @@ namespace Player
             // The stomp box: on while falling; an enemy's hurt box under it takes 1 and bounces the player.
             GameObject tread = RoomThing("JumpTread", go, go.transform.position);
             tread.tag = "JumpTread";
+            tread.layer = 0;
             var treadBox = tread.AddComponent<BoxCollider2D>();
             treadBox.isTrigger = true;
             treadBox.size = new Vector2(1f, 2.4f);
@@ -162,7 +178,7 @@ namespace Player
             Set(treadWeapon, "hitSound", new[] { RoomSound("JumpTreadHit") });
             var treadHit = tread.AddComponent<HitScript>();
             treadHit.targetScript = tread;
-            treadHit.AttackTarget = AttackTarget.Enemy;
+            treadHit.AttackTarget = AttackTarget.Player;
             treadHit.AttackMode_JumpTread = true;
 
             BuildCharacterAnim(go, character);
