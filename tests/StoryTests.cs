@@ -109,7 +109,8 @@ namespace Tests
         [Fact]
         public void WindowGoesWhereTheLineTheTriggerOrTheTargetOnScreenSaysAndStaysInBetween()
         {
-            StandAt(PlayRoom.StoryEnterX - 5f);
+            Start(2);
+            Frames(2);
             Story.AbsolutePosition = true;
             foreach (var (id, y) in new[] { (0, -174f), (1, 174f), (2, 0f), (7, -174f) })
             {
