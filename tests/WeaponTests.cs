@@ -1,0 +1,182 @@
+// Issue 6: the weapons in scene 2 as the player program builds it (J14, with J12's hit feedback): an
+// attack sequence on the training dummy, the drop-and-pick-up round trip, durability down to breaking
+// and the fallback, and the damage parts by mode. Animation events are sent as the animator would.
+using Player;
+using SolratroAdventure;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static SolratroAdventure.CharacterStates;
+
+namespace Tests
+{
+    public class WeaponTests : GameTest
+    {
+        private static SolratroCharacter Hero => PlayRoom.Character.GetComponent<SolratroCharacter>();
+
+        private static Character Dummy => PlayRoom.Dummy.GetComponent<Character>();
+
+        private static void Event(string target, string method) => GameObject.Find(target).SendMessage(method);
+
+        private static string Hud(string name) => GameObject.Find(name).GetComponent<Image>().sprite.name;
+
+        /// <summary>Stands at the named pickup and presses Use; the pickup pose ends as its clip would.</summary>
+        private static void PickUp(string pickup)
+        {
+            PlayRoom.Character.transform.position = GameObject.Find(pickup).transform.position;
+            Frames(3);
+            Press(KeyCode.F);
+            Event("CharacterAnim", "RecoverGetItem");
+            Frames(2);
+        }
+
+        /// <summary>One hit window of the weapon on the dummy in front (a physics step), then the hit-stop runs out.</summary>
+        private static void Hit(string weapon)
+        {
+            Event(weapon, "ActiveAllCollider");
+            Frames(2);
+            Event(weapon, "CancelAllCollider");
+            Frames(6);
+        }
+
+        [Fact]
+        public void BaguetteComboQueuesAPressAndItsHitShowsTheFeedback()
+        {
+            Start(2);
+            Frames(10);
+            Press(KeyCode.J);
+            Assert.Equal(MovementStates.Attack_A1, Hero.WeaponState[0]);
+            Assert.True(Hero.AttackBanMove);
+            Frames(5);
+            Press(KeyCode.J);
+            Event("Baguette", "_A1Recover");
+            Assert.Equal(MovementStates.Attack_A2, Hero.MovementState);
+
+            Event("Baguette", "ActiveAllCollider");
+            Frames(2);
+            Assert.Equal(180, Dummy.HealthPoint);
+            Assert.Equal(0.001f, Time.timeScale);
+            GameObject strike = GameObject.Find("StrikeFX(Clone)");
+            Assert.Equal(1.4f, strike.transform.position.x, 2);
+            Assert.Equal("StrikeSmall", strike.GetComponent<Animator>().runtimeAnimatorController.name);
+            Assert.True(GameObject.Find("BaguetteHit(Clone)").GetComponent<AudioSource>().isPlaying);
+            Frames(4);
+            Assert.Equal(1f, Time.timeScale);
+
+            Event("Baguette", "CancelAllCollider");
+            Event("Baguette", "_A2Recover");
+            Assert.Equal(MovementStates.Attack_A2d, Hero.MovementState);
+            Event("Baguette", "_A2dRecover");
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+            Assert.False(Hero.Attacking);
+            Frames(2);
+            Assert.Equal(MovementStates.Idle, Hero.MovementState);
+        }
+
+        [Fact]
+        public void ADroppedWeaponComesBackWithItsDurabilityAndWetness()
+        {
+            Start(2);
+            Frames(10);
+            Press(KeyCode.F);
+            Commands.Hold(KeyCode.F, 70);
+            Assert.Null(GameObject.Find("BaguetteItem(Clone)"));
+            Assert.Equal("Baguette", Hero.WeaponName);
+
+            PickUp("MopItem");
+            Assert.Equal("Mop", Hero.MainWeapon.name);
+            Assert.Null(GameObject.Find("MopItem"));
+            Event("Mop", "ToWet");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Frames(2);
+            Hit("Mop");
+            Assert.Equal(14, Hero.MainWeapon.GetComponent<MopWeaponScript>().Durability);
+
+            Commands.Hold(KeyCode.F, 55);
+            Assert.Equal("Mop", Hero.MainWeapon.name);
+            Commands.Hold(KeyCode.F, 10);
+            Assert.Equal("Baguette", Hero.MainWeapon.name);
+            Assert.Equal("Weapon_Baguette", Hud("Image"));
+            GameObject dropped = GameObject.Find("MopItem(Clone)");
+            Assert.Equal(MopState.Wet, dropped.GetComponentInChildren<MopItemScript>().mopState);
+
+            Frames(2);
+            Press(KeyCode.F);
+            Frames(2);
+            var mop = Hero.MainWeapon.GetComponent<MopWeaponScript>();
+            Assert.Equal(14, mop.Durability);
+            Assert.Equal(15, mop.MaxDurability);
+            Assert.Equal(MopState.Wet, mop.MopState);
+            Assert.Equal("Weapon_MopWet", Hud("Image"));
+            Assert.Equal("UI_NumberWhite_9", Hud("Number1"));
+            Assert.Equal("UI_NumberWhite_3", Hud("Number2"));
+        }
+
+        [Fact]
+        public void AWeaponBrokenByHitsFallsBackAndABrokenCupIsGone()
+        {
+            Start(2);
+            Frames(10);
+            GameObject.Find("KeyboardItem").GetComponentInChildren<ItemScript>().ItemDurability = 2;
+            PickUp("KeyboardItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Frames(2);
+            Press(KeyCode.J);
+            Event("Keyboard", "_B1pRecover");
+            Hit("Keyboard");
+            Hit("Keyboard");
+            Assert.Equal(0, Hero.MainWeapon.GetComponent<KeyboardWeaponScript>().Durability);
+            Assert.Equal("UI_NumberRed_0", Hud("Number1"));
+            Assert.Equal("Keyboard", Hero.MainWeapon.name);
+            Event("Keyboard", "_B1Recover");
+            Event("Keyboard", "_B2Recover");
+            Event("Keyboard", "_B2dRecover");
+            Assert.Equal("Baguette", Hero.MainWeapon.name);
+            Frames(2);
+            Assert.Equal("Weapon_Baguette", Hud("Image"));
+
+            PickUp("CupItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.2f, 0f, 0f);
+            Frames(2);
+            Press(KeyCode.H);
+            Assert.Equal(MovementStates.Attack_A1, Hero.WeaponState[1]);
+            Hit("Cup");
+            Assert.True(GameObject.Find("HitEffect").activeInHierarchy);
+            Event("Cup", "_A1Recover");
+            Frames(1);
+            Assert.Null(Hero.SubWeapon);
+            Assert.Null(GameObject.Find("SubWeapon"));
+            Press(KeyCode.H);
+            Assert.False(Hero.Attacking);
+            Assert.Equal(MovementStates.Null, Hero.WeaponState[1]);
+        }
+
+        [Fact]
+        public void DamagePartsFollowTheTargetsAndTheWeaponsModes()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("KeyboardItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Frames(2);
+            var keyboard = Hero.MainWeapon.GetComponent<KeyboardWeaponScript>();
+
+            // Precision target, Precision weapon: base + item multiplication (none) + item addition (none) + base.
+            Hit("Keyboard");
+            Assert.Equal(200 - 16, Dummy.HealthPoint);
+            Assert.Equal(19, keyboard.Durability);
+
+            // A Simple weapon returns its base damage from every part, and each part wears it.
+            keyboard.damageCountMode = DamageCountMode.Simple;
+            Hit("Keyboard");
+            Assert.Equal(184 - 24, Dummy.HealthPoint);
+            Assert.Equal(16, keyboard.Durability);
+
+            // A Simple target takes part 1 only.
+            Dummy.damageCountMode = DamageCountMode.Simple;
+            Hit("Keyboard");
+            Assert.Equal(160 - 8, Dummy.HealthPoint);
+            Assert.Equal(15, keyboard.Durability);
+        }
+    }
+}
