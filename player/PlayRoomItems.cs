@@ -173,7 +173,8 @@ namespace Player
         {
             float x = ItemsRight - 70f;
 
-            // A platform that dips under a lander and carries it, and a panel that carries layer 6.
+            // A platform that dips under a lander and carries it, and a panel that carries layer 6, with
+            // a crate falling on each.
             GameObject dipRoot = Thing("DipPlatformRoot", null, new Vector3(x, 2f, 0f));
             GameObject dip = Thing("DipPlatform", dipRoot, new Vector3(x, 2f, 0f));
             dip.layer = GroundLayer;
@@ -184,6 +185,8 @@ namespace Player
             panel.layer = GroundLayer;
             panel.AddComponent<BoxCollider2D>().size = new Vector2(3f, 0.5f);
             panel.AddComponent<BullGroundPanleScript>();
+            Crate("Crate", dip.transform.position + new Vector3(0f, 2f, 0f), 0);
+            Crate("BullCrate", panel.transform.position + new Vector3(0f, 2f, 0f), 6);
 
             // An object that appears after a second.
             GameObject delayed = Thing("DelayedObject", null, new Vector3(x, 5f, 0f));
@@ -219,16 +222,28 @@ namespace Player
             Scenes.Set(eat, "eatFinishSoundObject", Resources.Load<GameObject>("Sound/EatFinish"));
             new GameObject("ScreenShot").AddComponent<ScreenShotScript>();
 
-            // The ProtoShape 2D demo controller on its own ground, and a shadow that keeps its facing.
-            GameObject ps2dGround = Thing("PS2DGround", null, new Vector3(x - 40f, -0.5f, 0f));
+            // The ProtoShape 2D demo controller on its own long ground under the room (it walks with
+            // the player's keys, and only a fall below y -80 moves the camera), and a shadow that keeps
+            // its facing.
+            GameObject ps2dGround = Thing("PS2DGround", null, new Vector3(x, -40.5f, 0f));
             ps2dGround.layer = GroundLayer;
-            ps2dGround.AddComponent<BoxCollider2D>().size = new Vector2(10f, 1f);
-            GameObject ps2d = Thing("PS2DPlayer", null, new Vector3(x - 40f, 0.5f, 0f));
+            ps2dGround.AddComponent<BoxCollider2D>().size = new Vector2(1000f, 1f);
+            GameObject ps2d = Thing("PS2DPlayer", null, new Vector3(x, -39.5f, 0f));
             ps2d.AddComponent<Rigidbody2D>();
             ps2d.AddComponent<BoxCollider2D>();
             ps2d.AddComponent<PS2DPlayerScript>();
-            GameObject shadow = Thing("PS2DShadow", null, new Vector3(x - 40f, 0f, 0f));
+            GameObject shadow = Thing("PS2DShadow", null, new Vector3(x, -40f, 0f));
             Scenes.Set(shadow.AddComponent<KeepSameScaleScript>(), "targetObject", ps2d);
+        }
+
+        /// <summary>A box that falls (a Rigidbody2D with a BoxCollider2D) on a layer.</summary>
+        static void Crate(string name, Vector3 position, int layer)
+        {
+            GameObject crate = Thing(name, null, position);
+            crate.layer = layer;
+            crate.AddComponent<Rigidbody2D>();
+            crate.AddComponent<BoxCollider2D>();
+            crate.AddComponent<SpriteRenderer>().sprite = Scenes.Blank(name);
         }
 
         /// <summary>

@@ -93,6 +93,9 @@ namespace Player
                 case SolratroAdventure.Character character:
                     yield return $"hp={character.HealthPoint}/{character.MaxHealthPoint} state={character.MovementState}";
                     break;
+                case Com.LuisPedroFonseca.ProCamera2D.ProCamera2DNumericBoundaries bounds:
+                    yield return $"bounds=(top {bounds.TopBoundary:0.##}, bottom {bounds.BottomBoundary:0.##}, left {bounds.LeftBoundary:0.##}, right {bounds.RightBoundary:0.##})";
+                    break;
             }
         }
     }

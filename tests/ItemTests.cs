@@ -253,8 +253,8 @@ namespace Tests
             Start(2);
             GameObject dip = GameObject.Find("DipPlatform");
             GameObject panel = GameObject.Find("GroundPanel");
-            GameObject crate = Crate("Crate", dip.transform.position + new Vector3(0f, 2f, 0f), 0);
-            GameObject bull = Crate("Bull", panel.transform.position + new Vector3(0f, 2f, 0f), 6);
+            GameObject crate = GameObject.Find("Crate");
+            GameObject bull = GameObject.Find("BullCrate");
             float signY = GameObject.Find("FloatSign").transform.position.y;
             var lowest = float.MaxValue;
             for (int i = 0; i < 50; i++)
@@ -292,15 +292,6 @@ namespace Tests
             Press(KeyCode.Space);
             Frames(10);
             Assert.True(ps2d.transform.position.y > start.y + 1f);
-        }
-
-        private static GameObject Crate(string name, Vector3 position, int layer)
-        {
-            var crate = new GameObject(name) { layer = layer };
-            crate.transform.position = position;
-            crate.AddComponent<Rigidbody2D>();
-            crate.AddComponent<BoxCollider2D>();
-            return crate;
         }
 
         [Fact]
