@@ -21,6 +21,11 @@ namespace Player
             _ = Singleton<ItemFloatIcon>.Instance;
             _ = Singleton<SoundEffectManager>.Instance;
             GameObject camera = ItemsCamera();
+            GameObject fade = Scenes.UI("Fade", Scenes.UI("FadeCanvas", null, new Vector3(480f, 270f, 0f)), new Vector3(480f, 270f, 0f));
+            var fadeImage = fade.AddComponent<UnityEngine.UI.Image>();
+            fadeImage.sprite = Scenes.Blank("Fade");
+            fadeImage.color = new Color(0f, 0f, 0f, 0f);
+            Scenes.Set(fade.AddComponent<SolratroToolsFade>(), "_fadeImage", fadeImage);
 
             GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsRight - 55f, -0.5f, 0f));
             floor.layer = GroundLayer;

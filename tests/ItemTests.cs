@@ -159,7 +159,7 @@ namespace Tests
             Assert.Equal(("D_2_TransferPoint", target.x, 1), (PlayerPrefs.GetString("ScenecheckPointName"), PlayerPrefs.GetFloat("SceneRelifePositionX"), PlayerPrefs.GetInt("DefaultBackgroundMusic")));
             Assert.Equal(area.GetComponent<ProCamera2DTriggerBoundaries>().LeftBoundary, PlayerPrefs.GetFloat("SceneRelifeCameraAreaLeft"));
             Frames(70);
-            Assert.Equal(1f, Field<float>(SolratroToolsFade.Instance, "_alpha"));
+            Assert.Equal(1f, GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().color.a);
             Assert.False(Audio("BGM_Room").isPlaying);
             Frames(48);
             Assert.Equal(transfer.transform.position.x, PlayRoom.Character.transform.position.x);
@@ -174,6 +174,7 @@ namespace Tests
             Assert.False(controller.ControllerEnable);
             Frames(30);
             Assert.True(controller.ControllerEnable);
+            Assert.Equal(0f, GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().color.a);
             Assert.Equal(0.15f, camera.HorizontalFollowSmoothness);
             Assert.Equal(area.GetComponent<ProCamera2DTriggerBoundaries>().RightBoundary, camera.GetComponent<ProCamera2DNumericBoundaries>().RightBoundary);
         }
@@ -256,8 +257,11 @@ namespace Tests
             GameObject crate = GameObject.Find("Crate");
             GameObject bull = GameObject.Find("BullCrate");
             float signY = GameObject.Find("FloatSign").transform.position.y;
+            float coinX = GameObject.Find("Coin1").transform.position.x;
+            Frames(20);
+            Assert.Null(GameObject.Find("CheckPointCameraArea"));
             var lowest = float.MaxValue;
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < 30; i++)
             {
                 Frames(1);
                 lowest = Mathf.Min(lowest, dip.transform.localPosition.y);
@@ -267,6 +271,8 @@ namespace Tests
             Assert.Equal(0f, dip.transform.localPosition.y, 3);
             Assert.Same(panel.transform.parent, bull.transform.parent);
             Assert.NotEqual(signY, GameObject.Find("FloatSign").transform.position.y);
+            Assert.InRange(GameObject.Find("Coin1").transform.position.x, coinX - 1f, coinX - 0.1f);
+            Assert.NotNull(GameObject.Find("CheckPointCameraArea"));
             Assert.Null(GameObject.Find("DelayedObject"));
             Frames(15);
             Assert.NotNull(GameObject.Find("DelayedObject"));
