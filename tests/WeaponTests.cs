@@ -178,5 +178,35 @@ namespace Tests
             Assert.Equal(160 - 8, Dummy.HealthPoint);
             Assert.Equal(15, keyboard.Durability);
         }
+        [Fact]
+        public void CoffeeHealsWithUpHeldAndItsSplashHurtsWithTheDrinkersItems()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("CoffeeCupItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.2f, 0f, 0f);
+            Frames(2);
+            GameObject first = Hero.SubWeapon;
+            Input.SetKey(KeyCode.W, true);
+            Frames(1);
+            Hero.HealthPoint = 3;
+            Press(KeyCode.H);
+            Input.SetKey(KeyCode.W, false);
+            Assert.Equal(MovementStates.CoffeeTime, Hero.MovementState);
+            Assert.Equal(4, Hero.HealthPoint);
+            Event("CoffeeCup", "_A1Recover");
+            Frames(2);
+            Assert.NotEqual(first, Hero.SubWeapon);
+            Assert.Equal("CoffeeCup", Hero.SubWeapon.name);
+
+            Press(KeyCode.H);
+            Hit("CoffeeCup");
+            Frames(10);
+            // 16 from the cup (Precision: 8 + 0 + 8), then 4 a drop of the splash (2 + 0 + 2).
+            Assert.InRange(Dummy.HealthPoint, 200 - 16 - 4 * 6, 200 - 16 - 4);
+            Event("CoffeeCup", "_A1Recover");
+            Frames(1);
+            Assert.Null(Hero.SubWeapon);
+        }
     }
 }
