@@ -178,6 +178,7 @@ namespace Tests
             Assert.Equal(160 - 8, Dummy.HealthPoint);
             Assert.Equal(15, keyboard.Durability);
         }
+
         [Fact]
         public void CoffeeHealsWithUpHeldAndItsSplashHurtsWithTheDrinkersItems()
         {
@@ -207,6 +208,48 @@ namespace Tests
             Event("CoffeeCup", "_A1Recover");
             Frames(1);
             Assert.Null(Hero.SubWeapon);
+        }
+
+        [Fact]
+        public void UmbrellaComboRunsWhileHeldThrustsUpAndGlides()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("UnbrellaItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Frames(2);
+            Input.SetKey(KeyCode.J, true);
+            Frames(1);
+            Assert.Equal(MovementStates.Attack_C1p, Hero.MovementState);
+            Event("Unbrella", "_C1pRecover");
+            Hit("Unbrella");
+            Assert.Equal(180, Dummy.HealthPoint);
+            Event("Unbrella", "_C1Recover");
+            Event("Unbrella", "_C1dRecover");
+            Assert.Equal(MovementStates.Attack_C1dd, Hero.MovementState);
+            Input.SetKey(KeyCode.J, false);
+            Frames(1);
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+
+            Input.SetKey(KeyCode.W, true);
+            Press(KeyCode.J);
+            Input.SetKey(KeyCode.W, false);
+            Assert.Equal(MovementStates.Attack_UpA1, Hero.MovementState);
+            Frames(10);
+            Assert.True(PlayRoom.Character.transform.position.y > 1.5f);
+            Assert.True(GameObject.Find("HitUp").activeSelf);
+            Frames(60);
+            Assert.True(Hero.Ground);
+            Assert.False(Hero.Attacking);
+
+            Input.SetKey(KeyCode.K, true);
+            Frames(40);
+            Assert.Equal("OpeningUnbrella", Hero.MainWeapon.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.name);
+            Event("Unbrella", "OpeningUnbrellaToOpen");
+            Frames(5);
+            Assert.True(Hero.DropFloat);
+            Assert.Equal(-1f, PlayRoom.Character.GetComponent<Rigidbody2D>().velocity.y, 2);
+            Input.SetKey(KeyCode.K, false);
         }
     }
 }
