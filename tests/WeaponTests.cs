@@ -126,6 +126,7 @@ namespace Tests
             Hit("Keyboard");
             Hit("Keyboard");
             Assert.Equal(0, Hero.MainWeapon.GetComponent<KeyboardWeaponScript>().Durability);
+            Assert.NotNull(GameObject.Find("KeyparsDrop(Clone)"));
             Assert.Equal("UI_NumberRed_0", Hud("Number1"));
             Assert.Equal("Keyboard", Hero.MainWeapon.name);
             Event("Keyboard", "_B1Recover");
@@ -250,6 +251,36 @@ namespace Tests
             Assert.True(Hero.DropFloat);
             Assert.Equal(-1f, PlayRoom.Character.GetComponent<Rigidbody2D>().velocity.y, 2);
             Input.SetKey(KeyCode.K, false);
+        }
+
+        [Fact]
+        public void MopTapsOnReleaseAndChargesWhileHeldLeavingWetnessBehind()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("MopItem");
+            Press(KeyCode.J);
+            Frames(1);
+            Assert.Equal(MovementStates.Attack_D2, Hero.MovementState);
+            Event("Mop", "_D2Recover");
+            Event("Mop", "Recover0");
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+
+            Event("Mop", "ToWet");
+            Input.SetKey(KeyCode.J, true);
+            Frames(8);
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+            Frames(8);
+            Assert.Equal(MovementStates.Attack_D1p, Hero.WeaponState[0]);
+            Event("Mop", "_D1pRecover");
+            Assert.True(GameObject.Find("MopWetSwing(Clone)").GetComponent<AudioSource>().isPlaying);
+            Event("Mop", "_D1Recover");
+            Assert.Equal(MovementStates.Attack_D1l, Hero.WeaponState[0]);
+            Input.SetKey(KeyCode.J, false);
+            Frames(1);
+            Event("Mop", "_D1lRecover");
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+            Assert.NotNull(GameObject.Find("WetEffect"));
         }
     }
 }
