@@ -27,9 +27,9 @@ namespace Player
             fadeImage.color = new Color(0f, 0f, 0f, 0f);
             Scenes.Set(fade.AddComponent<SolratroToolsFade>(), "_fadeImage", fadeImage);
 
-            GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsRight - 55f, -0.5f, 0f));
+            GameObject floor = Thing("ItemsFloor", null, new Vector3(ItemsRight - 60f, -0.5f, 0f));
             floor.layer = GroundLayer;
-            floor.AddComponent<BoxCollider2D>().size = new Vector2(90f, 1f);
+            floor.AddComponent<BoxCollider2D>().size = new Vector2(100f, 1f);
 
             // Pickups: three teas, the six key cards, coins (the second swings left and right).
             for (int i = 1; i <= 3; i++)
@@ -176,10 +176,10 @@ namespace Player
         /// <summary>One of each level helper, in the items' stretch of the room.</summary>
         static void BuildLevelHelpers()
         {
-            float x = ItemsRight - 70f;
+            float x = ItemsRight - 97f;
 
-            // A platform that dips under a lander and carries it, and a panel that carries layer 6, with
-            // a crate falling on each.
+            // At the left end, past the second room: a platform that dips under a lander and carries
+            // it, and a panel that carries layer 6, with a crate falling on each (a step up for the player).
             GameObject dipRoot = Thing("DipPlatformRoot", null, new Vector3(x, 2f, 0f));
             GameObject dip = Thing("DipPlatform", dipRoot, new Vector3(x, 2f, 0f));
             dip.layer = GroundLayer;
