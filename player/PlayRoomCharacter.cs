@@ -105,7 +105,7 @@ namespace Player
             Set(character, "_maxHealthPoint", 6);
             Set(character, "jumpForce", 16f);
             Set(character, "hurtCollider2Ds", new Collider2D[] { hurtCollider });
-            Set(character, "collider2Ds", new Collider2D[] { box, edge });
+
             Set(character, "attackCollider2Ds", new Collider2D[0]);
             Set(character, "_hurtCharacterSound", new[] { RoomSound("PlayerHurt") });
             Set(character, "dashSoundEffectGroup", new[] { RoomSound("PlayerDash") });
@@ -163,6 +163,7 @@ namespace Player
             Set(slope, "slopCheckDistance", 0.5f);
             Set(slope, "layerMask", (LayerMask)GroundMask);
             Set(slope, "character", (Character)character);
+            Set(character, "collider2Ds", new Collider2D[] { box, edge, slopeCheck.GetComponent<CapsuleCollider2D>() });
 
             // The stomp box: on while falling; an enemy's hurt box under it takes 1 and bounces the player.
             GameObject tread = RoomThing("JumpTread", go, go.transform.position);

@@ -1,9 +1,15 @@
 // Issue 5: the player character in scene 2 as the player program builds it: HUD (J9), input (J10),
 // movement (J11), hurt and stomp (J12), defeat and respawn (J13), item modifiers (J15), and the rules
-// they rest on.
+// they rest on (jump conditions, hurt directions, damage modes, climb stamina, dash flags, respawn).
+using System.Collections.Generic;
+using System.Linq;
+using Com.LuisPedroFonseca.ProCamera2D;
 using Player;
 using SolratroAdventure;
 using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.InputSystem.DualShock;
+using UnityEngine.InputSystem.LowLevel;
 using UnityEngine.UI;
 using Xunit;
 using static SolratroAdventure.CharacterStates;
@@ -14,25 +20,424 @@ namespace Tests
     {
         private static SolratroCharacter Hero => PlayRoom.Character.GetComponent<SolratroCharacter>();
 
-        private static Image Hud(string name) => GameObject.Find(name).GetComponent<Image>();
+        private static Rigidbody2D Body => PlayRoom.Character.GetComponent<Rigidbody2D>();
+
+        private static Vector3 At => PlayRoom.Character.transform.position;
+
+        private static Image Hud(string name) => GameObject.Find("Canvas").transform.Find("Information_UI_Canvas/" + name).GetComponent<Image>();
 
         private static void Hold(KeyCode key, int frames) => Commands.Hold(key, frames);
+
+        private static void Down(KeyCode key) => Input.SetKey(key, true);
+
+        private static void Up(KeyCode key) => Input.SetKey(key, false);
+
+        /// <summary>Scene 2 with the character settled on the floor at x 0.</summary>
+        private void Room()
+        {
+            Start(2);
+            Frames(10);
+        }
+
+        /// <summary>Puts the character at a point, still, and lets the frame loop run.</summary>
+        private static void Place(float x, float y, int frames = 2)
+        {
+            PlayRoom.Character.transform.position = new Vector3(x, y, 0f);
+            Body.velocity = Vector2.zero;
+            Frames(frames);
+        }
+
+        /// <summary>Highest y the character reaches within the frames.</summary>
+        private static float Apex(int frames)
+        {
+            float top = At.y;
+            for (int i = 0; i < frames; i++)
+            {
+                Frames(1);
+                top = Mathf.Max(top, At.y);
+            }
+            return top;
+        }
 
         [Fact]
         public void TheCharacterStandsRunsWithTheBoundKeysAndTheHudFollows()
         {
-            Start(2);
-            Frames(10);
+            Room();
             Assert.True(Hero.Ground);
             Assert.Equal(MovementStates.Idle, Hero.MovementState);
-            Assert.Equal(0.6f, Hud("HP_Bar").fillAmount, 3);
-            Assert.Equal("Solratro_Head_Idle", Hud("HeadImage").sprite.name);
+            Assert.Equal(0.6f, Hud("Mode1/HP_Bar").fillAmount, 3);
+            Assert.Equal("Solratro_Head_Idle", Hud("UIBasic/HeadImage").sprite.name);
 
             Hold(KeyCode.D, 30);
             Assert.Equal(MovementStates.Running, Hero.MovementState);
-            Assert.Equal("Solratro_Head_Run", Hud("HeadImage").sprite.name);
-            Assert.InRange(PlayRoom.Character.transform.position.x, 2.8f, 3.2f);
-            Assert.Equal(1.2f, PlayRoom.Character.transform.position.y, 2);
+            Assert.Equal("Solratro_Head_Run", Hud("UIBasic/HeadImage").sprite.name);
+            Assert.InRange(At.x, 2.8f, 3.2f);
+            Assert.Equal(1.2f, At.y, 2);
+        }
+
+        [Fact]
+        public void HudShowsHealthMaxHealthStateWeaponDurabilityAndDemoCounters()
+        {
+            Room();
+            Hero.HealthPoint = 1;
+            Hero.MaxHealthPoint = 8;
+            Object.FindObjectOfType<UI_Mode1Script>().RefreshShowHPBar();
+            Hold(KeyCode.K, 5);
+            Assert.Equal(0.1f, Hud("Mode1/HP_Bar").fillAmount, 3);
+            Assert.Equal(0.8f, Hud("Mode1/HP_Background").fillAmount, 3);
+            Assert.Equal(100f, GameObject.Find("HP_BorderRight").transform.localPosition.x, 2);
+            Assert.True(GameObject.Find("HealthImage").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("PoundingHeart3"));
+            Assert.Equal("Solratro_Head_Jump", Hud("UIBasic/HeadImage").sprite.name);
+
+            Assert.Equal("Weapon_Baguette", Hud("WeaponGroup/MainWeapon/Image").sprite.name);
+            Singleton<UI_WeaponGroupScript>.Instance.MainWeaponDurabilityChanged(25, 100);
+            Assert.Equal(new[] { "UI_NumberRed_0", "UI_NumberRed_2", "UI_NumberRed_5", "UI_NumberRed_Percent" },
+                new[] { 0, 1, 2, 3 }.Select(i => Hud("WeaponGroup/MainWeapon/Number" + i).sprite.name));
+            Assert.Equal(0.25f, Hud("WeaponGroup/MainWeapon/Bar").fillAmount, 3);
+
+            Singleton<UI_TestDemo1Script>.Instance.UIFunction("D_004");
+            Singleton<ItemActionGroupSystem>.Instance.ItemFunction("D_008", null);
+            Frames(1);
+            Assert.NotNull(GameObject.Find("Key3"));
+            Assert.Null(GameObject.Find("Key2"));
+            Assert.Equal("001/600", GameObject.Find("Coin").GetComponent<TMPro.TMP_Text>().text);
+        }
+
+        [Fact]
+        public void BoundKeysAndAPadDriveTheActionsAndTheIconSwitchFollowsTheLastDevice()
+        {
+            Room();
+            InputKeyGamePadCheck check = Singleton<InputKeyGamePadCheck>.Instance;
+            var raised = new List<string>();
+            check.UsePadIcon += () => raised.Add("pad");
+            check.UseKeyIcon += () => raised.Add("key");
+
+            Gamepad.Plug<DualShockGamepad>();
+            Commands.Press(GamepadButton.South, 3, System.IO.TextWriter.Null);
+            Assert.True(Body.velocity.y > 0f);
+            Assert.True(check.UseGamePad);
+            Assert.Equal(LastInputModeKeyOrPad.Pad, check.lastInputModeKeyOrPad);
+            Assert.Equal(GamePadMode.PS, check.gamePadMode);
+            Frames(60);
+
+            Hold(KeyCode.Space, 3);
+            Assert.True(Body.velocity.y > 0f);
+            Assert.True(check.UseKey);
+            Assert.Equal(new[] { "pad", "key" }, raised);
+        }
+
+        [Fact]
+        public void JumpIsLowerOnAShortPressAndTheDoubleJumpIsSpentUntilLanding()
+        {
+            Room();
+            float ground = At.y;
+            Hold(KeyCode.K, 2);
+            float shortJump = Apex(40) - ground;
+            Frames(30);
+            Hold(KeyCode.K, 30);
+            float longJump = Apex(30) - ground;
+            Assert.InRange(shortJump, 0.5f, 1.5f);
+            Assert.InRange(longJump, 3f, 4f);
+            Frames(60);
+
+            Hold(KeyCode.K, 10);
+            Frames(2);
+            Down(KeyCode.K);
+            Frames(1);
+            Assert.True(Hero.DoubleJump);
+            float doubleJump = Apex(40) - ground;
+            Up(KeyCode.K);
+            Assert.True(doubleJump > longJump + 1f);
+            Hold(KeyCode.K, 10);
+            Assert.True(Body.velocity.y <= 0f);
+            Frames(60);
+            Assert.True(Hero.Ground);
+            Assert.False(Hero.DoubleJump);
+
+            // Without the double-jump mode a press in the air does nothing.
+            Hero.DoubleJumpMode = false;
+            Hold(KeyCode.K, 10);
+            Frames(2);
+            float rising = Body.velocity.y;
+            Hold(KeyCode.K, 2);
+            Assert.True(Body.velocity.y < rising);
+            Assert.False(Hero.DoubleJump);
+        }
+
+        [Fact]
+        public void CrouchCrouchWalkDashWithDustAndDropThroughThePlatform()
+        {
+            Room();
+            Hold(KeyCode.S, 5);
+            Assert.Equal(MovementStates.Crouching, Hero.MovementState);
+            Assert.Equal(-0.7f, Hero.hurtCollider2Ds[0].offset.y, 3);
+            Down(KeyCode.S);
+            Hold(KeyCode.D, 10);
+            Assert.Equal(MovementStates.CrouchMove, Hero.MovementState);
+            Assert.Equal(3f, Body.velocity.x, 2);
+            Up(KeyCode.S);
+            Frames(2);
+            Assert.Equal(-0.3f, Hero.hurtCollider2Ds[0].offset.y, 3);
+
+            Down(KeyCode.D);
+            Frames(5);
+            Hold(KeyCode.L, 5);
+            Assert.Equal(MovementStates.Dashing, Hero.MovementState);
+            Assert.Equal(12f, Body.velocity.x, 2);
+            GameObject dust = GameObject.Find("DashDust(Clone)");
+            Assert.NotNull(dust);
+            Commands.SendEvent("DashDust(Clone)", "ReleaseObj", System.IO.TextWriter.Null);
+            Assert.False(dust.activeSelf);
+            Up(KeyCode.D);
+            Frames(2);
+
+            float platform = PlayRoom.RoomLeft + 10f;
+            Place(platform, 4.5f, 40);
+            Assert.Equal(3.8f, At.y, 2);
+            Assert.True(Hero.Ground);
+            Down(KeyCode.S);
+            Frames(3);
+            Hold(KeyCode.K, 2);
+            Up(KeyCode.S);
+            Frames(40);
+            Assert.Equal(1.2f, At.y, 2);
+        }
+
+        [Fact]
+        public void DashStartsOnlyWhenRunningOnTheGroundAndAReleaseInTheAirEndsItOnLanding()
+        {
+            Room();
+            Hold(KeyCode.L, 3);
+            Assert.False(Hero.Sprinting);
+
+            Down(KeyCode.L);
+            Hold(KeyCode.K, 10);
+            Assert.True(Hero.Sprinting);
+            Up(KeyCode.L);
+            Frames(2);
+            Assert.False(Hero.Ground);
+            Assert.True(Hero.Sprinting);
+            Frames(60);
+            Assert.True(Hero.Ground);
+            Assert.False(Hero.Sprinting);
+        }
+
+        [Fact]
+        public void ClimbHoldsUntilStaminaRunsOutThenSlidesAndLandingRefillsIt()
+        {
+            Room();
+            float wall = PlayRoom.RoomLeft + 2f;
+            Place(wall - 1f, 6f, 1);
+            Down(KeyCode.D);
+            Frames(2);
+            Assert.Equal(MovementStates.ClimbPre, Hero.MovementState);
+            Assert.True(Hero.Climbing);
+            Frames(25);
+            Assert.Equal(MovementStates.Climbing, Hero.MovementState);
+            float y = At.y;
+            float stamina = Field<float>(Hero, "holdingPowerCount");
+            Frames(30);
+            Assert.Equal(y, At.y, 3);
+            Assert.Equal(stamina - 0.05f * 25, Field<float>(Hero, "holdingPowerCount"), 2);
+            for (int i = 0; i < 60 && Hero.MovementState == MovementStates.Climbing; i++)
+            {
+                Frames(1);
+            }
+            Assert.InRange(Field<float>(Hero, "holdingPowerCount"), -0.1f, 0f);
+            Frames(10);
+            Assert.Equal(MovementStates.ClimbingDrop, Hero.MovementState);
+            Assert.Equal(-3f, Body.velocity.y, 2);
+            Frames(60);
+            Up(KeyCode.D);
+            Frames(2);
+            Assert.True(Hero.Ground);
+            Assert.Equal(4f, Field<float>(Hero, "holdingPowerCount"));
+        }
+
+        [Fact]
+        public void AirWallJumpPushesOffTheWallAndTheSlopeIsWalkedAlongItsLine()
+        {
+            Room();
+            float wall = PlayRoom.RoomLeft + 2f;
+            Place(wall - 0.7f, 6f, 1);
+            Assert.True(Hero.RightAirWallJump);
+            Hold(KeyCode.K, 3);
+            Assert.True(At.x < wall - 0.9f);
+            Assert.True(Body.velocity.y > 10f);
+            Assert.True(PlayRoom.Character.transform.localScale.x > 0f);
+
+            Place(PlayRoom.RoomLeft + 14f, 1.2f);
+            Hold(KeyCode.D, 20);
+            Assert.True(Hero.Slope);
+            Assert.True(Body.velocity.y > 1f);
+            Assert.InRange(At.y, 1.5f, 2.2f);
+            Frames(20);
+            Assert.True(Hero.Ground);
+            float y = At.y;
+            Frames(30);
+            Assert.Equal(y, At.y, 3);
+        }
+
+        [Theory]
+        [InlineData(0.5f, 1f, false, MovementStates.Hurt_Back, 3f)]
+        [InlineData(0.5f, -1f, false, MovementStates.Hurt, 3f)]
+        [InlineData(-0.5f, 1f, false, MovementStates.Hurt, -3f)]
+        [InlineData(-0.5f, -1f, false, MovementStates.Hurt_Back, -3f)]
+        [InlineData(0.5f, 1f, true, MovementStates.Hurt_Duck_Back, 0f)]
+        [InlineData(-0.5f, -1f, true, MovementStates.Hurt_Duck_Back, 0f)]
+        public void TheHurtStateAndKnockbackFollowTheAttackersSideTheFacingAndTheCrouch(float fromSpikes, float facing, bool crouch, MovementStates state, float knockback)
+        {
+            Room();
+            GameObject spikes = GameObject.Find("Spikes");
+            Place(spikes.transform.position.x + fromSpikes - 3f, 1.2f);
+            if (crouch)
+            {
+                Down(KeyCode.S);
+            }
+            Hold(facing > 0f ? KeyCode.D : KeyCode.A, 1);
+            Frames(2);
+            PlayRoom.Character.transform.position = new Vector3(spikes.transform.position.x + fromSpikes, 1.2f, 0f);
+            Frames(1);
+            Assert.Equal(state, Hero.MovementState);
+            Assert.Equal(knockback, Body.velocity.x, 2);
+            Up(KeyCode.S);
+        }
+
+        [Fact]
+        public void SpikesHurtByTheDamageRuleWithHitStopStrikeEffectFlashAndTheHurtBoxComesBack()
+        {
+            Room();
+            Hero.DefendPoint = 0;
+            float spikes = GameObject.Find("Spikes").transform.position.x;
+            Place(spikes - 3f, 1.2f);
+            Hold(KeyCode.D, 1);
+            PlayRoom.Character.transform.position = new Vector3(spikes - 0.6f, 1.2f, 0f);
+            Frames(1);
+            Assert.Equal(5, Hero.HealthPoint);
+            Assert.Equal(0.5f, Hud("Mode1/HP_Bar").fillAmount, 3);
+            Assert.True(Hero.Hurting);
+            Assert.False(Hero.hurtCollider2Ds[0].enabled);
+            Assert.Equal(0.001f, Time.timeScale, 4);
+            GameObject strike = GameObject.Find("StrikeFX(Clone)");
+            Assert.NotNull(strike);
+            Assert.Equal("StrikeFX1", strike.GetComponent<Animator>().runtimeAnimatorController.name);
+            Frames(10);
+            Assert.Equal(1f, Time.timeScale);
+            Commands.SendEvent("StrikeFX(Clone)", "ReleaseObj", System.IO.TextWriter.Null);
+            Assert.False(strike.activeSelf);
+
+            Frames(20);
+            Assert.False(Hero.Hurting);
+            Assert.True(Hero.Invincible);
+            Assert.True(GameObject.Find("CharacterAnim").GetComponent<Animator>().GetBool("isHurt"));
+            Assert.False(Hero.hurtCollider2Ds[0].enabled);
+            Frames(60);
+            Assert.False(Hero.Invincible);
+            Assert.True(Hero.hurtCollider2Ds[0].enabled);
+            Assert.False(GameObject.Find("CharacterAnim").GetComponent<Animator>().GetBool("isHurt"));
+        }
+
+        [Fact]
+        public void StompingFromAboveDamagesTheEnemyAndBouncesButNotFromBelowItsTop()
+        {
+            Room();
+            Character dummy = PlayRoom.Dummy.GetComponent<Character>();
+            Vector3 at = PlayRoom.Dummy.transform.position;
+            Place(at.x, at.y + 3f, 0);
+            Body.velocity = new Vector2(0f, -3f);
+            for (int i = 0; i < 15 && dummy.HealthPoint == 200; i++)
+            {
+                Frames(1);
+            }
+            Assert.Equal(199, dummy.HealthPoint);
+            Assert.Equal(6f, Body.velocity.y, 1);
+            Place(at.x + 10f, 1.2f, 60);
+
+            // A hurt box raised by its offset: the stomp box meets it from below its top.
+            Collider2D hurt = dummy.hurtCollider2Ds[0];
+            hurt.offset = new Vector2(0f, 1.5f);
+            Place(at.x, at.y + 1.4f, 0);
+            Body.velocity = new Vector2(0f, -3f);
+            Frames(3);
+            Assert.Equal(199, dummy.HealthPoint);
+            Assert.True(Body.velocity.y < 0f);
+        }
+
+        [Theory]
+        [InlineData(DamageCountMode.Simple, 10)]
+        [InlineData(DamageCountMode.Precision, 22)]
+        public void DamageModesAndItemBonusesOnTheEnemy(DamageCountMode mode, int damage)
+        {
+            Room();
+            Character dummy = PlayRoom.Dummy.GetComponent<Character>();
+            dummy.damageCountMode = mode;
+            CharacterItemManager items = Hero.characterItemManager;
+            PlayRoom.Character.SendMessage("TestAddItem");
+            PlayRoom.Character.SendMessage("TestAddItem");
+            Collider2D hitBox = Hero.MainWeapon.transform.Find("HitBox").GetComponent<Collider2D>();
+            Engine.CallMessage(dummy.hurtCollider2Ds[0].GetComponent<CharacterHurtScript>(), "OnTriggerEnter2D", hitBox);
+            Assert.Equal(200 - damage, dummy.HealthPoint);
+            Assert.Equal(2, items.AttackAdditionDamageCount(10));
+        }
+
+        [Fact]
+        public void ItemsOnTheCharacterRegisterAddTheirBonusesAndLeaveTheirLists()
+        {
+            Room();
+            CharacterItemManager items = Hero.characterItemManager;
+            var bonus = ScriptableObject.CreateInstance<ItemScriptableObject>();
+            bonus.additionAttackValue = 2;
+            bonus.multiplicationAttackValue = 0.5f;
+            var first = PlayRoom.Character.AddComponent<Item_TestItem>();
+            var second = PlayRoom.Character.AddComponent<Item_TestItem>();
+            first.itemScriptableObject = second.itemScriptableObject = bonus;
+            Assert.Equal(new[] { 1, 2 }, new[] { first.ID, second.ID });
+            Assert.Equal(4, items.AttackAdditionDamageCount(10));
+
+            var times = PlayRoom.Character.AddComponent<BaseItem>();
+            times.itemSort = ItemSort.Attack;
+            times.itemType = ItemType.Multiplication;
+            times.itemScriptableObject = bonus;
+            Assert.Equal(1, items.SetItemList(times));
+            Assert.Equal(5, items.AttackMultiplicationDamageCount(10));
+
+            items.RemoveItemList(first);
+            Assert.Equal(2, items.AttackAdditionDamageCount(10));
+            items.RemoveItemList(second);
+            items.RemoveItemList(times);
+            Assert.Equal(0, items.AttackAdditionDamageCount(10) + items.AttackMultiplicationDamageCount(10));
+        }
+
+        [Fact]
+        public void AtZeroHealthTheCharacterIsDefeatedAndTheSceneReloadsThreeSecondsLater()
+        {
+            Room();
+            Hero.HealthPoint = 1;
+            float spikes = GameObject.Find("Spikes").transform.position.x;
+            Place(spikes - 0.6f, 1.2f, 20);
+            GameObject defeated = PlayRoom.Character;
+            Assert.Equal(MovementStates.Defeat, Hero.MovementState);
+            Assert.False(Hero.Life);
+            Assert.False(Object.FindObjectOfType<ProCamera2D>().enabled);
+            Assert.Equal("Solratro_Head_Defeat", Hud("UIBasic/HeadImage").sprite.name);
+            Frames(150);
+            Assert.True(At.y < 1f);
+            Frames(40);
+            Assert.True(defeated == null);
+            Assert.Equal(6, Hero.HealthPoint);
+            Assert.Equal(new Vector3(0f, 1.2f, 0f), At);
+        }
+
+        [Theory]
+        [InlineData(12.5f, 12.5f)]
+        [InlineData(0f, 0f)]
+        public void AfterACheckpointTheCharacterAppearsAtTheSavedPosition(float savedX, float x)
+        {
+            PlayerPrefs.SetFloat("SceneRelifePositionX", savedX);
+            PlayerPrefs.SetFloat("SceneRelifePositionY", 4f);
+            Start(2);
+            Frames(1);
+            Assert.Equal(new Vector3(x, x == 0f ? 1.2f : 4f, 0f), At);
         }
     }
 }

@@ -208,7 +208,8 @@ namespace UnityEngine
             return count;
         }
 
-        // Slab test. A ray that starts inside (or on) the box hits it at distance 0, as Unity's queriesStartInColliders.
+        // Slab test. A ray that starts inside (or on) the box hits it at distance 0, as Unity's queriesStartInColliders,
+        // unless it runs along the face it starts on.
         private static bool RayBox(Vector2 origin, Vector2 dir, float maxDistance, Bounds box, out float t, out Vector2 normal)
         {
             t = 0f;
@@ -221,7 +222,8 @@ namespace UnityEngine
                 float o = o3[axis], d = d3[axis], lo = box.min[axis], hi = box.max[axis];
                 if (Math.Abs(d) < 1e-8f)
                 {
-                    if (o < lo || o > hi)
+                    // A ray that runs along a face (a wall the body rests against) misses the box.
+                    if (o <= lo || o >= hi)
                     {
                         return false;
                     }
