@@ -9,7 +9,7 @@ namespace Player
 {
     public static partial class PlayRoom
     {
-        /// <summary>The layer of the thrown cup and the coffee splash: they fly through the player.</summary>
+        /// <summary>The layer of the thrown cup's body: it flies through the player and the enemies' bodies (its hit box hits them).</summary>
         public const int ThrownLayer = 11;
 
         /// <summary>The training dummy's layer (the enemies'): the player walks through it.</summary>
@@ -51,6 +51,7 @@ namespace Player
             var go = new GameObject("TrainingDummy") { layer = DummyLayer };
             go.transform.position = position;
             Physics2D.IgnoreLayerCollision(DummyLayer, Character.layer);
+            Physics2D.IgnoreLayerCollision(DummyLayer, ThrownLayer);
             go.AddComponent<Rigidbody2D>().gravityScale = 3f;
             var box = go.AddComponent<BoxCollider2D>();
             box.size = new Vector2(1f, 2.4f);

@@ -282,5 +282,29 @@ namespace Tests
             Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
             Assert.NotNull(GameObject.Find("WetEffect"));
         }
+
+        [Fact]
+        public void ACupThrownWithUpHeldFliesToTheTargetAndBreaks()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("CupItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(4f, 0f, 0f);
+            Frames(2);
+            Input.SetKey(KeyCode.W, true);
+            Press(KeyCode.H);
+            Input.SetKey(KeyCode.W, false);
+            Event("Cup", "ThrowCup");
+            Assert.Equal(0, Hero.SubWeapon.GetComponent<CupWeaponScript>().Durability);
+            Frames(2);
+            Assert.True(GameObject.Find("ThrowCup").GetComponent<Rigidbody2D>().velocity.x > 10f);
+            Frames(20);
+            Assert.Equal(180, Dummy.HealthPoint);
+            Assert.Null(GameObject.Find("ThrowCup"));
+            Assert.Equal(1f, Time.timeScale);
+            Event("Cup", "_A1Recover");
+            Frames(1);
+            Assert.Null(Hero.SubWeapon);
+        }
     }
 }
