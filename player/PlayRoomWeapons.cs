@@ -9,7 +9,8 @@ namespace Player
 {
     public static partial class PlayRoom
     {
-        /// <summary>The layer of the thrown cup's body: it flies through the player and the enemies' bodies (its hit box hits them).</summary>
+        /// <summary>The layer of the thrown cup and the coffee drops: they fly through the player's body and hurt box (their hits aim,
+        /// as the player's, at AttackTarget.Enemy, which the player's hurt box takes too).</summary>
         public const int ThrownLayer = 11;
 
         /// <summary>The training dummy's layer (the enemies'): the player walks through it.</summary>
@@ -33,6 +34,7 @@ namespace Player
             new GameObject("ItemManager").AddComponent<ItemManager>();
             Singleton<StrikeFXPoolSpawner>.Instance.Initialization();
             Physics2D.IgnoreLayerCollision(Character.layer, ThrownLayer);
+            Physics2D.IgnoreLayerCollision(character.hurtCollider2Ds[0].gameObject.layer, ThrownLayer);
             character.AddMainAttackEvent(0);
 
             Vector3 start = Character.transform.position;
@@ -51,7 +53,6 @@ namespace Player
             var go = new GameObject("TrainingDummy") { layer = DummyLayer };
             go.transform.position = position;
             Physics2D.IgnoreLayerCollision(DummyLayer, Character.layer);
-            Physics2D.IgnoreLayerCollision(DummyLayer, ThrownLayer);
             go.AddComponent<Rigidbody2D>().gravityScale = 3f;
             var box = go.AddComponent<BoxCollider2D>();
             box.size = new Vector2(1f, 2.4f);
@@ -63,8 +64,8 @@ namespace Player
             var hurt = hurtBox.AddComponent<CharacterHurtScript>();
             var dummy = go.AddComponent<ZombieCoworkerPig>();
             Set(hurt, "targetCharater", dummy);
-            // Hurt boxes that take the player's attacks (the enemies') are "Player".
-            hurt.attackTarget = AttackTarget.Player;
+            // The player's weapons aim at AttackTarget.Enemy.
+            hurt.attackTarget = AttackTarget.Enemy;
             Set(dummy, "groundLayer", (LayerMask)(1 << 3));
             Set(dummy, "_healthPoint", 200);
             Set(dummy, "_maxHealthPoint", 200);
