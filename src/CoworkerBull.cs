@@ -141,6 +141,18 @@ public class CoworkerBull : Character, ISetCharacterTarget
     /// </summary>
     protected virtual void JerkingMotionRun()
     {
+        // The build-up (Covert) lasts 1 s, as long as the sound barrier's delayed pre effect, and
+        // then the dash starts.
+        if (MovementState == CharacterStates.MovementStates.Covert_Low || MovementState == CharacterStates.MovementStates.Covert_High)
+        {
+            jerkingKeepTime += 1 * Time.deltaTime;
+            if (jerkingKeepTime >= 1)
+            {
+                jerkingKeepTime = 0;
+                MovementState = HealthPoint * 1.0f / MaxHealthPoint > 0.5f ? CharacterStates.MovementStates.Running : CharacterStates.MovementStates.Running_Hurt;
+            }
+        }
+
         //当状态为跑
         if (MovementState == CharacterStates.MovementStates.Running || MovementState == CharacterStates.MovementStates.Running_Hurt)
         {

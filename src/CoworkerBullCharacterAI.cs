@@ -17,14 +17,6 @@ public class CoworkerBullCharacterAI : BaseEnemyCharacterAI, IFindTarget
     [SerializeField]
     protected new CoworkerBull character;
 
-    [SerializeField]
-    protected float attackCDTime = 2;
-    /// <summary>
-    /// Counts down to zero; Attack resets it to attackCDTime, so attacks are at least that many
-    /// seconds apart while idle.
-    /// </summary>
-    [SerializeField] protected float attackTimeCount;
-
     protected override void GetCharacter()
     {
         character = GetComponent<CoworkerBull>();
@@ -104,7 +96,7 @@ public class CoworkerBullCharacterAI : BaseEnemyCharacterAI, IFindTarget
 
             // The cooldown only ticks while not attacking, so the time spent dashing is not
             // counted toward the next attack.
-            if(attackCDTime > 0 && character.Attacking == false)
+            if(_attackCDTime > 0 && character.Attacking == false)
             {
                 AttackTimeCount();
             }
@@ -113,7 +105,7 @@ public class CoworkerBullCharacterAI : BaseEnemyCharacterAI, IFindTarget
 
     protected virtual void AttackTimeCount()
     {
-        attackTimeCount -= Time.deltaTime;
+        _attackTimeCount -= Time.deltaTime;
     }
 
     /// <summary>
@@ -128,11 +120,11 @@ public class CoworkerBullCharacterAI : BaseEnemyCharacterAI, IFindTarget
 
     protected virtual void Attack()
     {
-        if (!character.Hurting && attackTimeCount <= 0 && !character.Attacking && character.Ground)
+        if (!character.Hurting && _attackTimeCount <= 0 && !character.Attacking && character.Ground)
         {
             // Cooldown is restarted before triggering so a second attack cannot fire in the same
             // window.
-            attackTimeCount = attackCDTime;
+            _attackTimeCount = _attackCDTime;
             int _targetDirection = _playerTarget.transform.position.x > transform.position.x ? 1 : -1;
             character.Scale(_targetDirection);
             EventTrigger(DelegateEvent.Attack);

@@ -19,9 +19,9 @@ public class CoworkerBullHurtEffectScript : MonoBehaviour
     {
         if (!collider2D.GetComponent<HitScript>().AttackMode_JumpTread && collider2D.GetComponent<HitScript>().AttackTarget == AttackTarget.Enemy)
         {
-            // Keeps the ripple's x and z and clamps its y to the bull's box collider span around
-            // the hit point, offset included.
-            waveEffect.transform.position = new Vector3(waveEffect.transform.position.x, Mathf.Clamp(collider2D.transform.position.y,collider2D.transform.position.y - (GetComponent<BoxCollider2D>().size.y/2) + GetComponent<BoxCollider2D>().offset.y, collider2D.transform.position.y + GetComponent<BoxCollider2D>().size.y/2 + GetComponent<BoxCollider2D>().offset.y),waveEffect.transform.position.z);
+            // Keeps the ripple's x and z and clamps the hit's y to the bull's box collider span,
+            // offset included.
+            waveEffect.transform.position = new Vector3(waveEffect.transform.position.x, Mathf.Clamp(collider2D.transform.position.y,transform.position.y - (GetComponent<BoxCollider2D>().size.y/2) + GetComponent<BoxCollider2D>().offset.y, transform.position.y + GetComponent<BoxCollider2D>().size.y/2 + GetComponent<BoxCollider2D>().offset.y),waveEffect.transform.position.z);
             print("执行动画抵挡");
             waveEffect.Play("GuardWave", 0, 0);
         }
