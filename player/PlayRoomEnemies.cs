@@ -21,7 +21,7 @@ namespace Player
         public const AttackTarget PlayerSide = AttackTarget.Player;
 
         /// <summary>Left and right end of the enemies' ground.</summary>
-        public const float EnemiesLeft = 35f, EnemiesRight = 165f;
+        public const float EnemiesLeft = 95f, EnemiesRight = 225f;
 
         public static GameObject Owl { get; private set; }
         public static GameObject Bull { get; private set; }
@@ -51,13 +51,13 @@ namespace Player
             GameObject end = Node("EnemyEndWall", null, new Vector3(EnemiesRight - 0.5f, 5f, 0f), GroundLayer);
             Box(end, 1f, 10f, false);
 
-            Owl = BuildOwl(new Vector3(45f, 5f, 0f));
-            Bull = BuildBull("Bull", new Vector3(60f, 1f, 0f), false);
-            BullY = BuildBull("BullY", new Vector3(80f, 1f, 0f), true);
-            Pig = BuildPig("Pig", new Vector3(108f, 0.8f, 0f), false);
-            PigG = BuildPig("PigG", new Vector3(118f, 0.8f, 0f), true);
-            EnemyRoom = BuildEnemyRoom(new Vector3(110f, 4f, 0f), new Vector3(30f, 8f, 1f), Pig, PigG);
-            Goat = BuildGoat(new Vector3(145f, 0.8f, 0f));
+            Owl = BuildOwl(new Vector3(105f, 5f, 0f));
+            Bull = BuildBull("Bull", new Vector3(120f, 1f, 0f), false);
+            BullY = BuildBull("BullY", new Vector3(140f, 1f, 0f), true);
+            Pig = BuildPig("Pig", new Vector3(168f, 0.8f, 0f), false);
+            PigG = BuildPig("PigG", new Vector3(178f, 0.8f, 0f), true);
+            EnemyRoom = BuildEnemyRoom(new Vector3(170f, 4f, 0f), new Vector3(30f, 8f, 1f), Pig, PigG);
+            Goat = BuildGoat(new Vector3(205f, 0.8f, 0f));
         }
 
         // ---- the cleaner owl (J18) ----

@@ -20,11 +20,13 @@ namespace Tests
             Engine.Output = log.Add;
         }
 
-        private static GameObject Hero => PlayRoom.Character;
+        private static GameObject Hero => GameObject.FindWithTag("Player");
 
         private static T Of<T>(GameObject go) => go.GetComponent<T>();
 
         private static void Put(float x) => Hero.transform.position = new Vector3(x, Hero.transform.position.y, 0f);
+
+        private static float BullX => PlayRoom.Bull.transform.position.x;
 
         private static Collider2D HurtBox(GameObject enemy) => Of<Character>(enemy).hurtCollider2Ds[0];
 
@@ -54,20 +56,20 @@ namespace Tests
             CoworkerBullCharacterAI ai = Of<CoworkerBullCharacterAI>(PlayRoom.Bull);
             BoxCollider2D zone = GameObject.Find("BullFindZone").GetComponent<BoxCollider2D>();
 
-            Put(52f);
+            Put(BullX - 8f);
             Frames(3);
             Assert.True(Field<bool>(ai, "_isAlert"));
             Assert.Equal(60f, zone.size.x);
 
-            Put(0f);
+            Put(BullX - 31f);
             Frames(3);
             Assert.False(Field<bool>(ai, "_isAlert"));
             Assert.Equal(20f, zone.size.x);
 
             Scenes.Set(ai, "_isForeverAlert", true);
-            Put(52f);
+            Put(BullX - 8f);
             Frames(3);
-            Put(0f);
+            Put(BullX - 31f);
             Frames(3);
             Assert.True(Field<bool>(ai, "_isAlert"));
             Assert.Equal(60f, zone.size.x);
@@ -89,7 +91,8 @@ namespace Tests
         public void BullBuildsUpDashesCarriesThePlayerSkidsAndStops()
         {
             CoworkerBull bull = Of<CoworkerBull>(PlayRoom.Bull);
-            Put(53f);
+            float start = BullX - 7f;
+            Put(start);
             Frames(3);
             Assert.Equal(-1f, PlayRoom.Bull.transform.localScale.x);
             Assert.Equal(States.Covert_Low, bull.MovementState);
@@ -100,7 +103,7 @@ namespace Tests
             Frames(70);
             Assert.Same(Hero, bull.catchObject);
             Assert.Same(PlayRoom.Bull.transform, Hero.transform.parent);
-            Assert.True(Hero.transform.position.x < 53f);
+            Assert.True(Hero.transform.position.x < start);
 
             Frames(55);
             Assert.Equal(States.SkidBack, bull.MovementState);
@@ -146,7 +149,7 @@ namespace Tests
         public void RammingBullFlashesItsEyesThenStrikesAtShortRange()
         {
             CoworkerBullY bull = Of<CoworkerBullY>(PlayRoom.BullY);
-            Put(77f);
+            Put(PlayRoom.BullY.transform.position.x - 3f);
             Frames(3);
             GameObject eye = GameObject.Find("BullYEyeLight");
             Assert.NotNull(eye);
@@ -160,15 +163,15 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(-1, 45f, States.SkidBack)]
-        [InlineData(-1, 75f, States.SkidFront)]
-        [InlineData(1, 45f, States.SkidFront)]
-        [InlineData(1, 75f, States.SkidBack)]
+        [InlineData(-1, -15f, States.SkidBack)]
+        [InlineData(-1, 15f, States.SkidFront)]
+        [InlineData(1, -15f, States.SkidFront)]
+        [InlineData(1, 15f, States.SkidBack)]
         public void BullSkidsBackWhenThePlayerIsAheadOfItsDash(int direction, float playerX, States skid)
         {
             CoworkerBull bull = Of<CoworkerBull>(PlayRoom.Bull);
             Frames(1);
-            Put(playerX);
+            Put(BullX + playerX);
             bull.SetCharacterTarget(Hero);
             bull.MovementState = States.Running;
             bull.MoveSpeed = 8f * direction;
