@@ -38,10 +38,12 @@ namespace Player
             Physics2D.IgnoreLayerCollision(EnemyLayer, EnemyLayer);
             Physics2D.IgnoreLayerCollision(AmmoLayer, EnemyLayer);
             Physics2D.IgnoreLayerCollision(AmmoLayer, AmmoLayer);
-            if (Character != null && Character.layer != 0 && Character.layer != GroundLayer)
+            // The enemies and their props pass through the player's body; their hit and hurt boxes meet it.
+            GameObject player = GameObject.FindWithTag("Player");
+            if (player != null && player.layer != 0 && player.layer != GroundLayer)
             {
-                Physics2D.IgnoreLayerCollision(EnemyLayer, Character.layer);
-                Physics2D.IgnoreLayerCollision(AmmoLayer, Character.layer);
+                Physics2D.IgnoreLayerCollision(EnemyLayer, player.layer);
+                Physics2D.IgnoreLayerCollision(AmmoLayer, player.layer);
             }
             sounds = Node("EnemySounds", null, Vector3.zero);
             sounds.SetActive(false);
@@ -336,10 +338,14 @@ namespace Player
             ProCamera2D camera = Object.FindObjectOfType<ProCamera2D>();
             if (camera == null)
             {
-                camera = Node("Main Camera", null, new Vector3(0f, 0f, -10f)).AddComponent<ProCamera2D>();
-                if (Character != null)
+                GameObject made = Node("Main Camera", null, new Vector3(0f, 0f, -10f));
+                made.tag = "MainCamera";
+                made.AddComponent<Camera>();
+                camera = made.AddComponent<ProCamera2D>();
+                GameObject player = GameObject.FindWithTag("Player");
+                if (player != null)
                 {
-                    camera.AddCameraTarget(Character.transform);
+                    camera.AddCameraTarget(player.transform);
                 }
             }
             ProCamera2DNumericBoundaries numeric = camera.GetComponent<ProCamera2DNumericBoundaries>() ?? camera.gameObject.AddComponent<ProCamera2DNumericBoundaries>();

@@ -208,5 +208,202 @@ namespace Tests
             Assert.Equal(PlayRoom.Bull.transform.position.y + 1f, wave.transform.position.y, 3);
             Assert.True(wave.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("GuardWave"));
         }
-    }
+    
+        [Fact]
+        public void OwlFliesThrowsItsBucketOnSightTheBucketIsHitAndBreaksAndTheOwlFallsWhenDefeated()
+        {
+            CleanerOwl owl = Of<CleanerOwl>(PlayRoom.Owl);
+            float x = PlayRoom.Owl.transform.position.x;
+            Frames(30);
+            Assert.True(PlayRoom.Owl.transform.position.x < x - 0.5f);
+
+            Put(PlayRoom.Owl.transform.position.x);
+            Frames(45);
+            GameObject thrown = GameObject.Find("ThrownBucket");
+            Assert.True(owl.throw_);
+            Assert.Null(thrown.transform.parent);
+            Assert.Equal(States.Running_Hurt, owl.MovementState);
+            Frames(30);
+            Assert.True(thrown.transform.position.y < 2f);
+
+            Blow(thrown.transform.Find("ThrownBucketHurt").GetComponent<Collider2D>(), 5);
+            Assert.Equal(5f, System.Math.Abs(thrown.GetComponent<Rigidbody2D>().velocity.x));
+            Assert.True(thrown.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Bucket_Hit"));
+
+            Blow(GameObject.Find("OwlBucketHurt").GetComponent<Collider2D>(), 10);
+            Assert.Equal(20, owl.HealthPoint);
+            Assert.Equal(States.Running_To_Hurt, owl.MovementState);
+            Frames(1);
+            Assert.Null(GameObject.Find("OwlBucket"));
+
+            Blow(HurtBox(PlayRoom.Owl), 20);
+            Assert.Equal(States.Defeat, owl.MovementState);
+            float y = PlayRoom.Owl.transform.position.y;
+            Frames(20);
+            Assert.True(PlayRoom.Owl.transform.position.y < y - 0.5f);
+            Commands.SendEvent("OwlBody", "Defeat", System.Console.Out);
+            Frames(185);
+            Assert.True(PlayRoom.Owl == null);
+        }
+
+        private static void EnterRoom()
+        {
+            Frames(1);
+            Put(PlayRoom.EnemyRoom.transform.position.x - 10f);
+            Frames(3);
+        }
+
+        [Fact]
+        public void PigWalksUpAttacksOnItsCooldownAndLeapsWhenTold()
+        {
+            ZombieCoworkerPig pig = Of<ZombieCoworkerPig>(PlayRoom.Pig);
+            ZombieCoworkerPigCharacterAI ai = Of<ZombieCoworkerPigCharacterAI>(PlayRoom.Pig);
+            EnterRoom();
+            Put(PlayRoom.Pig.transform.position.x - 4f);
+            Frames(2);
+            Assert.Equal(States.Walking, pig.MovementState);
+            Frames(100);
+            Assert.Equal(States.Attack_A1p, pig.MovementState);
+            Assert.True(System.Math.Abs(Hero.transform.position.x - PlayRoom.Pig.transform.position.x) <= 1.5f);
+
+            Commands.SendEvent("PigBody", "AttackP", System.Console.Out);
+            Assert.Equal(States.Attack_A1, pig.MovementState);
+            Commands.SendEvent("PigBody", "Attack", System.Console.Out);
+            Commands.SendEvent("PigBody", "AttackD", System.Console.Out);
+            Frames(2);
+            Assert.False(pig.Attacking);
+            Assert.Equal(States.Idle, pig.MovementState);
+            Frames(100);
+            Assert.Equal(States.Idle, pig.MovementState);
+            Frames(30);
+            Assert.Equal(States.Attack_A1p, pig.MovementState);
+
+            Commands.SendEvent("Pig", "JumpTrigger", System.Console.Out);
+            Frames(2);
+            Assert.Equal(States.Jumping, pig.MovementState);
+            Assert.True(pig.TJumping);
+            Frames(90);
+            Assert.False(pig.TJumping);
+            Assert.Equal(States.Attack_A1d, pig.MovementState);
+            Assert.True(pig.Attacking);
+            Assert.Same(Hero, Field<GameObject>(ai, "_playerTarget"));
+        }
+
+        [Fact]
+        public void PigGDashesThreeTimesOnOneAttack()
+        {
+            ZombieCoworkerPigG pig = Of<ZombieCoworkerPigG>(PlayRoom.PigG);
+            EnterRoom();
+            Put(PlayRoom.PigG.transform.position.x - 1f);
+            Frames(3);
+            Assert.Equal(States.Attack_A1p, pig.MovementState);
+            for (int dash = 0; dash < 3; dash++)
+            {
+                float x = PlayRoom.PigG.transform.position.x;
+                Commands.SendEvent("PigGBody", "AttackP", System.Console.Out);
+                Frames(10);
+                Assert.Equal(States.Attack_A1, pig.MovementState);
+                Assert.True(PlayRoom.PigG.transform.position.x < x - 0.5f);
+                Commands.SendEvent("PigGBody", "Attack", System.Console.Out);
+                Assert.Equal(0f, pig.attackMoveSpeed);
+                Commands.SendEvent("PigGBody", "AttackD", System.Console.Out);
+                Assert.Equal(dash < 2 ? States.Attack_A1p_1X : States.Idle, pig.MovementState);
+            }
+            Assert.False(pig.Attacking);
+        }
+
+        private static int Active(string pool) => GameObject.Find(pool).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+
+        [Fact]
+        public void GoatThrowsMugBookAndDumbbellThenDurianPropsHurtTheDumbbellBouncesBackAndAllReturnToTheirPools()
+        {
+            ZombieCoworkerGoat goat = Of<ZombieCoworkerGoat>(PlayRoom.Goat);
+            Frames(1);
+            Put(PlayRoom.Goat.transform.position.x - 8f);
+            Frames(3);
+            Assert.Equal(States.Attack_A1p, goat.MovementState);
+            Commands.SendEvent("GoatBody", "ThrowObject", System.Console.Out);
+            Assert.Equal(1, Active("Pool: MugCup"));
+            Assert.Equal(1, Active("Pool: Book"));
+            Assert.Equal(1, Active("Pool: Dumbbells"));
+            Assert.Equal(0, Active("Pool: Durian"));
+            Commands.SendEvent("GoatBody", "AttackD", System.Console.Out);
+
+            Frames(60);
+            Assert.Contains(log, l => l.EndsWith("打了5剩余生命：" + Of<Character>(Hero).HealthPoint) || l.Contains("打了5"));
+            BaseAmmo book = GameObject.Find("Pool: Book").GetComponentInChildren<BaseAmmo>();
+            Assert.True(book.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Drop"));
+            Frames(130);
+            Assert.Equal(0, Active("Pool: Book"));
+
+            DumbbellsAmmo dumbbell = GameObject.Find("Pool: Dumbbells").GetComponentInChildren<DumbbellsAmmo>();
+            Blow(dumbbell.transform.Find("Hurt").GetComponent<Collider2D>(), 1);
+            Assert.Equal(AttackTarget.Player, dumbbell.transform.Find("Hit").GetComponent<HitScript>().AttackTarget);
+            Assert.Equal(888, dumbbell.baseWeaponScript.BaseDamage);
+            Assert.True(dumbbell.GetComponent<Rigidbody2D>().velocity.y > 5f);
+
+            Frames(200);
+            Commands.SendEvent("GoatBody", "ThrowObject", System.Console.Out);
+            Assert.Equal(1, Active("Pool: Durian"));
+            Assert.Equal(1, GameObject.Find("Pool: Book").transform.childCount);
+        }
+
+        [Theory]
+        [InlineData(5f, 1f)]
+        [InlineData(20f, -1f)]
+        public void GoatBacksOffInsideTenAndClosesInBeyondFifteen(float distance, float direction)
+        {
+            Frames(1);
+            Scenes.Set(Of<ZombieCoworkerGoatCharacterAI>(PlayRoom.Goat), "attackRange", 0f);
+            float x = PlayRoom.Goat.transform.position.x;
+            Put(x - distance);
+            Of<ZombieCoworkerGoatCharacterAI>(PlayRoom.Goat).GetTarget(Hero);
+            Frames(30);
+            Assert.Equal(direction, System.Math.Sign(PlayRoom.Goat.transform.position.x - x));
+            Assert.Equal(direction > 0 ? States.DWalking : States.Walking, Of<Character>(PlayRoom.Goat).MovementState);
+        }
+
+        [Fact]
+        public void PoolHandsOutReleasesAndReusesItsProp()
+        {
+            Frames(2);
+            BookPool pool = Object.FindObjectOfType<BookPool>();
+            pool.Get(-1, null, PlayRoom.Goat);
+            BaseAmmo first = pool.GetComponentInChildren<BaseAmmo>();
+            Assert.Equal(PlayRoom.Goat.transform.position.x + 1.5f * PlayRoom.Goat.transform.localScale.x, first.transform.position.x, 3);
+            Assert.Equal(-8f, first.GetComponent<Rigidbody2D>().velocity.x);
+            pool.Release(first);
+            Assert.False(first.gameObject.activeSelf);
+            Assert.Equal(Vector2.zero, first.GetComponent<Rigidbody2D>().velocity);
+            Assert.Throws<System.InvalidOperationException>(() => pool.Release(first));
+            pool.Get(1, null, PlayRoom.Goat);
+            Assert.True(first.gameObject.activeSelf);
+            Assert.Equal(1, pool.transform.childCount);
+        }
+
+        [Fact]
+        public void RoomLocksTheCameraAndItsWallsAlertsItsEnemiesAndOpensWhenTheLastIsDefeated()
+        {
+            ProCamera2DNumericBoundaries numeric = Object.FindObjectOfType<ProCamera2DNumericBoundaries>();
+            Vector4 before = new Vector4(numeric.TopBoundary, numeric.BottomBoundary, numeric.LeftBoundary, numeric.RightBoundary);
+            EnterRoom();
+            Assert.Contains("玩家闯入，执行事件", string.Join("\n", log));
+            Assert.NotNull(GameObject.Find("EnemyRoomAirWall0"));
+            Assert.True(Field<bool>(Of<BaseEnemyCharacterAI>(PlayRoom.Pig), "_isAlert"));
+            Assert.True(Field<bool>(Of<BaseEnemyCharacterAI>(PlayRoom.PigG), "_isAlert"));
+            Frames(20);
+            Assert.Equal(PlayRoom.EnemyRoom.transform.position.x - 15f, numeric.LeftBoundary);
+            Assert.Equal(PlayRoom.EnemyRoom.transform.position.x + 15f, numeric.RightBoundary);
+
+            Blow(HurtBox(PlayRoom.Pig), 20);
+            Assert.Equal(1, Field<int>(PlayRoom.EnemyRoom.GetComponent<EnemyRoom_ActiveAndClear_Base_Script>(), "_enemyCount"));
+            Assert.NotNull(GameObject.Find("EnemyRoomAirWall1"));
+            Blow(HurtBox(PlayRoom.PigG), 20);
+            Assert.Contains("房间内已经没有剩余敌人", string.Join("\n", log));
+            Assert.Null(GameObject.Find("EnemyRoomAirWall0"));
+            Put(PlayRoom.EnemyRoom.transform.position.x);
+            Frames(20);
+            Assert.Equal(before, new Vector4(numeric.TopBoundary, numeric.BottomBoundary, numeric.LeftBoundary, numeric.RightBoundary));
+        }
+}
 }
