@@ -10,15 +10,17 @@ namespace Player
 {
     public static partial class PlayRoom
     {
-        /// <summary>Ground layer (the mask the ground checks and the props' wall checks use).</summary>
-        public const int GroundLayer = 3;
         public const int EnemyLayer = 9;
         public const int AmmoLayer = 10;
 
-        /// <summary>Hits from the enemies' side (CoworkerBullCatchArea and DumbbellsAmmo read the player's hurt box as Enemy).</summary>
-        public const AttackTarget EnemySide = AttackTarget.Enemy;
-        /// <summary>Hits from the player's side (a dumbbell the player hits turns to Player and hurts enemies).</summary>
-        public const AttackTarget PlayerSide = AttackTarget.Player;
+        /// <summary>Layers of the enemies' hit boxes and of their hurt boxes (and the props'): they pass each other, so enemies do not hurt each other.</summary>
+        public const int EnemyHitLayer = 13;
+        public const int EnemyHurtLayer = 14;
+
+        /// <summary>The player's hurt box takes AttackTarget.Enemy (as CoworkerBullCatchArea reads it), so the enemies' hits aim at Enemy.</summary>
+        public const AttackTarget EnemyHits = AttackTarget.Enemy;
+        /// <summary>The player's weapons and stomp box aim at AttackTarget.Enemy, so the enemies' hurt boxes and the props take Enemy.</summary>
+        public const AttackTarget PlayerHits = AttackTarget.Enemy;
 
         /// <summary>Left and right end of the enemies' ground.</summary>
         public const float EnemiesLeft = 95f, EnemiesRight = 225f;
@@ -38,6 +40,7 @@ namespace Player
             Physics2D.IgnoreLayerCollision(EnemyLayer, EnemyLayer);
             Physics2D.IgnoreLayerCollision(AmmoLayer, EnemyLayer);
             Physics2D.IgnoreLayerCollision(AmmoLayer, AmmoLayer);
+            Physics2D.IgnoreLayerCollision(EnemyHitLayer, EnemyHurtLayer);
             // The enemies and their props pass through the player's body; their hit and hurt boxes meet it.
             GameObject player = GameObject.FindWithTag("Player");
             if (player != null && player.layer != 0 && player.layer != GroundLayer)
@@ -85,11 +88,11 @@ namespace Player
             // The bucket it carries: a hit on it hurts the owl and breaks the bucket.
             GameObject carried = Node("OwlBucket", owl, new Vector3(0f, -0.9f, 0f));
             Sprite(carried, "Bucket");
-            GameObject carriedHurt = Node("OwlBucketHurt", carried, Vector3.zero);
+            GameObject carriedHurt = Node("OwlBucketHurt", carried, Vector3.zero, EnemyHurtLayer);
             Box(carriedHurt, 0.8f, 0.6f, true);
             BucketsHurtScript bucketsHurt = carriedHurt.AddComponent<BucketsHurtScript>();
             Set(bucketsHurt, "targetCharater", character);
-            bucketsHurt.attackTarget = PlayerSide;
+            bucketsHurt.attackTarget = PlayerHits;
             Set(bucketsHurt, "hitEffects", new[] { StrikeEffect("StrikeFX/BucketStrikeFX1") });
             Set(bucketsHurt, "animator", animator);
             Set(bucketsHurt, "bucketObj", carried);
@@ -124,7 +127,7 @@ namespace Player
             BoxCollider2D box = Box(bucket, 0.8f, 0.8f, false);
             Animator animator = Anim(bucket, "Bucket", "Bucket", "Bucket_Hit");
 
-            GameObject hit = Node("ThrownBucketHit", bucket, Vector3.zero);
+            GameObject hit = Node("ThrownBucketHit", bucket, Vector3.zero, EnemyHitLayer);
             BoxCollider2D hitBox = Box(hit, 0.8f, 0.8f, true);
             BucketWeaponScript weapon = hit.AddComponent<BucketWeaponScript>();
             Set(weapon, "_basedamage", 10);
@@ -135,7 +138,7 @@ namespace Player
             weapon.destorySound = new[] { Sound("BucketBreakSound") };
             HitScript hitScript = hit.AddComponent<HitScript>();
             hitScript.targetScript = hit;
-            hitScript.AttackTarget = EnemySide;
+            hitScript.AttackTarget = EnemyHits;
 
             BucketAmmo ammo = bucket.AddComponent<BucketAmmo>();
             Set(ammo, "rigidbody2D", body);
@@ -144,10 +147,10 @@ namespace Player
             Set(ammo, "_bucketWeaponScript", weapon);
             ammo.baseWeaponScript = weapon;
 
-            GameObject hurt = Node("ThrownBucketHurt", bucket, Vector3.zero);
+            GameObject hurt = Node("ThrownBucketHurt", bucket, Vector3.zero, EnemyHurtLayer);
             Box(hurt, 0.8f, 0.8f, true);
             CleanerOwlBucketHurtColliderScript bucketHurt = hurt.AddComponent<CleanerOwlBucketHurtColliderScript>();
-            bucketHurt.attackTarget = PlayerSide;
+            bucketHurt.attackTarget = PlayerHits;
             bucketHurt.cleanerOwl = owner;
             Set(bucketHurt, "bucketAmmo", ammo);
             return bucket;
@@ -423,18 +426,18 @@ namespace Player
         /// <summary>The box that takes the player's hits for the character.</summary>
         private static Collider2D HurtBox(string name, GameObject owner, Character character, float width, float height)
         {
-            GameObject go = Node(name, owner, Vector3.zero);
+            GameObject go = Node(name, owner, Vector3.zero, EnemyHurtLayer);
             BoxCollider2D box = Box(go, width, height, true);
             CharacterHurtScript hurt = go.AddComponent<CharacterHurtScript>();
             Set(hurt, "targetCharater", character);
-            hurt.attackTarget = PlayerSide;
+            hurt.attackTarget = PlayerHits;
             return box;
         }
 
         /// <summary>An enemy's attack box: a HitScript whose damage comes from the weapon script beside it.</summary>
         private static GameObject HitBox(string name, GameObject owner, Vector3 localPosition, float width, float height, int damage)
         {
-            GameObject go = Node(name, owner, localPosition);
+            GameObject go = Node(name, owner, localPosition, EnemyHitLayer);
             Box(go, width, height, true);
             NormalWeaponScript weapon = go.AddComponent<NormalWeaponScript>();
             Set(weapon, "_basedamage", damage);
@@ -442,7 +445,7 @@ namespace Player
             weapon.hitEffects = new[] { StrikeEffect("StrikeFX/StrikeFX") };
             HitScript hit = go.AddComponent<HitScript>();
             hit.targetScript = go;
-            hit.AttackTarget = EnemySide;
+            hit.AttackTarget = EnemyHits;
             return go;
         }
 

@@ -84,9 +84,6 @@ namespace Player
                 case AudioSource audio when audio.clip != null:
                     yield return $"audio={audio.clip.name}{(audio.isPlaying ? " playing" : "")} vol={audio.volume:0.00}";
                     break;
-                case SolratroAdventure.Character character:
-                    yield return $"state={character.MovementState} hp={character.HealthPoint}/{character.MaxHealthPoint}";
-                    break;
                 case Rigidbody2D body when body.velocity != Vector2.zero:
                     yield return $"vel=({body.velocity.x:0.##}, {body.velocity.y:0.##})";
                     break;

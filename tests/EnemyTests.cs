@@ -20,7 +20,7 @@ namespace Tests
             Engine.Output = log.Add;
         }
 
-        private static GameObject Hero => GameObject.FindWithTag("Player");
+        private static GameObject Hero => PlayRoom.Character;
 
         private static T Of<T>(GameObject go) => go.GetComponent<T>();
 
@@ -31,9 +31,9 @@ namespace Tests
         private static Collider2D HurtBox(GameObject enemy) => Of<Character>(enemy).hurtCollider2Ds[0];
 
         /// <summary>A blow from the player's side landing on a box: a weapon's hit box for a few frames.</summary>
-        private static void Blow(Collider2D box, int damage, AttackTarget side = AttackTarget.Player, float dx = 0f, float dy = 0f, bool recoverAttackTime = false)
+        private static void Blow(Collider2D box, int damage, AttackTarget side = AttackTarget.Enemy, float dx = 0f, float dy = 0f, bool recoverAttackTime = false)
         {
-            var blow = new GameObject("PlayerBlow");
+            var blow = new GameObject("PlayerBlow") { layer = PlayRoom.PlayerLayer };
             blow.transform.position = box.bounds.center + new Vector3(dx, dy, 0f);
             blow.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             BoxCollider2D collider = blow.AddComponent<BoxCollider2D>();
@@ -202,7 +202,7 @@ namespace Tests
             CharacterHurtScript hurt = HurtBox(PlayRoom.Bull).GetComponent<CharacterHurtScript>();
             hurt.resistFrontAttack = true;
             PlayRoom.Bull.transform.localScale = new Vector3(1f, 1f, 1f);
-            Blow(HurtBox(PlayRoom.Bull), 5, AttackTarget.Enemy, 1f, 3f);
+            Blow(HurtBox(PlayRoom.Bull), 5, dx: 1f, dy: 3f);
             Assert.Equal(40, Of<Character>(PlayRoom.Bull).HealthPoint);
             GameObject wave = GameObject.Find("BullGuardWave");
             Assert.Equal(PlayRoom.Bull.transform.position.y + 1f, wave.transform.position.y, 3);
@@ -271,7 +271,7 @@ namespace Tests
             Commands.SendEvent("PigBody", "Attack", System.Console.Out);
             Commands.SendEvent("PigBody", "AttackD", System.Console.Out);
             Frames(2);
-            Assert.False(pig.Attacking);
+            Assert.False(pig.Attacking, $"{pig.MovementState} {pig.Ground} {pig.Hurting} {pig.HealthPoint} {Field<float>(ai, "_attackTimeCount")} {string.Join("|", log.TakeLast(15))}");
             Assert.Equal(States.Idle, pig.MovementState);
             Frames(100);
             Assert.Equal(States.Idle, pig.MovementState);
