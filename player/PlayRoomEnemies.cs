@@ -130,7 +130,7 @@ namespace Player
             GameObject hit = Node("ThrownBucketHit", bucket, Vector3.zero, EnemyHitLayer);
             BoxCollider2D hitBox = Box(hit, 0.8f, 0.8f, true);
             BucketWeaponScript weapon = hit.AddComponent<BucketWeaponScript>();
-            Set(weapon, "_basedamage", 10);
+            Set(weapon, "_basedamage", 1);
             Set(weapon, "anim", animator);
             Set(weapon, "boxCollider2D", new[] { hitBox });
             weapon.hitEffects = new[] { StrikeEffect("StrikeFX/BucketStrikeFX1") };
@@ -189,8 +189,8 @@ namespace Player
             GameObject wave = Node(name + "GuardWave", bull, new Vector3(1.6f, 0f, 0f));
             Anim(wave, "GuardWave", "None", "GuardWave");
             Set(hurt.gameObject.AddComponent<CoworkerBullHurtEffectScript>(), "waveEffect", wave.GetComponent<Animator>());
-            GameObject bodyHit = HitBox(name + "BodyHit", bull, Vector3.zero, 3f, 2f, 10);
-            GameObject dashHit = HitBox(name + "DashHit", bull, new Vector3(0.5f, 0f, 0f), 3.2f, 2f, 15);
+            GameObject bodyHit = HitBox(name + "BodyHit", bull, Vector3.zero, 3f, 2f, 1);
+            GameObject dashHit = HitBox(name + "DashHit", bull, new Vector3(0.5f, 0f, 0f), 3.2f, 2f, 2);
             dashHit.SetActive(false);
             Set(character, "hurtCollider2Ds", new[] { hurt });
             Set(character, "attackCollider2Ds", new[] { bodyHit.GetComponent<Collider2D>(), dashHit.GetComponent<Collider2D>() });
@@ -278,7 +278,7 @@ namespace Player
             Set(animation, "character", character);
 
             Collider2D hurt = HurtBox(name + "Hurt", pig, character, 1f, 1.6f);
-            GameObject hit = HitBox(name + "Hit", pig, new Vector3(0.8f, 0f, 0f), 1.2f, 1.2f, 10);
+            GameObject hit = HitBox(name + "Hit", pig, new Vector3(0.8f, 0f, 0f), 1.2f, 1.2f, 1);
             Set(character, "hurtCollider2Ds", new[] { hurt });
             Set(character, "attackCollider2Ds", new[] { hit.GetComponent<Collider2D>() });
             if (dashing)

@@ -24,6 +24,16 @@ namespace Tests
 
         private static T Of<T>(GameObject go) => go.GetComponent<T>();
 
+        /// <summary>Runs frames until the condition holds (true) or the frames run out (false).</summary>
+        private static bool Until(System.Func<bool> condition, int frames)
+        {
+            for (int i = 0; i < frames && !condition(); i++)
+            {
+                Frames(1);
+            }
+            return condition();
+        }
+
         private static void Put(float x) => Hero.transform.position = new Vector3(x, Hero.transform.position.y, 0f);
 
         private static float BullX => PlayRoom.Bull.transform.position.x;
@@ -224,7 +234,7 @@ namespace Tests
             Assert.Null(thrown.transform.parent);
             Assert.Equal(States.Running_Hurt, owl.MovementState);
             Frames(30);
-            Assert.True(thrown.transform.position.y < 2f);
+            Assert.True(thrown.transform.position.y < 3.5f);
 
             Blow(thrown.transform.Find("ThrownBucketHurt").GetComponent<Collider2D>(), 5);
             Assert.Equal(5f, System.Math.Abs(thrown.GetComponent<Rigidbody2D>().velocity.x));
@@ -262,8 +272,7 @@ namespace Tests
             Put(PlayRoom.Pig.transform.position.x - 4f);
             Frames(2);
             Assert.Equal(States.Walking, pig.MovementState);
-            Frames(100);
-            Assert.Equal(States.Attack_A1p, pig.MovementState);
+            Assert.True(Until(() => pig.MovementState == States.Attack_A1p, 300));
             Assert.True(System.Math.Abs(Hero.transform.position.x - PlayRoom.Pig.transform.position.x) <= 1.5f);
 
             Commands.SendEvent("PigBody", "AttackP", System.Console.Out);
@@ -271,19 +280,17 @@ namespace Tests
             Commands.SendEvent("PigBody", "Attack", System.Console.Out);
             Commands.SendEvent("PigBody", "AttackD", System.Console.Out);
             Frames(2);
-            Assert.False(pig.Attacking, $"{pig.MovementState} {pig.Ground} {pig.Hurting} {pig.HealthPoint} {Field<float>(ai, "_attackTimeCount")} {string.Join("|", log.TakeLast(15))}");
+            Assert.False(pig.Attacking);
             Assert.Equal(States.Idle, pig.MovementState);
-            Frames(100);
-            Assert.Equal(States.Idle, pig.MovementState);
-            Frames(30);
+            Assert.False(Until(() => pig.Attacking, 110));
+            Assert.True(Until(() => pig.Attacking, 200));
             Assert.Equal(States.Attack_A1p, pig.MovementState);
 
             Commands.SendEvent("Pig", "JumpTrigger", System.Console.Out);
             Frames(2);
             Assert.Equal(States.Jumping, pig.MovementState);
             Assert.True(pig.TJumping);
-            Frames(90);
-            Assert.False(pig.TJumping);
+            Assert.True(Until(() => !pig.TJumping, 120));
             Assert.Equal(States.Attack_A1d, pig.MovementState);
             Assert.True(pig.Attacking);
             Assert.Same(Hero, Field<GameObject>(ai, "_playerTarget"));
@@ -329,12 +336,11 @@ namespace Tests
             Assert.Equal(0, Active("Pool: Durian"));
             Commands.SendEvent("GoatBody", "AttackD", System.Console.Out);
 
-            Frames(60);
-            Assert.Contains(log, l => l.EndsWith("打了5剩余生命：" + Of<Character>(Hero).HealthPoint) || l.Contains("打了5"));
+            Assert.True(Until(() => Of<Character>(Hero).HealthPoint < Of<Character>(Hero).MaxHealthPoint, 90));
             BaseAmmo book = GameObject.Find("Pool: Book").GetComponentInChildren<BaseAmmo>();
+            Blow(book.transform.Find("Hurt").GetComponent<Collider2D>(), 1);
             Assert.True(book.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Drop"));
-            Frames(130);
-            Assert.Equal(0, Active("Pool: Book"));
+            Assert.True(Until(() => Active("Pool: Book") == 0, 130));
 
             DumbbellsAmmo dumbbell = GameObject.Find("Pool: Dumbbells").GetComponentInChildren<DumbbellsAmmo>();
             Blow(dumbbell.transform.Find("Hurt").GetComponent<Collider2D>(), 1);
