@@ -87,8 +87,14 @@ namespace Player
                 case Rigidbody2D body when body.velocity != Vector2.zero:
                     yield return $"vel=({body.velocity.x:0.##}, {body.velocity.y:0.##})";
                     break;
+                case InputKeyGamePadCheck check:
+                    yield return $"input={check.lastInputModeKeyOrPad} pad={check.gamePadMode}";
+                    break;
                 case SolratroAdventure.Character character:
                     yield return $"hp={character.HealthPoint}/{character.MaxHealthPoint} state={character.MovementState}";
+                    break;
+                case Com.LuisPedroFonseca.ProCamera2D.ProCamera2DNumericBoundaries bounds:
+                    yield return $"bounds=(top {bounds.TopBoundary:0.##}, bottom {bounds.BottomBoundary:0.##}, left {bounds.LeftBoundary:0.##}, right {bounds.RightBoundary:0.##})";
                     break;
             }
         }
