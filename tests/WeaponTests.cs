@@ -126,6 +126,7 @@ namespace Tests
             Hit("Keyboard");
             Hit("Keyboard");
             Assert.Equal(0, Hero.MainWeapon.GetComponent<KeyboardWeaponScript>().Durability);
+            Assert.NotNull(GameObject.Find("KeyparsDrop(Clone)"));
             Assert.Equal("UI_NumberRed_0", Hud("Number1"));
             Assert.Equal("Keyboard", Hero.MainWeapon.name);
             Event("Keyboard", "_B1Recover");
@@ -177,6 +178,109 @@ namespace Tests
             Hit("Keyboard");
             Assert.Equal(160 - 8, Dummy.HealthPoint);
             Assert.Equal(15, keyboard.Durability);
+        }
+
+        [Fact]
+        public void CoffeeHealsWithUpHeldAndItsSplashHurtsWithTheDrinkersItems()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("CoffeeCupItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.2f, 0f, 0f);
+            Frames(2);
+            GameObject first = Hero.SubWeapon;
+            Input.SetKey(KeyCode.W, true);
+            Frames(1);
+            Hero.HealthPoint = 3;
+            Press(KeyCode.H);
+            Input.SetKey(KeyCode.W, false);
+            Assert.Equal(MovementStates.CoffeeTime, Hero.MovementState);
+            Assert.Equal(4, Hero.HealthPoint);
+            Event("CoffeeCup", "_A1Recover");
+            Frames(2);
+            Assert.NotEqual(first, Hero.SubWeapon);
+            Assert.Equal("CoffeeCup", Hero.SubWeapon.name);
+
+            Press(KeyCode.H);
+            Hit("CoffeeCup");
+            Frames(10);
+            // 16 from the cup (Precision: 8 + 0 + 8), then 4 a drop of the splash (2 + 0 + 2).
+            Assert.InRange(Dummy.HealthPoint, 200 - 16 - 4 * 6, 200 - 16 - 4);
+            Event("CoffeeCup", "_A1Recover");
+            Frames(1);
+            Assert.Null(Hero.SubWeapon);
+        }
+
+        [Fact]
+        public void UmbrellaComboRunsWhileHeldThrustsUpAndGlides()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("UnbrellaItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Frames(2);
+            Input.SetKey(KeyCode.J, true);
+            Frames(1);
+            Assert.Equal(MovementStates.Attack_C1p, Hero.MovementState);
+            Event("Unbrella", "_C1pRecover");
+            Hit("Unbrella");
+            Assert.Equal(180, Dummy.HealthPoint);
+            Event("Unbrella", "_C1Recover");
+            Event("Unbrella", "_C1dRecover");
+            Assert.Equal(MovementStates.Attack_C1dd, Hero.MovementState);
+            Input.SetKey(KeyCode.J, false);
+            Frames(1);
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+
+            Input.SetKey(KeyCode.W, true);
+            Press(KeyCode.J);
+            Input.SetKey(KeyCode.W, false);
+            Assert.Equal(MovementStates.Attack_UpA1, Hero.MovementState);
+            Frames(10);
+            Assert.True(PlayRoom.Character.transform.position.y > 1.5f);
+            Assert.True(GameObject.Find("HitUp").activeSelf);
+            Frames(60);
+            Assert.True(Hero.Ground);
+            Assert.False(Hero.Attacking);
+
+            Input.SetKey(KeyCode.K, true);
+            Frames(40);
+            Assert.Equal("OpeningUnbrella", Hero.MainWeapon.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.name);
+            Event("Unbrella", "OpeningUnbrellaToOpen");
+            Frames(5);
+            Assert.True(Hero.DropFloat);
+            Assert.Equal(-1f, PlayRoom.Character.GetComponent<Rigidbody2D>().velocity.y, 2);
+            Input.SetKey(KeyCode.K, false);
+        }
+
+        [Fact]
+        public void MopTapsOnReleaseAndChargesWhileHeldLeavingWetnessBehind()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("MopItem");
+            Press(KeyCode.J);
+            Frames(1);
+            Assert.Equal(MovementStates.Attack_D2, Hero.MovementState);
+            Event("Mop", "_D2Recover");
+            Event("Mop", "Recover0");
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+
+            Event("Mop", "ToWet");
+            Input.SetKey(KeyCode.J, true);
+            Frames(8);
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+            Frames(8);
+            Assert.Equal(MovementStates.Attack_D1p, Hero.WeaponState[0]);
+            Event("Mop", "_D1pRecover");
+            Assert.True(GameObject.Find("MopWetSwing(Clone)").GetComponent<AudioSource>().isPlaying);
+            Event("Mop", "_D1Recover");
+            Assert.Equal(MovementStates.Attack_D1l, Hero.WeaponState[0]);
+            Input.SetKey(KeyCode.J, false);
+            Frames(1);
+            Event("Mop", "_D1lRecover");
+            Assert.Equal(MovementStates.NoAttack, Hero.WeaponState[0]);
+            Assert.NotNull(GameObject.Find("WetEffect"));
         }
     }
 }
