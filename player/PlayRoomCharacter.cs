@@ -1,6 +1,6 @@
 // Scene 2, issue 5: the room (floor, a wall to climb, a slope, a one-way platform, spikes), the
 // player character wired as SolratroCharacter and its helpers read it, and the HUD. The character
-// starts at x 0; the room's own things stand from x 28 to 58 (RoomLeft), between the weapon pickups and the story; the floor runs under the
+// starts at x 0; the room's own things stand from x 26 to 58 (RoomLeft), between the weapon pickups and the story; the floor runs under the
 // whole play room.
 using Com.LuisPedroFonseca.ProCamera2D;
 using SolratroAdventure;
@@ -25,7 +25,7 @@ namespace Player
         public const int PlayerLayer = 12;
 
         /// <summary>Left end of the room's stretch (climbing wall, platform, slope, spikes).</summary>
-        public const float RoomLeft = 28f;
+        public const float RoomLeft = 26f;
 
         /// <summary>What the character stands on: ground, the bull's ground panels (layer 6) and platforms.</summary>
         public const int GroundMask = (1 << GroundLayer) | (1 << 6) | (1 << PlatformLayer);
@@ -43,21 +43,21 @@ namespace Player
             platform.GetComponent<BoxCollider2D>().usedByEffector = true;
             platform.AddComponent<PlatformEffector2D>();
             // A hill: a slope up, a flat top, a slope down.
-            RoomSolid("HillTop", new Vector2(RoomLeft + 21f, 0.5f), new Vector2(4f, 1f), GroundLayer);
+            RoomSolid("HillTop", new Vector2(RoomLeft + 20f, 0.5f), new Vector2(2f, 1f), GroundLayer);
             foreach (float side in new[] { -1f, 1f })
             {
-                GameObject slope = RoomThing(side < 0f ? "SlopeUp" : "SlopeDown", null, new Vector3(RoomLeft + 21f + 4f * side, 0.5f, 0f));
+                GameObject slope = RoomThing(side < 0f ? "SlopeUp" : "SlopeDown", null, new Vector3(RoomLeft + 20f + 3f * side, 0.5f, 0f));
                 slope.layer = GroundLayer;
                 slope.AddComponent<EdgeCollider2D>().points = new[] { new Vector2(-2f * side, 0.5f), new Vector2(2f * side, -0.5f) };
             }
 
             // Spikes: a level hazard that hits the player for 1 with a strike effect and hit-stop.
-            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 29f, 0.25f, 0f));
+            GameObject spikes = RoomThing("Spikes", null, new Vector3(RoomLeft + 28.5f, 0.25f, 0f));
             spikes.AddComponent<ElementsSpikes>();
             var spikeWeapon = spikes.AddComponent<NormalWeaponScript>();
             Set(spikeWeapon, "hitEffects", new[] { Resources.Load<GameObject>("StrikeFX/StrikeFX1") });
             Set(spikeWeapon, "hitSound", new[] { RoomSound("SpikeHit") });
-            spikes.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.5f);
+            spikes.AddComponent<BoxCollider2D>().size = new Vector2(3f, 0.5f);
             spikes.GetComponent<BoxCollider2D>().isTrigger = true;
             var spikeHit = spikes.AddComponent<HitScript>();
             spikeHit.targetScript = spikes;

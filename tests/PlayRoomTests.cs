@@ -331,6 +331,7 @@ namespace Tests
             Assert.True(Hero.Invincible);
             Assert.True(GameObject.Find("CharacterAnim").GetComponent<Animator>().GetBool("isHurt"));
             Assert.False(Hero.hurtCollider2Ds[0].enabled);
+            PlayRoom.Character.transform.position = new Vector3(spikes - 4f, 1.2f, 0f);
             Frames(60);
             Assert.False(Hero.Invincible);
             Assert.True(Hero.hurtCollider2Ds[0].enabled);
