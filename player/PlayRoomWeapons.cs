@@ -9,8 +9,7 @@ namespace Player
 {
     public static partial class PlayRoom
     {
-        /// <summary>The layer of the thrown cup and the coffee drops: they fly through the player's body and hurt box (their hits aim,
-        /// as the player's, at AttackTarget.Enemy, which the player's hurt box takes too).</summary>
+        /// <summary>The layer of the thrown cup and the coffee drops: they fly through the player's body and hurt box.</summary>
         public const int ThrownLayer = 11;
 
         /// <summary>The training dummy's layer (the enemies'): the player walks through it.</summary>
@@ -64,8 +63,8 @@ namespace Player
             var hurt = hurtBox.AddComponent<CharacterHurtScript>();
             var dummy = go.AddComponent<ZombieCoworkerPig>();
             Set(hurt, "targetCharater", dummy);
-            // The player's weapons aim at AttackTarget.Enemy.
-            hurt.attackTarget = AttackTarget.Enemy;
+            // Hurt boxes that take the player's attacks (the enemies') are "Player".
+            hurt.attackTarget = AttackTarget.Player;
             Set(dummy, "groundLayer", (LayerMask)(1 << 3));
             Set(dummy, "_healthPoint", 200);
             Set(dummy, "_maxHealthPoint", 200);
