@@ -165,7 +165,7 @@ namespace Player
         {
             GameObject music = Thing("BackgroundMusicManager", null, Vector3.zero);
             AudioSource room = Source("BGM_Room", music, 60f, true, SoundMode.BGM);
-            AudioSource intro = Source("BGM_Intro", music, 4f, false, SoundMode.BGM);
+            AudioSource intro = Source("BGM_Intro", music, 1f, false, SoundMode.BGM);
             AudioSource loop = Source("BGM_Loop", music, 30f, true, SoundMode.BGM);
             Scenes.Set(intro.GetComponent<SolratroSoundVolumeSystem>(), "_isPreMode", true);
             Scenes.Set(intro.GetComponent<SolratroSoundVolumeSystem>(), "_nextAudioSource", loop);

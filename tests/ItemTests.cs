@@ -28,12 +28,12 @@ namespace Tests
             return target;
         }
 
-        /// <summary>Use at the named object, then the pickup pose runs out.</summary>
+        /// <summary>Use at the named object, then the pickup pose ends (its clip's event).</summary>
         private static void Use(string name)
         {
             StandAt(name);
             Press(KeyCode.F);
-            Frames(70);
+            PlayRoom.Character.transform.Find("CharacterAnim").SendMessage("RecoverGetItem");
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace Tests
             Press(KeyCode.F);
             Assert.NotNull(GameObject.Find("SwitchLamp"));
             Assert.True(lever.transform.Find("IconGroup").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("On"));
-            Frames(70);
+            PlayRoom.Character.transform.Find("CharacterAnim").SendMessage("RecoverGetItem");
 
             Animator laser = GameObject.Find("DoorLazer").GetComponent<Animator>();
             Use("TestDemo1Door");
@@ -112,6 +112,8 @@ namespace Tests
             Assert.Equal("", PlayerPrefs.GetString("测试红色门禁卡1号"));
             Assert.Equal("", PlayerPrefs.GetString("ScenecheckPointName"));
             Assert.Equal(0, Items.SelectDataForIDGetValue("D_002"));
+            Assert.False(Application.isQuitRequested);
+            Frames(31);
             Assert.True(Application.isQuitRequested);
         }
 
@@ -169,10 +171,10 @@ namespace Tests
             Assert.NotNull(GameObject.Find("RoomB"));
             Assert.Equal(0f, camera.HorizontalFollowSmoothness);
             Assert.Null(GameObject.Find("TransferCameraArea"));
-            Frames(30);
+            Frames(32);
             Assert.Equal(target, (Vector2)GameObject.Find("TransferCameraArea").transform.position);
             Assert.False(controller.ControllerEnable);
-            Frames(30);
+            Frames(32);
             Assert.True(controller.ControllerEnable);
             Assert.Equal(0f, GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().color.a);
             Assert.Equal(0.15f, camera.HorizontalFollowSmoothness);
@@ -330,7 +332,7 @@ namespace Tests
             Frames(1);
             Assert.True(Audio("BGM_Intro").isPlaying);
             Assert.False(Audio("BGM_Room").isPlaying);
-            Frames(245);
+            Frames(62);
             Assert.False(Audio("BGM_Intro").isPlaying);
             Assert.True(Audio("BGM_Loop").isPlaying);
 
