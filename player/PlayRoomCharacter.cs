@@ -179,7 +179,7 @@ namespace Player
             Set(treadWeapon, "hitSound", new[] { RoomSound("JumpTreadHit") });
             var treadHit = tread.AddComponent<HitScript>();
             treadHit.targetScript = tread;
-            treadHit.AttackTarget = AttackTarget.Player;
+            treadHit.AttackTarget = AttackTarget.Enemy;
             treadHit.AttackMode_JumpTread = true;
 
             BuildCharacterAnim(go, character);

@@ -12,9 +12,6 @@ namespace Player
         /// <summary>The layer of the thrown cup and the coffee drops: they fly through the player's body and hurt box.</summary>
         public const int ThrownLayer = 11;
 
-        /// <summary>The training dummy's layer (the enemies'): the player walks through it.</summary>
-        public const int DummyLayer = 9;
-
         /// <summary>A pig's body without its brain, 2 units right of the start: what the weapons hit (its HP shows on screen).</summary>
         public static GameObject Dummy { get; private set; }
 
@@ -49,13 +46,13 @@ namespace Player
 
         private static GameObject BuildDummy(Vector3 position)
         {
-            var go = new GameObject("TrainingDummy") { layer = DummyLayer };
+            var go = new GameObject("TrainingDummy") { layer = EnemyLayer };
             go.transform.position = position;
-            Physics2D.IgnoreLayerCollision(DummyLayer, Character.layer);
+            Physics2D.IgnoreLayerCollision(EnemyLayer, Character.layer);
             go.AddComponent<Rigidbody2D>().gravityScale = 3f;
             var box = go.AddComponent<BoxCollider2D>();
             box.size = new Vector2(1f, 2.4f);
-            var hurtBox = new GameObject("HurtBox") { layer = DummyLayer };
+            var hurtBox = new GameObject("HurtBox") { layer = EnemyHurtLayer };
             hurtBox.transform.SetParent(go.transform, false);
             var hurtCollider = hurtBox.AddComponent<BoxCollider2D>();
             hurtCollider.isTrigger = true;
@@ -63,9 +60,9 @@ namespace Player
             var hurt = hurtBox.AddComponent<CharacterHurtScript>();
             var dummy = go.AddComponent<ZombieCoworkerPig>();
             Set(hurt, "targetCharater", dummy);
-            // Hurt boxes that take the player's attacks (the enemies') are "Player".
-            hurt.attackTarget = AttackTarget.Player;
-            Set(dummy, "groundLayer", (LayerMask)(1 << 3));
+            // The player's weapons aim at AttackTarget.Enemy, as the enemies' hurt boxes take it.
+            hurt.attackTarget = AttackTarget.Enemy;
+            Set(dummy, "groundLayer", (LayerMask)(1 << GroundLayer));
             Set(dummy, "_healthPoint", 200);
             Set(dummy, "_maxHealthPoint", 200);
             dummy.damageCountMode = DamageCountMode.Precision;
