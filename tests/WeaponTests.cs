@@ -254,6 +254,22 @@ namespace Tests
         }
 
         [Fact]
+        public void UmbrellaParriesAThrownMug()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("UnbrellaItem");
+            Press(KeyCode.J);
+            Event("Unbrella", "_C1pRecover");
+            Event("Unbrella", "ActiveAllCollider");
+            BasePoolSpawner<MugCupPool, BaseAmmo, MugCupPoolSpawner>.Instance.Spawn(1, null, PlayRoom.Character, PlayRoom.Character);
+            Frames(2);
+            Assert.Equal(MovementStates.Defense_C1, Hero.WeaponState[0]);
+            Assert.True(GameObject.Find("Pool: MugCup").GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Drop"));
+            Assert.Equal(6, Hero.HealthPoint);
+        }
+
+        [Fact]
         public void MopTapsOnReleaseAndChargesWhileHeldLeavingWetnessBehind()
         {
             Start(2);
