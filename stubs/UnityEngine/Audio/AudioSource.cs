@@ -29,7 +29,6 @@ namespace UnityEngine
         public bool playOnAwake = true;
 
         [NonSerialized] private bool playing;
-        [NonSerialized] private bool paused;
         [NonSerialized] private float playTime;
         [NonSerialized] private AudioClip oneShot;
 
@@ -44,7 +43,7 @@ namespace UnityEngine
             sources.Add(this);
         }
 
-        public bool isPlaying => playing && !paused;
+        public bool isPlaying => playing;
 
         public float time => playTime;
 
@@ -59,20 +58,14 @@ namespace UnityEngine
                 return;
             }
             playing = clip != null;
-            paused = false;
             playTime = 0f;
         }
 
         public void Stop()
         {
             playing = false;
-            paused = false;
             playTime = 0f;
         }
-
-        public void Pause() => paused = playing;
-
-        public void UnPause() => paused = false;
 
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
 

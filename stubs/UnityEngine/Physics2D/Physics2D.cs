@@ -137,8 +137,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => (layerMasks[layer1] & (1 << layer2)) == 0;
-
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2) => IgnoreCollision(collider1, collider2, true);
 
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore)

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.UI's Selectable, Button, Toggle, Slider and Scrollbar: controls that hold
-// their value; Slider clamps to its range, Toggle and Slider raise onValueChanged on a change.
-using System;
-using UnityEngine.Events;
+// their value; Slider clamps to its range.
 
 namespace UnityEngine.UI
 {
@@ -27,55 +25,24 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-        public ButtonClickedEvent onClick => m_OnClick;
     }
 
     public class Toggle : Selectable
     {
-        [Serializable]
-        public class ToggleEvent : UnityEvent<bool>
-        {
-        }
-
         [SerializeField] private bool m_IsOn;
-
-        public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn
         {
             get => m_IsOn;
-            set
-            {
-                if (m_IsOn == value)
-                {
-                    return;
-                }
-                m_IsOn = value;
-                onValueChanged.Invoke(value);
-            }
+            set => m_IsOn = value;
         }
     }
 
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
         [SerializeField] private float m_MinValue;
         [SerializeField] private float m_MaxValue = 1f;
         [SerializeField] private float m_Value;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public SliderEvent onValueChanged => m_OnValueChanged;
 
         public float minValue
         {
@@ -103,16 +70,7 @@ namespace UnityEngine.UI
             set => Set(value);
         }
 
-        private void Set(float input)
-        {
-            float clamped = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (m_Value == clamped)
-            {
-                return;
-            }
-            m_Value = clamped;
-            m_OnValueChanged.Invoke(clamped);
-        }
+        private void Set(float input) => m_Value = Mathf.Clamp(input, m_MinValue, m_MaxValue);
     }
 
     public class Scrollbar : Selectable
