@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public static void LogError(object message, Object context) => Write("Error: ", message);
 
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
-
         public static void LogException(Exception exception) => Write("Exception: ", exception);
 
         public static void DrawRay(Vector3 start, Vector3 dir)
@@ -36,20 +34,5 @@ namespace UnityEngine
         {
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
-        {
-        }
-
-        public static void Break()
-        {
-        }
     }
 }
