@@ -323,8 +323,6 @@ namespace UnityEngine
                     return fixedStep;
                 case Coroutine c:
                     return c.finished;
-                case CustomYieldInstruction custom:
-                    return !custom.keepWaiting;
                 case AsyncOperation op:
                     return op.isDone;
                 case WaitForSeconds _:

@@ -31,7 +31,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (standIn || (!f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false) || f.IsDefined(typeof(SerializeReference), false))))
+                    if (standIn || (!f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))))
                     {
                         fields.Add(f);
                     }

@@ -18,10 +18,6 @@ namespace UnityEngine
 
         public static float fixedTime { get; private set; }
 
-        public static float realtimeSinceStartup => unscaledTime;
-
-        public static float timeSinceLevelLoad => time;
-
         public static int frameCount { get; private set; }
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -29,10 +25,6 @@ namespace UnityEngine
         public static float deltaTime => inFixedStep ? fixedDeltaTime : frameDelta;
 
         public static float unscaledDeltaTime => unscaledDelta;
-
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
-
-        public static float smoothDeltaTime => frameDelta;
 
         internal static void BeginFrame(float frame)
         {
@@ -73,10 +65,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : System.Collections.IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -103,30 +91,6 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting => Time.unscaledTime < until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting => predicate();
     }
 
     public class AsyncOperation : YieldInstruction
