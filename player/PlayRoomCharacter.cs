@@ -61,7 +61,7 @@ namespace Player
             spikes.GetComponent<BoxCollider2D>().isTrigger = true;
             var spikeHit = spikes.AddComponent<HitScript>();
             spikeHit.targetScript = spikes;
-            spikeHit.AttackTarget = AttackTarget.Enemy;
+            spikeHit.AttackTarget = EnemyHits;
             spikeHit.hitPauseTime = 6f;
 
             GameObject camera = RoomThing("Main Camera", null, new Vector3(0f, 3f, -10f));
@@ -95,7 +95,7 @@ namespace Player
 
             var character = go.AddComponent<SolratroCharacter>();
             Set(hurt, "targetCharater", character);
-            hurt.attackTarget = AttackTarget.Enemy;
+            hurt.attackTarget = EnemyHits;
             Set(character, "groundLayer", (LayerMask)GroundMask);
             Set(character, "isCanClimbing", true);
             Set(character, "isCanCrouchMove", true);
@@ -179,7 +179,7 @@ namespace Player
             Set(treadWeapon, "hitSound", new[] { RoomSound("JumpTreadHit") });
             var treadHit = tread.AddComponent<HitScript>();
             treadHit.targetScript = tread;
-            treadHit.AttackTarget = AttackTarget.Enemy;
+            treadHit.AttackTarget = PlayerHits;
             treadHit.AttackMode_JumpTread = true;
 
             BuildCharacterAnim(go, character);

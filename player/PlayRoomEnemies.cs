@@ -13,14 +13,14 @@ namespace Player
         public const int EnemyLayer = 9;
         public const int AmmoLayer = 10;
 
-        /// <summary>Layers of the enemies' hit boxes and of their hurt boxes (and the props'): they pass each other, so enemies do not hurt each other.</summary>
+        /// <summary>Layers of the enemies' hit boxes and of their hurt boxes (and the props'): they pass each other. The props' hit boxes are on the ammo layer, so a dumbbell hit back meets the enemies.</summary>
         public const int EnemyHitLayer = 13;
         public const int EnemyHurtLayer = 14;
 
         /// <summary>The player's hurt box takes AttackTarget.Enemy (as CoworkerBullCatchArea reads it), so the enemies' hits aim at Enemy.</summary>
         public const AttackTarget EnemyHits = AttackTarget.Enemy;
-        /// <summary>The player's weapons and stomp box aim at AttackTarget.Enemy, so the enemies' hurt boxes and the props take Enemy.</summary>
-        public const AttackTarget PlayerHits = AttackTarget.Enemy;
+        /// <summary>The player's weapons and stomp box carry AttackTarget.Player (as a dumbbell the player hits back does), so the enemies' hurt boxes and the props take Player.</summary>
+        public const AttackTarget PlayerHits = AttackTarget.Player;
 
         /// <summary>Left and right end of the enemies' ground.</summary>
         public const float EnemiesLeft = 95f, EnemiesRight = 225f;
@@ -80,6 +80,8 @@ namespace Player
             Animator animator = Anim(body, "CleanerOwl", "Idle", "Running_Hurt", "Running_To_Hurt", "Hurt", "Defeat", "Defeat_P2", "HurtWhite");
             Sprite(body, "CleanerOwl");
             Set(body.AddComponent<CleanerOwlAttack1>(), "character", character);
+            // Its hurt clip's event (RecoverHurt) lets it fly on.
+            Set(body.AddComponent<CharacterAnimationRecover>(), "character", character);
             CleanerOwlCharacterAnimationScript animation = owl.AddComponent<CleanerOwlCharacterAnimationScript>();
             Set(animation, "baseAnimator", animator);
             Set(animation, "character", character);

@@ -60,8 +60,7 @@ namespace Player
             var hurt = hurtBox.AddComponent<CharacterHurtScript>();
             var dummy = go.AddComponent<ZombieCoworkerPig>();
             Set(hurt, "targetCharater", dummy);
-            // The player's weapons aim at AttackTarget.Enemy, as the enemies' hurt boxes take it.
-            hurt.attackTarget = AttackTarget.Enemy;
+            hurt.attackTarget = PlayerHits;
             Set(dummy, "groundLayer", (LayerMask)(1 << GroundLayer));
             Set(dummy, "_healthPoint", 200);
             Set(dummy, "_maxHealthPoint", 200);

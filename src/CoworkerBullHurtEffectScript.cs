@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shows a guard-wave ripple whenever a hit fails to hurt the bull, except stomps and hits not
-/// aimed at enemies.
+/// from the player.
 /// </summary>
 [RequireComponent(typeof(CharacterHurtScript))]
 public class CoworkerBullHurtEffectScript : MonoBehaviour
@@ -17,7 +17,7 @@ public class CoworkerBullHurtEffectScript : MonoBehaviour
 
     private void EffectShow(Collider2D collider2D)
     {
-        if (!collider2D.GetComponent<HitScript>().AttackMode_JumpTread && collider2D.GetComponent<HitScript>().AttackTarget == AttackTarget.Enemy)
+        if (!collider2D.GetComponent<HitScript>().AttackMode_JumpTread && collider2D.GetComponent<HitScript>().AttackTarget == AttackTarget.Player)
         {
             // Keeps the ripple's x and z and clamps the hit's y to the bull's box collider span,
             // offset included.

@@ -41,7 +41,7 @@ namespace Tests
         private static Collider2D HurtBox(GameObject enemy) => Of<Character>(enemy).hurtCollider2Ds[0];
 
         /// <summary>A blow from the player's side landing on a box: a weapon's hit box for a few frames.</summary>
-        private static void Blow(Collider2D box, int damage, AttackTarget side = AttackTarget.Enemy, float dx = 0f, float dy = 0f, bool recoverAttackTime = false)
+        private static void Blow(Collider2D box, int damage, AttackTarget side = AttackTarget.Player, float dx = 0f, float dy = 0f, bool recoverAttackTime = false)
         {
             var blow = new GameObject("PlayerBlow") { layer = PlayRoom.PlayerLayer };
             blow.transform.position = box.bounds.center + new Vector3(dx, dy, 0f);
@@ -245,6 +245,8 @@ namespace Tests
             Assert.Equal(States.Running_To_Hurt, owl.MovementState);
             Frames(1);
             Assert.Null(GameObject.Find("OwlBucket"));
+            Commands.SendEvent("OwlBody", "RecoverHurt", System.Console.Out);
+            Assert.False(owl.Hurting);
 
             Blow(HurtBox(PlayRoom.Owl), 20);
             Assert.Equal(States.Defeat, owl.MovementState);
@@ -322,7 +324,7 @@ namespace Tests
         private static int Active(string pool) => GameObject.Find(pool).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
 
         [Fact]
-        public void GoatThrowsMugBookAndDumbbellThenDurianPropsHurtTheDumbbellBouncesBackAndAllReturnToTheirPools()
+        public void GoatThrowsMugBookAndDumbbellThenDurianPropsHurtTheDumbbellHitBackFellsItAndAllReturnToTheirPools()
         {
             ZombieCoworkerGoat goat = Of<ZombieCoworkerGoat>(PlayRoom.Goat);
             Frames(1);
@@ -348,7 +350,10 @@ namespace Tests
             Assert.Equal(888, dumbbell.baseWeaponScript.BaseDamage);
             Assert.True(dumbbell.GetComponent<Rigidbody2D>().velocity.y > 5f);
 
-            Frames(200);
+            // It rolls back into the goat: 888 fells it.
+            Assert.True(Until(() => !goat.Life, 400));
+            Assert.True(goat.HealthPoint < -800);
+
             Commands.SendEvent("GoatBody", "ThrowObject", System.Console.Out);
             Assert.Equal(1, Active("Pool: Durian"));
             Assert.Equal(1, GameObject.Find("Pool: Book").transform.childCount);
