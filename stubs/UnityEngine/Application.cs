@@ -2,25 +2,11 @@
 // program or a test chooses; SetResolution records its values.
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsPlayer = 2,
-        LinuxPlayer = 13,
-    }
-
     public static class Application
     {
         public static string persistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "SaveData");
 
-        public static string dataPath => System.AppContext.BaseDirectory;
-
-        public static bool isPlaying => true;
-
         public static bool isQuitRequested { get; private set; }
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 
         public static void Quit()
         {
@@ -34,23 +20,6 @@ namespace UnityEngine
         }
     }
 
-    public enum FullScreenMode
-    {
-        ExclusiveFullScreen = 0,
-        FullScreenWindow = 1,
-        MaximizedWindow = 2,
-        Windowed = 3,
-    }
-
-    public struct Resolution
-    {
-        public int width { get; set; }
-
-        public int height { get; set; }
-
-        public int refreshRate { get; set; }
-    }
-
     public static class Screen
     {
         public static int width { get; private set; } = 1920;
@@ -60,8 +29,6 @@ namespace UnityEngine
         public static bool fullScreen { get; set; } = true;
 
         public static int refreshRate { get; private set; } = 60;
-
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = refreshRate };
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {

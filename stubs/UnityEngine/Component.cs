@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
@@ -54,8 +52,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
 
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-
-        public T[] GetComponentsInParent<T>() => gameObject.GetComponentsInParent<T>();
 
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 
@@ -100,32 +96,12 @@ namespace UnityEngine
     {
         public static void print(object message) => Debug.Log(message);
 
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
 
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
 
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var method = Engine.FindMessage(GetType(), methodName);
-            return StartCoroutine((IEnumerator)method.Invoke(this, null));
-        }
-
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine, null);
-
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, null, routine);
-
-        public void StopCoroutine(string methodName) => Engine.StopCoroutineByName(this, methodName);
-
-        public void StopAllCoroutines() => Engine.StopCoroutine(this, null, null);
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float due;
-            public float repeat;
         }
 
         private sealed class Running
@@ -259,14 +258,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
-            => invokes.Add(new InvokeEntry { target = target, method = method, due = Time.time + time, repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour target, string method, float time)
+            => invokes.Add(new InvokeEntry { target = target, method = method, due = Time.time + time });
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
             => invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-            => invokes.Any(i => i.target == (object)target && (method == null || i.method == method));
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -298,17 +294,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutineByName(MonoBehaviour owner, string name)
-        {
-            foreach (Running r in coroutines.ToArray())
-            {
-                if (r.coroutine.owner == (object)owner && r.coroutine.routine.GetType().Name.Contains("<" + name + ">"))
-                {
-                    Finish(r);
-                }
-            }
-        }
-
         private static void Finish(Running r)
         {
             r.coroutine.finished = true;
@@ -323,8 +308,6 @@ namespace UnityEngine
                     return fixedStep;
                 case Coroutine c:
                     return c.finished;
-                case AsyncOperation op:
-                    return op.isDone;
                 case WaitForSeconds _:
                     return Time.time >= r.resumeAt;
                 default:
@@ -526,14 +509,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (entry.repeat > 0f)
-                {
-                    entry.due += entry.repeat;
-                }
-                else
-                {
-                    invokes.Remove(entry);
-                }
+                invokes.Remove(entry);
                 if (entry.target.isDestroyed)
                 {
                     invokes.Remove(entry);

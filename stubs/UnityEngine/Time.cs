@@ -92,13 +92,4 @@ namespace UnityEngine
 
         public override bool keepWaiting => Time.unscaledTime < until;
     }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-
-        public float progress => isDone ? 1f : 0f;
-
-        public bool allowSceneActivation { get; set; } = true;
-    }
 }

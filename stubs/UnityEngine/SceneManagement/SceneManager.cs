@@ -14,18 +14,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public int buildIndex { get; }
-
-        public string name => SceneManager.NameOf(buildIndex);
-
-        public bool isLoaded => SceneManager.activeSceneIndex == buildIndex;
-
-        public bool IsValid() => buildIndex >= 0;
-    }
-
-    public enum LoadSceneMode
-    {
-        Single = 0,
-        Additive = 1,
     }
 
     public static class SceneManager
@@ -35,10 +23,6 @@ namespace UnityEngine.SceneManagement
 
         internal static int activeSceneIndex = -1;
 
-        public static int sceneCountInBuildSettings => scenes.Count;
-
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
         static SceneManager()
         {
             Engine.Resetting += () =>
@@ -46,14 +30,11 @@ namespace UnityEngine.SceneManagement
                 scenes.Clear();
                 pendingIndex = -1;
                 activeSceneIndex = -1;
-                sceneLoaded = null;
             };
         }
 
         /// <summary>Stand-in only: registers the next build index with the code that builds its objects.</summary>
         public static void RegisterScene(string name, Action build) => scenes.Add((name, build));
-
-        internal static string NameOf(int index) => index >= 0 && index < scenes.Count ? scenes[index].name : "";
 
         public static Scene GetActiveScene() => new Scene(activeSceneIndex);
 
@@ -65,14 +46,6 @@ namespace UnityEngine.SceneManagement
                 return;
             }
             pendingIndex = sceneBuildIndex;
-        }
-
-        public static void LoadScene(string sceneName) => LoadScene(scenes.FindIndex(s => s.name == sceneName));
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            LoadScene(sceneBuildIndex);
-            return new AsyncOperation();
         }
 
         /// <summary>Stand-in only: loads a scene at once (the player program's start and tests).</summary>
@@ -95,7 +68,6 @@ namespace UnityEngine.SceneManagement
             Engine.BeginDefer();
             scenes[index].build();
             Engine.EndDefer();
-            sceneLoaded?.Invoke(new Scene(index), LoadSceneMode.Single);
         }
     }
 }
