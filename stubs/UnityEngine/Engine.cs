@@ -512,7 +512,6 @@ namespace UnityEngine
                 invokes.Remove(entry);
                 if (entry.target.isDestroyed)
                 {
-                    invokes.Remove(entry);
                     continue;
                 }
                 MethodInfo method = FindMessage(entry.target.GetType(), entry.method);
