@@ -1,6 +1,7 @@
 // Scene 2, the weapons (issue "Weapons"): the character's weapon lists, the Baguette in hand, the item
 // manager that drops and picks up weapons, a pickup of each other weapon on the floor right of the
-// start, so that every weapon can be equipped with the Use key, and a training dummy to hit.
+// start, so that every weapon can be equipped with the Use key, a training dummy to hit, and between the
+// story triggers and the enemies a wall that stands while no main weapon is held (WeaponCheckCollider).
 using SolratroAdventure;
 using UnityEngine;
 using static Player.Scenes;
@@ -17,6 +18,9 @@ namespace Player
 
         /// <summary>The weapon pickups laid out in the room, by weapon name ("Keyboard", ... "Crowbar").</summary>
         public static readonly string[] WeaponPickups = { "Keyboard", "Unbrella", "Mop", "Pan", "Pencill", "Crowbar", "Cup", "CoffeeCup" };
+
+        /// <summary>Where the weapon wall stands; its trigger reaches 3.5 units left of it.</summary>
+        public const float WeaponWallX = 91f;
 
         static partial void BuildWeapons()
         {
@@ -42,6 +46,13 @@ namespace Player
                 pickup.transform.Find("ItemTrigger").GetComponent<ItemScript>().TriggerEnableSet();
             }
             Dummy = BuildDummy(new Vector3(start.x + 2f, start.y, 0f));
+
+            GameObject wall = RoomSolid("WeaponWall", new Vector2(WeaponWallX, 6f), new Vector2(1f, 12f), GroundLayer);
+            GameObject check = RoomThing("WeaponCheck", null, new Vector3(WeaponWallX - 1.5f, 2f, 0f));
+            var trigger = check.AddComponent<BoxCollider2D>();
+            trigger.isTrigger = true;
+            trigger.size = new Vector2(4f, 4f);
+            Set(check.AddComponent<WeaponCheckCollider>(), "_wall", wall);
         }
 
         private static GameObject BuildDummy(Vector3 position)
@@ -67,6 +78,7 @@ namespace Player
             dummy.damageCountMode = DamageCountMode.Precision;
             dummy.hurtCollider2Ds = new Collider2D[] { hurtCollider };
             Set(dummy, "collider2Ds", new Collider2D[] { box });
+            Set(dummy, "attackCollider2Ds", new Collider2D[0]);
             return go;
         }
     }

@@ -426,9 +426,7 @@ public class SolratroToolsTextEffect : MonoBehaviour
             if (tarText[TextLoopSize()].fontSize != text.fontSize)
                 for (int i = 0; i < TextLoopSize() + 1; i++)
                 {
-                    // Copies get half the source size, so afterwards they never equal it again and
-                    // this loop reruns every frame.
-                    tarText[i].fontSize = text.fontSize / 2;
+                    tarText[i].fontSize = text.fontSize;
                 }
         }
         if (textEffect == SolratroToolsTextMode.TextMeshPro)

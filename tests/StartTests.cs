@@ -63,6 +63,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TheTitlesStrokeCopiesFollowTheLabel()
+        {
+            Start(1);
+            Frames(2);
+            Text title = GameObject.Find("PressAnyKey").GetComponent<Text>();
+            title.fontSize = 40;
+            title.text = "Press a key";
+            Frames(1);
+
+            Text copy = GameObject.Find("PressAnyKey0").GetComponent<Text>();
+            Assert.Equal(new Vector3(482f, 98f, 0f), copy.transform.position);
+            Assert.Equal("Press a key", copy.text);
+            Assert.Equal(40, copy.fontSize);
+        }
+
+        [Fact]
         public void SelectionMovesWithTheBoundKeysAndClamps()
         {
             Start(1);

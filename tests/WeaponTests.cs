@@ -181,6 +181,48 @@ namespace Tests
         }
 
         [Fact]
+        public void CrowbarHitsPushThePigAwayUntilItFalls()
+        {
+            Start(2);
+            Frames(10);
+            PickUp("CrowbarItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Frames(2);
+            Press(KeyCode.J);
+            Hit("Crowbar");
+            Frames(20);
+            Assert.Equal(170, Dummy.HealthPoint);
+            Assert.Equal(2.64f, PlayRoom.Dummy.transform.position.x, 2);
+
+            for (int i = 0; i < 6; i++)
+            {
+                PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+                Frames(2);
+                Hit("Crowbar");
+            }
+            Assert.Equal(MovementStates.Defeat, Dummy.MovementState);
+        }
+
+        [Fact]
+        public void TheWeaponWallStandsWithoutAMainWeaponAndOpensWithOne()
+        {
+            Start(2);
+            Frames(10);
+            GameObject wall = GameObject.Find("WeaponWall");
+            Event("Baguette", "RemoveAndNoWeapon");
+            PlayRoom.Character.transform.position = new Vector3(PlayRoom.WeaponWallX - 6f, 1.2f, 0f);
+            Commands.Hold(KeyCode.D, 90);
+            Assert.True(wall.activeSelf);
+            Assert.Equal(PlayRoom.WeaponWallX - 1f, PlayRoom.Character.transform.position.x, 1);
+
+            Hero.AddMainAttackEvent(0);
+            Frames(3);
+            Assert.False(wall.activeSelf);
+            Commands.Hold(KeyCode.D, 30);
+            Assert.True(PlayRoom.Character.transform.position.x > PlayRoom.WeaponWallX + 1f);
+        }
+
+        [Fact]
         public void CoffeeHealsWithUpHeldAndItsSplashHurtsWithTheDrinkersItems()
         {
             Start(2);
