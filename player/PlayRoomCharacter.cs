@@ -234,6 +234,7 @@ namespace Player
 
             GameObject group = UI("WeaponGroup", info, new Vector3(80f, 80f, 0f));
             var weapons = group.AddComponent<UI_WeaponGroupScript>();
+            weapons.mainWeaponName = weapons.subWeaponName = "";
             weapons.mainWeaponObject = HudWeaponSlot("MainWeapon", group, new Vector3(80f, 80f, 0f), 4, out weapons.mainWeaponImage, out weapons._mainWeaponBar, out weapons._mainWeaponNumber);
             weapons.subWeaponObject = HudWeaponSlot("SubWeapon", group, new Vector3(180f, 80f, 0f), 3, out weapons.subWeaponImage, out weapons._subWeaponBar, out weapons._subWeaponNumber);
             GameObject infinity = UI("PositiveInfinity", weapons.mainWeaponObject, new Vector3(80f, 50f, 0f));

@@ -160,13 +160,16 @@ namespace Player
             return proCamera.gameObject;
         }
 
-        /// <summary>Background music: track 0 loops, track 1 is an intro that hands over to its loop.</summary>
+        /// <summary>Background music: track 0 loops, track 1 is an intro that hands over to its loop; beside them
+        /// a background sound and a music effect.</summary>
         static void BuildMusic()
         {
             GameObject music = Thing("BackgroundMusicManager", null, Vector3.zero);
             AudioSource room = Source("BGM_Room", music, 60f, true, SoundMode.BGM);
             AudioSource intro = Source("BGM_Intro", music, 1f, false, SoundMode.BGM);
             AudioSource loop = Source("BGM_Loop", music, 30f, true, SoundMode.BGM);
+            Source("BGS_Room", music, 60f, true, SoundMode.BG);
+            Source("ME_Room", music, 3f, false, SoundMode.ME);
             Scenes.Set(intro.GetComponent<SolratroSoundVolumeSystem>(), "_isPreMode", true);
             Scenes.Set(intro.GetComponent<SolratroSoundVolumeSystem>(), "_nextAudioSource", loop);
             BackgroundMusicManager manager = music.AddComponent<BackgroundMusicManager>();

@@ -20,12 +20,14 @@ public class OptionsMenuControllerManager : Singleton<OptionsMenuControllerManag
                 // resuming raises PauseOpen.
                 CharacterControllerManager.Instance.PauseCloseController();
                 Time.timeScale = 0;
+                CharacterControllerManager.Instance.stateWindowOpen = true;
                 SettingManager.Instance.ActiveMenuWindows();
             }
             else
             {
                 CharacterControllerManager.Instance.PauseOpenController();
                 Time.timeScale = 1;
+                CharacterControllerManager.Instance.stateWindowOpen = false;
                 SettingManager.Instance.ActiveMenuWindows();
             }
         }

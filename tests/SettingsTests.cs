@@ -124,6 +124,13 @@ namespace Tests
             Assert.Equal(540, Screen.height);
             Assert.False(Screen.fullScreen);
             Assert.Contains("\"resolutionX\":960,\"resolutionY\":540,\"FullScreen\":false", Saved("Resolution.json"));
+
+            // The next start keeps the window mode, as Unity's player does.
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.E);
+            Assert.False(Screen.fullScreen);
+            Assert.False(Get<Toggle>("View/FullScreen/Toggle").isOn);
+            Assert.Contains("\"FullScreen\":false", Saved("Resolution.json"));
         }
 
         [Fact]
@@ -170,7 +177,12 @@ namespace Tests
             InputScriptableObject keys = Singleton<InitializationScenesScript>.Instance.InputScriptableObject;
             Image slot1 = Get<Image>("KeyBoard/ViewPoint/Down/Key1/Image");
             Image slot2 = Get<Image>("KeyBoard/ViewPoint/Down/Key2/Image");
-            Press(KeyCode.Q, KeyCode.S, KeyCode.Return, KeyCode.Return);
+            // The first visit shows the first row chosen, as the prefab holds it.
+            Press(KeyCode.Q);
+            Assert.Equal(new Vector2(892f, 111f), Get<RectTransform>("KeyBoard/ViewPoint/Cursor").sizeDelta);
+            Assert.True(window.Find("KeyBoard/ViewPoint/Up/HighLight").gameObject.activeSelf);
+            Assert.Equal(1f, Get<Scrollbar>("KeyBoard/Scrollbar").value);
+            Press(KeyCode.S, KeyCode.Return, KeyCode.Return);
             Assert.Equal("KeyRed_S", slot1.sprite.name);
             Assert.True(SolratroSystem.isSetKey);
 
@@ -226,6 +238,7 @@ namespace Tests
             Assert.True(menu.gameObject.activeInHierarchy);
             Assert.True(menu.transform.Find("Heart").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("PoundingHeart1"));
             Assert.Equal("Weapon_Baguette", menu.transform.Find("WeaponList/Slot4").GetComponent<Image>().sprite.name);
+            Assert.Equal("WeaponNone", menu.transform.Find("WeaponList/Slot5").GetComponent<Image>().sprite.name);
 
             Press(KeyCode.Tab);
             Assert.Equal(1f, Time.timeScale);
@@ -272,10 +285,19 @@ namespace Tests
             Assert.False(menu.gameObject.activeSelf);
             Assert.True(Singleton<CharacterControllerManager>.Instance.optionsWindowOpen);
 
+            // Escape goes back to the state menu and Tab closes it; opened again, Escape closes it.
             Press(KeyCode.Escape);
             Assert.False(window.gameObject.activeSelf);
-            Assert.Equal(1f, Time.timeScale);
+            Assert.True(menu.gameObject.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
             Assert.False(Singleton<CharacterControllerManager>.Instance.optionsWindowOpen);
+            Press(KeyCode.Tab);
+            Assert.False(menu.gameObject.activeSelf);
+            Assert.Equal(1f, Time.timeScale);
+            Press(KeyCode.Tab, KeyCode.Escape);
+            Assert.False(menu.gameObject.activeSelf);
+            Assert.False(window.gameObject.activeSelf);
+            Assert.Equal(1f, Time.timeScale);
         }
 
         [Fact]
@@ -288,9 +310,15 @@ namespace Tests
             Assert.True(window.gameObject.activeSelf);
             Assert.Equal(0f, Time.timeScale);
 
-            Press(KeyCode.Return, KeyCode.Escape);
+            // The room's background sound and music effect follow the Sound tab: BGS down a step, ME muted.
+            Press(KeyCode.D, KeyCode.Return, KeyCode.Return, KeyCode.A, KeyCode.Escape, KeyCode.Escape);
             Assert.True(window.gameObject.activeSelf);
             Assert.False(Get<SoundSettingMenuScript>("Sound").FirstMenuSelect);
+            Press(KeyCode.S, KeyCode.A, KeyCode.Return, KeyCode.D, KeyCode.Return, KeyCode.Escape);
+            Frames(1);
+            Assert.Equal(0.79f, GameObject.Find("BGS_Room").GetComponent<AudioSource>().volume, 3);
+            Assert.Equal(0f, GameObject.Find("ME_Room").GetComponent<AudioSource>().volume);
+            Assert.Equal(0.8f, GameObject.Find("BGM_Room").GetComponent<AudioSource>().volume, 3);
             Press(KeyCode.Escape);
             Assert.False(window.gameObject.activeSelf);
             Assert.Equal(1f, Time.timeScale);

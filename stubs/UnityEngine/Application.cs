@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Application and Screen: persistentDataPath is a folder that the player
-// program or a test chooses; SetResolution records its values.
+// program or a test chooses; SetResolution records its values, and the window mode is kept between
+// starts in PlayerPrefs, as Unity's player keeps it.
 namespace UnityEngine
 {
     public static class Application
@@ -26,7 +27,12 @@ namespace UnityEngine
 
         public static int height { get; private set; } = 1080;
 
-        public static bool fullScreen { get; set; } = true;
+        private const string FullScreenModeKey = "Screenmanager Fullscreen mode";
+
+        private static bool? full;
+
+        /// <summary>FullScreenMode as Unity's player saves it: 1 full screen window, 3 windowed.</summary>
+        public static bool fullScreen => full ??= PlayerPrefs.GetInt(FullScreenModeKey, 1) != 3;
 
         public static int refreshRate { get; private set; } = 60;
 
@@ -34,7 +40,8 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
+            full = fullscreen;
+            PlayerPrefs.SetInt(FullScreenModeKey, fullscreen ? 1 : 3);
         }
 
         public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
@@ -49,7 +56,7 @@ namespace UnityEngine
             {
                 width = 1920;
                 height = 1080;
-                fullScreen = true;
+                full = null;
                 refreshRate = 60;
             };
         }
