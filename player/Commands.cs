@@ -1,6 +1,7 @@
 // The player program's commands: key NAME [FRAMES], hold NAME, release NAME, pad BUTTON [FRAMES],
-// pad plug xbox|ps|off, wait FRAMES, event OBJECT METHOD, screen, quit.
+// pad plug xbox|ps|off, pad stick X Y, wait FRAMES, event OBJECT METHOD, screen, quit.
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -33,6 +34,9 @@ namespace Player
                     break;
                 case "pad" when parts.Length == 3 && parts[1] == "plug":
                     Plug(parts[2], output);
+                    break;
+                case "pad" when parts.Length == 4 && parts[1] == "stick":
+                    Stick(new Vector2(float.Parse(parts[2], CultureInfo.InvariantCulture), float.Parse(parts[3], CultureInfo.InvariantCulture)), output);
                     break;
                 case "pad" when parts.Length >= 2 && Enum.TryParse(parts[1], true, out GamepadButton button):
                     Press(button, parts.Length > 2 ? int.Parse(parts[2]) : 1, output);
@@ -102,6 +106,17 @@ namespace Player
             Gamepad.current.SetButton(button, true);
             Frames(Math.Max(1, frames));
             Gamepad.current?.SetButton(button, false);
+        }
+
+        /// <summary>Moves the plugged pad's left stick to (x, y) and leaves it there (`pad stick 0 0` lets it go).</summary>
+        public static void Stick(Vector2 value, TextWriter output)
+        {
+            if (Gamepad.current == null)
+            {
+                output.WriteLine("no pad plugged in: pad plug xbox|ps");
+                return;
+            }
+            Gamepad.current.SetLeftStick(value);
         }
 
         /// <summary>Sends an animation event: the named method to every script on the object, as Unity's animator would.</summary>

@@ -124,14 +124,12 @@ namespace Player
                 Set(character.characterItemManager, list, new System.Collections.Generic.List<BaseItem>());
             }
 
-            // The test item (+1 attack, addition): `event Character TestAddItem` puts it on the list once more.
-            var testItem = go.AddComponent<BaseItem>();
-            testItem.itemType = ItemType.Addition;
-            testItem.itemSort = ItemSort.Attack;
-            testItem.itemScriptableObject = ScriptableObject.CreateInstance<ItemScriptableObject>();
-            testItem.itemScriptableObject.name = "TestItem";
-            testItem.itemScriptableObject.additionAttackValue = 1;
+            // The character's items register with the item manager on Awake: the test item (its asset
+            // adds 2 to attack; `event Character TestAddItem` puts it on the list once more) and the tea.
+            var testItem = go.AddComponent<Item_TestItem>();
+            testItem.itemScriptableObject = Resources.Load<ItemScriptableObject>("Scriptable/Item/TestItem");
             Set(character.characterItemManager, "_TestBaseItem", testItem);
+            go.AddComponent<Item_DemoHoneyPomeloIcedTea>();
 
             var controller = go.AddComponent<CharacterController>();
             Set(controller, "character", character);
@@ -142,6 +140,7 @@ namespace Player
             controller.isCanJump = true;
             controller.isCanCrouch = true;
             Set(go.AddComponent<CharacterOnLoadUIMode>(), "whichPlayer", WhichPlayer._1P);
+            Set(go.AddComponent<PlayerManagerRegisterScript>(), "playerSelect", PlayerSelect._1P);
             go.AddComponent<CharacterRelifePositionOnLoadScene>();
             Set(go.AddComponent<CharacterDefeatMode>(), "proCamera2d", Object.FindObjectOfType<ProCamera2D>());
             Object.FindObjectOfType<ProCamera2D>().AddCameraTarget(go.transform);

@@ -281,6 +281,12 @@ namespace Player
             box.size = new Vector2(1.5f, 2f);
             GameObject key = Thing("KeyIcon", root, root.transform.position + new Vector3(0f, 1.5f, 0f));
             key.AddComponent<SpriteRenderer>().sprite = Scenes.Blank("Key_Use");
+            // The bound Use key's art (from the key icon table) after a key, the pad's after a pad button.
+            var keyIcon = key.AddComponent<SolratroKeyCodeIconForScenes>();
+            keyIcon.iconMode = IconMode.Sprite;
+            Scenes.Set(keyIcon, "_iconSO", Resources.Load<InputIconSO>("NewSettingWin/KeyIcon"));
+            Scenes.Set(keyIcon, "_solratroIconMode", SolratroIconMode.UseKey);
+            Scenes.Set(keyIcon, "sprite", new[] { Scenes.Blank("Key_Use"), Scenes.Blank("Pad_Use") });
             key.SetActive(false);
             GameObject group = Thing("IconGroup", root, root.transform.position + new Vector3(0f, 2.5f, 0f));
             ActionIconcTypeScript icons = group.AddComponent<ActionIconcTypeScript>();

@@ -90,6 +90,9 @@ namespace Player
                 case InputKeyGamePadCheck check:
                     yield return $"input={check.lastInputModeKeyOrPad} pad={check.gamePadMode}";
                     break;
+                case PlayerManager players:
+                    yield return $"1P={(players.Player1 != null ? players.Player1.name : "none")}";
+                    break;
                 case SolratroAdventure.Character character:
                     yield return $"hp={character.HealthPoint}/{character.MaxHealthPoint} state={character.MovementState}";
                     break;

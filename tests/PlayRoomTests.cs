@@ -1,7 +1,6 @@
 // Issue 5: the player character in scene 2 as the player program builds it: HUD (J9), input (J10),
 // movement (J11), hurt and stomp (J12), defeat and respawn (J13), item modifiers (J15), and the rules
 // they rest on (jump conditions, hurt directions, damage modes, climb stamina, dash flags, respawn).
-using System.Collections.Generic;
 using System.Linq;
 using Com.LuisPedroFonseca.ProCamera2D;
 using Player;
@@ -67,6 +66,7 @@ namespace Tests
             Assert.Equal(MovementStates.Idle, Hero.MovementState);
             Assert.Equal(0.6f, Hud("Mode1/HP_Bar").fillAmount, 3);
             Assert.Equal("Solratro_Head_Idle", Hud("UIBasic/HeadImage").sprite.name);
+            Assert.Same(PlayRoom.Character, Singleton<PlayerManager>.Instance.Player1);
 
             Hold(KeyCode.D, 30);
             Assert.Equal(MovementStates.Running, Hero.MovementState);
@@ -108,9 +108,10 @@ namespace Tests
         {
             Room();
             InputKeyGamePadCheck check = Singleton<InputKeyGamePadCheck>.Instance;
-            var raised = new List<string>();
-            check.UsePadIcon += () => raised.Add("pad");
-            check.UseKeyIcon += () => raised.Add("key");
+            Transform tea = GameObject.Find("Tea1").transform;
+            SpriteRenderer useIcon = tea.Find("KeyIcon").GetComponent<SpriteRenderer>();
+            Place(tea.position.x, 1.2f);
+            Assert.Equal("Key_F", useIcon.sprite.name);
 
             Gamepad.Plug<DualShockGamepad>();
             Commands.Press(GamepadButton.South, 3, System.IO.TextWriter.Null);
@@ -118,12 +119,19 @@ namespace Tests
             Assert.True(check.UseGamePad);
             Assert.Equal(LastInputModeKeyOrPad.Pad, check.lastInputModeKeyOrPad);
             Assert.Equal(GamePadMode.PS, check.gamePadMode);
+            Assert.Equal("Pad_Use", useIcon.sprite.name);
             Frames(60);
+
+            // The left stick walks, away from the tea.
+            Commands.Run("pad stick 1 0", System.IO.TextWriter.Null);
+            Frames(20);
+            Commands.Run("pad stick 0 0", System.IO.TextWriter.Null);
+            Assert.True(At.x > tea.position.x + 1.5f);
 
             Hold(KeyCode.Space, 3);
             Assert.True(Body.velocity.y > 0f);
             Assert.True(check.UseKey);
-            Assert.Equal(new[] { "pad", "key" }, raised);
+            Assert.Equal("Key_F", useIcon.sprite.name);
         }
 
         [Fact]
@@ -372,13 +380,9 @@ namespace Tests
             Room();
             Character dummy = PlayRoom.Dummy.GetComponent<Character>();
             dummy.damageCountMode = mode;
-            CharacterItemManager items = Hero.characterItemManager;
-            PlayRoom.Character.SendMessage("TestAddItem");
-            PlayRoom.Character.SendMessage("TestAddItem");
             Collider2D hitBox = Hero.MainWeapon.transform.Find("HitBox").GetComponent<Collider2D>();
             Engine.CallMessage(dummy.hurtCollider2Ds[0].GetComponent<CharacterHurtScript>(), "OnTriggerEnter2D", hitBox);
             Assert.Equal(200 - damage, dummy.HealthPoint);
-            Assert.Equal(2, items.AttackAdditionDamageCount(10));
         }
 
         [Fact]
@@ -386,25 +390,24 @@ namespace Tests
         {
             Room();
             CharacterItemManager items = Hero.characterItemManager;
-            var bonus = ScriptableObject.CreateInstance<ItemScriptableObject>();
-            bonus.additionAttackValue = 2;
-            bonus.multiplicationAttackValue = 0.5f;
-            var first = PlayRoom.Character.AddComponent<Item_TestItem>();
-            var second = PlayRoom.Character.AddComponent<Item_TestItem>();
-            first.itemScriptableObject = second.itemScriptableObject = bonus;
-            Assert.Equal(new[] { 1, 2 }, new[] { first.ID, second.ID });
+            var testItem = PlayRoom.Character.GetComponent<Item_TestItem>();
+            var tea = PlayRoom.Character.GetComponent<Item_DemoHoneyPomeloIcedTea>();
+            Assert.Equal(new[] { 1, 1 }, new[] { testItem.ID, tea.ID });
+            Assert.Equal(new BaseItem[] { tea }, items.normalItem);
+            PlayRoom.Character.SendMessage("TestAddItem");
             Assert.Equal(4, items.AttackAdditionDamageCount(10));
 
             var times = PlayRoom.Character.AddComponent<BaseItem>();
             times.itemSort = ItemSort.Attack;
             times.itemType = ItemType.Multiplication;
-            times.itemScriptableObject = bonus;
+            times.itemScriptableObject = ScriptableObject.CreateInstance<ItemScriptableObject>();
+            times.itemScriptableObject.multiplicationAttackValue = 0.5f;
             Assert.Equal(1, items.SetItemList(times));
             Assert.Equal(5, items.AttackMultiplicationDamageCount(10));
 
-            items.RemoveItemList(first);
+            items.RemoveItemList(testItem);
             Assert.Equal(2, items.AttackAdditionDamageCount(10));
-            items.RemoveItemList(second);
+            items.RemoveItemList(testItem);
             items.RemoveItemList(times);
             Assert.Equal(0, items.AttackAdditionDamageCount(10) + items.AttackMultiplicationDamageCount(10));
         }

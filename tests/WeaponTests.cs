@@ -54,7 +54,7 @@ namespace Tests
 
             Event("Baguette", "ActiveAllCollider");
             Frames(2);
-            Assert.Equal(180, Dummy.HealthPoint);
+            Assert.Equal(178, Dummy.HealthPoint);
             Assert.Equal(0.001f, Time.timeScale);
             GameObject strike = GameObject.Find("StrikeFX(Clone)");
             Assert.Equal(1.4f, strike.transform.position.x, 2);
@@ -162,21 +162,21 @@ namespace Tests
             Frames(2);
             var keyboard = Hero.MainWeapon.GetComponent<KeyboardWeaponScript>();
 
-            // Precision target, Precision weapon: base + item multiplication (none) + item addition (none) + base.
+            // Precision target, Precision weapon: base + item multiplication (none) + item addition (the test item's 2) + base.
             Hit("Keyboard");
-            Assert.Equal(200 - 16, Dummy.HealthPoint);
+            Assert.Equal(200 - 18, Dummy.HealthPoint);
             Assert.Equal(19, keyboard.Durability);
 
             // A Simple weapon returns its base damage from every part, and each part wears it.
             keyboard.damageCountMode = DamageCountMode.Simple;
             Hit("Keyboard");
-            Assert.Equal(184 - 24, Dummy.HealthPoint);
+            Assert.Equal(182 - 24, Dummy.HealthPoint);
             Assert.Equal(16, keyboard.Durability);
 
             // A Simple target takes part 1 only.
             Dummy.damageCountMode = DamageCountMode.Simple;
             Hit("Keyboard");
-            Assert.Equal(160 - 8, Dummy.HealthPoint);
+            Assert.Equal(158 - 8, Dummy.HealthPoint);
             Assert.Equal(15, keyboard.Durability);
         }
 
@@ -204,8 +204,8 @@ namespace Tests
             Press(KeyCode.H);
             Hit("CoffeeCup");
             Frames(10);
-            // 16 from the cup (Precision: 8 + 0 + 8), then 4 a drop of the splash (2 + 0 + 2).
-            Assert.InRange(Dummy.HealthPoint, 200 - 16 - 4 * 6, 200 - 16 - 4);
+            // 18 from the cup (Precision: 8 + 2 + 8), then 6 a drop of the splash (2 + 2 + 2).
+            Assert.InRange(Dummy.HealthPoint, 200 - 18 - 6 * 6, 200 - 18 - 6);
             Event("CoffeeCup", "_A1Recover");
             Frames(1);
             Assert.Null(Hero.SubWeapon);
@@ -224,7 +224,7 @@ namespace Tests
             Assert.Equal(MovementStates.Attack_C1p, Hero.MovementState);
             Event("Unbrella", "_C1pRecover");
             Hit("Unbrella");
-            Assert.Equal(180, Dummy.HealthPoint);
+            Assert.Equal(178, Dummy.HealthPoint);
             Event("Unbrella", "_C1Recover");
             Event("Unbrella", "_C1dRecover");
             Assert.Equal(MovementStates.Attack_C1dd, Hero.MovementState);
@@ -315,7 +315,7 @@ namespace Tests
             Frames(2);
             Assert.True(GameObject.Find("ThrowCup").GetComponent<Rigidbody2D>().velocity.x > 10f);
             Frames(20);
-            Assert.Equal(180, Dummy.HealthPoint);
+            Assert.Equal(178, Dummy.HealthPoint);
             Assert.Null(GameObject.Find("ThrowCup"));
             Assert.Equal(1f, Time.timeScale);
             Event("Cup", "_A1Recover");
