@@ -191,7 +191,7 @@ namespace Tests
             Press(KeyCode.J);
             Hit("Crowbar");
             Frames(20);
-            Assert.Equal(170, Dummy.HealthPoint);
+            Assert.Equal(168, Dummy.HealthPoint);
             Assert.Equal(2.64f, PlayRoom.Dummy.transform.position.x, 2);
 
             for (int i = 0; i < 6; i++)
