@@ -1,5 +1,6 @@
 // The player program's `screen` command: the active objects as a tree with their positions, UI sizes
-// (other than the default 100 x 100), animator states and the texts, sprites, fills and values of the UI.
+// (other than the default 100 x 100), animator states and the texts, sprites, fills and values of the UI;
+// a disabled image or renderer as off, a colour's alpha below 1, the last one-shot clip of a source.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -56,10 +57,10 @@ namespace Player
                     }
                     break;
                 case SpriteRenderer renderer when renderer.sprite != null:
-                    yield return $"sprite={renderer.sprite.name}";
+                    yield return $"sprite={renderer.sprite.name}{(renderer.enabled ? "" : " off")}";
                     break;
                 case Image image:
-                    yield return $"image={(image.sprite != null ? image.sprite.name : "none")}";
+                    yield return $"image={(image.sprite != null ? image.sprite.name : "none")}{(image.enabled ? "" : " off")}";
                     if (image.fillAmount < 1f)
                     {
                         yield return $"fill={image.fillAmount:0.00}";
@@ -69,8 +70,7 @@ namespace Player
                     yield return $"text=\"{text.text}\"";
                     break;
                 case TMP_Text tmp:
-                    string shown = tmp.text ?? "";
-                    yield return $"text=\"{(tmp.maxVisibleCharacters < shown.Length ? shown.Substring(0, tmp.maxVisibleCharacters) + "…" : shown)}\"";
+                    yield return $"text=\"{Typed(tmp.text ?? "", tmp.maxVisibleCharacters)}\"";
                     break;
                 case Slider slider:
                     yield return $"value={slider.value:0.00}";
@@ -81,8 +81,15 @@ namespace Player
                 case Scrollbar scrollbar:
                     yield return $"scroll={scrollbar.value:0.00}";
                     break;
-                case AudioSource audio when audio.clip != null:
-                    yield return $"audio={audio.clip.name}{(audio.isPlaying ? " playing" : "")} vol={audio.volume:0.00}";
+                case AudioSource audio when audio.clip != null || audio.lastOneShot != null:
+                    if (audio.clip != null)
+                    {
+                        yield return $"audio={audio.clip.name}{(audio.isPlaying ? " playing" : "")} vol={audio.volume:0.00}";
+                    }
+                    if (audio.lastOneShot != null)
+                    {
+                        yield return $"oneshot={audio.lastOneShot.name}";
+                    }
                     break;
                 case Rigidbody2D body when body.velocity != Vector2.zero:
                     yield return $"vel=({body.velocity.x:0.##}, {body.velocity.y:0.##})";
@@ -97,6 +104,25 @@ namespace Player
                     yield return $"bounds=(top {bounds.TopBoundary:0.##}, bottom {bounds.BottomBoundary:0.##}, left {bounds.LeftBoundary:0.##}, right {bounds.RightBoundary:0.##})";
                     break;
             }
+            if (c is Graphic graphic && graphic.color.a < 1f)
+            {
+                yield return $"alpha={graphic.color.a:0.00}";
+            }
+        }
+
+        /// <summary>The text up to its visible count, as TMP counts it: tags are skipped, a &lt;sprite&gt; counts as one.</summary>
+        private static string Typed(string text, int visible)
+        {
+            for (int i = 0; i < text.Length; i++)
+            {
+                int end = text[i] == '<' ? text.IndexOf('>', i) : text[i] == '{' ? text.IndexOf('}', i) : -1;
+                if ((end < 0 || string.CompareOrdinal(text, i, "<sprite", 0, 7) == 0) && visible-- == 0)
+                {
+                    return text.Substring(0, i) + "…";
+                }
+                i = System.Math.Max(i, end);
+            }
+            return text;
         }
     }
 }

@@ -17,6 +17,14 @@ public class CoworkerBullCharacterAI : BaseEnemyCharacterAI, IFindTarget
     [SerializeField]
     protected new CoworkerBull character;
 
+    [SerializeField]
+    protected float attackCDTime = 2;
+    /// <summary>
+    /// Counts down to zero; Attack resets it to attackCDTime, so attacks are at least that many
+    /// seconds apart while idle.
+    /// </summary>
+    [SerializeField] protected float attackTimeCount;
+
     protected override void GetCharacter()
     {
         character = GetComponent<CoworkerBull>();

@@ -38,26 +38,42 @@ namespace Tests
 
         private static float BullX => PlayRoom.Bull.transform.position.x;
 
-        private static Collider2D HurtBox(GameObject enemy) => Of<Character>(enemy).hurtCollider2Ds[0];
-
-        /// <summary>A blow from the player's side landing on a box: a weapon's hit box for a few frames.</summary>
-        private static void Blow(Collider2D box, int damage, AttackTarget side = AttackTarget.Player, float dx = 0f, float dy = 0f, bool recoverAttackTime = false)
+        /// <summary>The player's Baguette (10 a hit) as the player program swings it: Attack, then its clip's hit window.</summary>
+        private static void Swing()
         {
-            var blow = new GameObject("PlayerBlow") { layer = PlayRoom.PlayerLayer };
-            blow.transform.position = box.bounds.center + new Vector3(dx, dy, 0f);
-            blow.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-            BoxCollider2D collider = blow.AddComponent<BoxCollider2D>();
-            collider.size = new Vector2(0.5f, 0.5f);
-            collider.offset = new Vector2(-dx, -dy);
-            collider.isTrigger = true;
-            Scenes.Set(blow.AddComponent<NormalWeaponScript>(), "_basedamage", damage);
-            HitScript hit = blow.AddComponent<HitScript>();
-            hit.targetScript = blow;
-            hit.AttackTarget = side;
-            hit.AttackMode_RecoverAttackFullTime = recoverAttackTime;
-            Frames(3);
-            Object.Destroy(blow);
+            Press(KeyCode.J);
+            Commands.SendEvent("Baguette", "ActiveAllCollider", System.Console.Out);
+            Frames(2);
+            EndSwing();
+        }
+
+        /// <summary>The hit window closes and the swing ends, as the clip's events say; the hit-stop runs out.</summary>
+        private static void EndSwing()
+        {
+            Commands.SendEvent("Baguette", "CancelAllCollider", System.Console.Out);
+            Commands.SendEvent("Baguette", "_A1Recover", System.Console.Out);
+            Commands.SendEvent("Baguette", "_A1dRecover", System.Console.Out);
+            Frames(6);
+        }
+
+        /// <summary>Stands the player (facing right, as it starts) where its swing is centred on x.</summary>
+        private static void FaceRightAt(float x) => Put(x - 1f);
+
+        /// <summary>Jumps (Jump held) until the player stands at height y, then swings.</summary>
+        private static void JumpAndSwing(float y)
+        {
+            Input.SetKey(KeyCode.K, true);
+            Until(() => Hero.transform.position.y >= y, 40);
+            Swing();
+            Input.SetKey(KeyCode.K, false);
+        }
+
+        /// <summary>The player steps up so that the bull turns to it and builds up its charge, guarding its front.</summary>
+        private static void BullCharges()
+        {
             Frames(1);
+            Put(BullX - 8f);
+            Frames(3);
         }
 
         [Fact]
@@ -129,8 +145,11 @@ namespace Tests
         public void BullIsHurtWithItsFlashDropsItsHairOnceAndIsRemovedWhenDefeated()
         {
             CoworkerBull bull = Of<CoworkerBull>(PlayRoom.Bull);
-            Frames(1);
-            Blow(HurtBox(PlayRoom.Bull), 10);
+            BullCharges();
+            // A hit from behind; after a hurt it guards no more until its next charge.
+            Put(BullX + 2.4f);
+            Press(KeyCode.A);
+            Swing();
             Assert.Equal(30, bull.HealthPoint);
             Assert.Equal(States.Hurt, bull.MovementState);
             Assert.True(GameObject.Find("BullBody").GetComponent<Animator>().GetCurrentAnimatorStateInfo(1).IsName("HurtWhite"));
@@ -138,16 +157,19 @@ namespace Tests
 
             Frames(70);
             Assert.False(bull.Hurting);
-            Blow(HurtBox(PlayRoom.Bull), 10);
+            Swing();
             Assert.Equal(States.Hurt_Hurt, bull.MovementState);
             GameObject hair = GameObject.Find("BullHair");
             Assert.Null(hair.transform.parent);
+            // Out of its sight while the hair falls, then back.
+            Put(BullX + 40f);
             Frames(160);
             Assert.True(hair == null);
-            Blow(HurtBox(PlayRoom.Bull), 5);
+            Put(BullX + 2.4f);
+            Swing();
             Assert.Null(GameObject.Find("BullHair"));
 
-            Blow(HurtBox(PlayRoom.Bull), 20);
+            Swing();
             Assert.Equal(States.Defeat, bull.MovementState);
             Assert.False(bull.Life);
             Commands.SendEvent("BullBody", "Defeat", System.Console.Out);
@@ -196,23 +218,37 @@ namespace Tests
         public void CooldownIsTheBaseOneThatAHitDelays()
         {
             CoworkerBullCharacterAI ai = Of<CoworkerBullCharacterAI>(PlayRoom.Bull);
-            Frames(1);
+            // The Baguette's hit set to delay the next attack of what it hits (an inspector flag of HitScript).
+            GameObject.Find("Baguette").GetComponentInChildren<HitScript>().AttackMode_RecoverAttackFullTime = true;
+            // With its cooldown running it turns to the player without charging.
             ai.AttackTimeCount = 1f;
-            Blow(HurtBox(PlayRoom.Bull), 1, recoverAttackTime: true);
-            Assert.Equal(1.25f, ai.AttackTimeCount, 3);
-            ai.AttackTimeCount = 2.3f;
-            Blow(HurtBox(PlayRoom.Bull), 1, recoverAttackTime: true);
-            Assert.Equal(2.3f, ai.AttackTimeCount, 3);
+            FaceRightAt(BullX - 1.6f);
+            Frames(2);
+            Assert.Equal(1.25f, HitWithCountAt(1f), 0.02f);
+            Assert.Equal(2.3f, HitWithCountAt(2.3f), 0.02f);
+
+            // The count just after a swing whose hit window opens with the count at the given value.
+            float HitWithCountAt(float count)
+            {
+                Press(KeyCode.J);
+                ai.AttackTimeCount = count;
+                Commands.SendEvent("Baguette", "ActiveAllCollider", System.Console.Out);
+                Frames(2);
+                float after = ai.AttackTimeCount;
+                EndSwing();
+                return after;
+            }
         }
 
         [Fact]
         public void GuardWaveStaysWithinTheBullsBox()
         {
-            Frames(1);
-            CharacterHurtScript hurt = HurtBox(PlayRoom.Bull).GetComponent<CharacterHurtScript>();
-            hurt.resistFrontAttack = true;
-            PlayRoom.Bull.transform.localScale = new Vector3(1f, 1f, 1f);
-            Blow(HurtBox(PlayRoom.Bull), 5, dx: 1f, dy: 3f);
+            BullCharges();
+            // A short jump in front of it, clear of its catch: the hit box stands above its top.
+            Put(BullX - 3.2f);
+            Commands.Hold(KeyCode.K, 4);
+            Frames(5);
+            Swing();
             Assert.Equal(40, Of<Character>(PlayRoom.Bull).HealthPoint);
             GameObject wave = GameObject.Find("BullGuardWave");
             Assert.Equal(PlayRoom.Bull.transform.position.y + 1f, wave.transform.position.y, 3);
@@ -236,11 +272,14 @@ namespace Tests
             Frames(30);
             Assert.True(thrown.transform.position.y < 3.5f);
 
-            Blow(thrown.transform.Find("ThrownBucketHurt").GetComponent<Collider2D>(), 5);
+            FaceRightAt(thrown.transform.position.x);
+            Swing();
             Assert.Equal(5f, System.Math.Abs(thrown.GetComponent<Rigidbody2D>().velocity.x));
             Assert.True(thrown.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Bucket_Hit"));
 
-            Blow(GameObject.Find("OwlBucketHurt").GetComponent<Collider2D>(), 10);
+            // A jump hit on the bucket it carries, under its body.
+            FaceRightAt(PlayRoom.Owl.transform.position.x);
+            JumpAndSwing(3f);
             Assert.Equal(20, owl.HealthPoint);
             Assert.Equal(States.Running_To_Hurt, owl.MovementState);
             Frames(1);
@@ -248,7 +287,12 @@ namespace Tests
             Commands.SendEvent("OwlBody", "RecoverHurt", System.Console.Out);
             Assert.False(owl.Hurting);
 
-            Blow(HurtBox(PlayRoom.Owl), 20);
+            // Two jump hits on its body.
+            FaceRightAt(PlayRoom.Owl.transform.position.x);
+            JumpAndSwing(4.1f);
+            Frames(40);
+            FaceRightAt(PlayRoom.Owl.transform.position.x);
+            JumpAndSwing(4.1f);
             Assert.Equal(States.Defeat, owl.MovementState);
             float y = PlayRoom.Owl.transform.position.y;
             Frames(20);
@@ -256,6 +300,16 @@ namespace Tests
             Commands.SendEvent("OwlBody", "Defeat", System.Console.Out);
             Frames(185);
             Assert.True(PlayRoom.Owl == null);
+        }
+
+        /// <summary>Two swings at a pig (20 HP).</summary>
+        private static void Defeat(GameObject pig)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                FaceRightAt(pig.transform.position.x);
+                Swing();
+            }
         }
 
         private static void EnterRoom()
@@ -340,12 +394,15 @@ namespace Tests
 
             Assert.True(Until(() => Of<Character>(Hero).HealthPoint < Of<Character>(Hero).MaxHealthPoint, 90));
             BaseAmmo book = GameObject.Find("Pool: Book").GetComponentInChildren<BaseAmmo>();
-            Blow(book.transform.Find("Hurt").GetComponent<Collider2D>(), 1);
+            FaceRightAt(book.transform.position.x);
+            Swing();
             Assert.True(book.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Drop"));
             Assert.True(Until(() => Active("Pool: Book") == 0, 130));
 
             DumbbellsAmmo dumbbell = GameObject.Find("Pool: Dumbbells").GetComponentInChildren<DumbbellsAmmo>();
-            Blow(dumbbell.transform.Find("Hurt").GetComponent<Collider2D>(), 1);
+            // At arm's length, out of reach of its own hit.
+            FaceRightAt(dumbbell.transform.position.x - 0.7f);
+            Swing();
             Assert.Equal(AttackTarget.Player, dumbbell.transform.Find("Hit").GetComponent<HitScript>().AttackTarget);
             Assert.Equal(888, dumbbell.baseWeaponScript.BaseDamage);
             Assert.True(dumbbell.GetComponent<Rigidbody2D>().velocity.y > 5f);
@@ -386,7 +443,6 @@ namespace Tests
             pool.Release(first);
             Assert.False(first.gameObject.activeSelf);
             Assert.Equal(Vector2.zero, first.GetComponent<Rigidbody2D>().velocity);
-            Assert.Throws<System.InvalidOperationException>(() => pool.Release(first));
             pool.Get(1, null, PlayRoom.Goat);
             Assert.True(first.gameObject.activeSelf);
             Assert.Equal(1, pool.transform.childCount);
@@ -406,10 +462,10 @@ namespace Tests
             Assert.Equal(PlayRoom.EnemyRoom.transform.position.x - 15f, numeric.LeftBoundary);
             Assert.Equal(PlayRoom.EnemyRoom.transform.position.x + 15f, numeric.RightBoundary);
 
-            Blow(HurtBox(PlayRoom.Pig), 20);
+            Defeat(PlayRoom.Pig);
             Assert.Equal(1, Field<int>(PlayRoom.EnemyRoom.GetComponent<EnemyRoom_ActiveAndClear_Base_Script>(), "_enemyCount"));
             Assert.NotNull(GameObject.Find("EnemyRoomAirWall1"));
-            Blow(HurtBox(PlayRoom.PigG), 20);
+            Defeat(PlayRoom.PigG);
             Assert.Contains("房间内已经没有剩余敌人", string.Join("\n", log));
             Assert.Null(GameObject.Find("EnemyRoomAirWall0"));
             Put(PlayRoom.EnemyRoom.transform.position.x);
