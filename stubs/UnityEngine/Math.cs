@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's value types: Vector2, Vector3, Vector4, Vector2Int, Vector3Int,
-// Quaternion, Color, Rect, LayerMask, Mathf and Random.
+// Quaternion, Color, Rect, LayerMask, Mathf and Random (seeded the same at each engine reset, so that a
+// run of the player program or a test repeats).
 using System;
 
 namespace UnityEngine
@@ -414,7 +415,12 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random generator = new System.Random();
+        private static System.Random generator = new System.Random(0);
+
+        static Random()
+        {
+            Engine.Resetting += () => generator = new System.Random(0);
+        }
 
         public static float Range(float minInclusive, float maxInclusive)
             => minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
