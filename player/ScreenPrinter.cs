@@ -113,19 +113,11 @@ namespace Player
             }
         }
 
-        /// <summary>The text up to its visible count, as TMP counts it: tags are skipped, a &lt;sprite&gt; counts as one.</summary>
+        /// <summary>The text up to its visible count, counted as the typewriter counts it.</summary>
         private static string Typed(string text, int visible)
         {
-            for (int i = 0; i < text.Length; i++)
-            {
-                int end = text[i] == '<' ? text.IndexOf('>', i) : text[i] == '{' ? text.IndexOf('}', i) : -1;
-                if ((end < 0 || string.CompareOrdinal(text, i, "<sprite", 0, 7) == 0) && visible-- == 0)
-                {
-                    return text.Substring(0, i) + "…";
-                }
-                i = System.Math.Max(i, end);
-            }
-            return text;
+            Febucci.UI.Core.Parsing.TagParser.VisibleLength(text, visible, out int end);
+            return end < text.Length ? text.Substring(0, end) + "…" : text;
         }
     }
 }

@@ -17,23 +17,25 @@ namespace Febucci.UI.Core.Parsing
     public static class TagParser
     {
         /// <summary>Characters the text shows: tags are skipped, a TMP &lt;sprite&gt; counts as one.</summary>
-        public static int VisibleLength(string text)
+        public static int VisibleLength(string text) => VisibleLength(text, int.MaxValue, out _);
+
+        /// <summary>The shown characters counted up to limit; end is where the next shown one starts (the text's length when none does).</summary>
+        public static int VisibleLength(string text, int limit, out int end)
         {
             int count = 0;
-            for (int i = 0; i < text.Length; i++)
+            for (end = 0; end < text.Length; end++)
             {
-                char open = text[i];
-                int end = open == '<' ? text.IndexOf('>', i) : open == '{' ? text.IndexOf('}', i) : -1;
-                if (end < 0)
+                char open = text[end];
+                int close = open == '<' ? text.IndexOf('>', end) : open == '{' ? text.IndexOf('}', end) : -1;
+                if (close < 0 || string.CompareOrdinal(text, end, "<sprite", 0, 7) == 0)
                 {
+                    if (count == limit)
+                    {
+                        return count;
+                    }
                     count++;
-                    continue;
                 }
-                if (string.CompareOrdinal(text, i, "<sprite", 0, 7) == 0)
-                {
-                    count++;
-                }
-                i = end;
+                end = Math.Max(end, close);
             }
             return count;
         }
