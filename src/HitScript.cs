@@ -162,10 +162,14 @@ public class HitScript : MonoBehaviour
 
     public int HitDamagePart2()
     {
+        // With no weapon parts 2 and 3 add nothing, as a weapon's own defaults do, so the hit
+        // deals part 1's fallback alone.
+        if (weaponHit == null) return 0;
         return(int)(weaponHit.HitDamagePart2(hitModeID) * damageMagnification);
     }
     public int HitDamagePart3()
     {
+        if (weaponHit == null) return 0;
         return (int)(weaponHit.HitDamagePart3(hitModeID) * damageMagnification);
     }
 

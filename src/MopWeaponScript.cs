@@ -269,7 +269,7 @@ public class MopWeaponScript : SolratroBaseWeaponScript
             }
             Recover0();
         }
-        else if (Durability < 0)
+        else if (Durability <= 0)
         {
             Recover0();
         }

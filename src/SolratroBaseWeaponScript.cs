@@ -129,13 +129,12 @@ public class SolratroBaseWeaponScript : BaseWeaponScript
     //移除脚本时执行
     public void RemoveFun()
     {
-        // eventCancelJump and eventSubAttackPress are not removed here, even though the CreateFun
-        // handlers are.
         character.eventAttack -= Attack;
         character.eventAttackPress -= AttackPress;
         character.eventAttackReleased -= AttackReleased;
         character.eventOnGround -= OnGround;
         character.eventJump -= Jump;
+        character.eventCancelJump -= CancelJump;
         character.eventClimb -= Climb;
         character.eventFloat -= Float;
         character.eventCancelFloat -= CancelFloat;
@@ -149,13 +148,15 @@ public class SolratroBaseWeaponScript : BaseWeaponScript
     //物品移除脚本时执行
     public void RemoveAndNoWeapon()
     {
-        // Only the handlers for the weapon's own slot are removed, and only that slot's UI entry
-        // is cleared.
+        // The input handlers of both slots are removed, as CreateFun adds both, and only this
+        // slot's UI entry is cleared.
         if (weaponMainAndSub == WeaponMainAndSub.Main)
         {
             character.eventAttack -= Attack;
             character.eventAttackPress -= AttackPress;
             character.eventAttackReleased -= AttackReleased;
+            character.eventSubAttack -= SubAttack;
+            character.eventSubAttackReleased -= SubAttackReleased;
             Singleton<UI_WeaponGroupScript>.Instance.mainWeaponObject.SetActive(false);
             Singleton<UI_WeaponGroupScript>.Instance.mainWeaponName = "";
             character.MainWeapon = null;
@@ -165,6 +166,9 @@ public class SolratroBaseWeaponScript : BaseWeaponScript
             character.eventSubAttack -= SubAttack;
             character.eventSubAttackPress -= SubAttackPress;
             character.eventSubAttackReleased -= SubAttackReleased;
+            character.eventAttack -= Attack;
+            character.eventAttackPress -= AttackPress;
+            character.eventAttackReleased -= AttackReleased;
             Singleton<UI_WeaponGroupScript>.Instance.subWeaponObject.SetActive(false);
             Singleton<UI_WeaponGroupScript>.Instance.subWeaponName = "";
             character.SubWeapon = null;
@@ -172,6 +176,7 @@ public class SolratroBaseWeaponScript : BaseWeaponScript
 
         character.eventOnGround -= OnGround;
         character.eventJump -= Jump;
+        character.eventCancelJump -= CancelJump;
         character.eventClimb -= Climb;
         character.eventFloat -= Float;
         character.eventCancelFloat -= CancelFloat;

@@ -36,10 +36,11 @@ public class WeaponDurabilityExtendScript : MonoBehaviour
     /// </summary>
     private void AddWeaponDurabilityMode()
     {
-        // An infinite weapon sets slot 0 and never subscribes to durability loss.
+        // An infinite weapon sets its own slot (1 for a sub weapon, else 0) and never subscribes
+        // to durability loss.
         if (_isPositiveInfinityMode)
         {
-            Singleton<UI_WeaponGroupScript>.Instance.PositiveInfinityMode(0, true);
+            Singleton<UI_WeaponGroupScript>.Instance.PositiveInfinityMode(_weaponMainAndSub == WeaponMainAndSub.Sub ? 1 : 0, true);
             return;
         }
 

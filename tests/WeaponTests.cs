@@ -113,7 +113,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AWeaponBrokenByHitsFallsBackAndABrokenCupIsGone()
+        public void WeaponsBrokenByHitsFallBackAndABrokenCupIsGone()
         {
             Start(2);
             Frames(10);
@@ -150,6 +150,21 @@ namespace Tests
             Press(KeyCode.H);
             Assert.False(Hero.Attacking);
             Assert.Equal(MovementStates.Null, Hero.WeaponState[1]);
+
+            // A mop worn out in its charged loop ends it though Attack is still held.
+            GameObject.Find("MopItem").GetComponentInChildren<ItemScript>().ItemDurability = 1;
+            PickUp("MopItem");
+            PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.5f, 0f, 0f);
+            Input.SetKey(KeyCode.J, true);
+            Frames(16);
+            Event("Mop", "_D1pRecover");
+            Event("Mop", "_D1Recover");
+            Assert.Equal(MovementStates.Attack_D1l, Hero.WeaponState[0]);
+            Hit("Mop");
+            Event("Mop", "_D1lRecover");
+            Assert.False(Hero.Attacking);
+            Assert.Equal("Baguette", Hero.MainWeapon.name);
+            Input.SetKey(KeyCode.J, false);
         }
 
         [Fact]
@@ -178,6 +193,40 @@ namespace Tests
             Hit("Keyboard");
             Assert.Equal(158 - 8, Dummy.HealthPoint);
             Assert.Equal(15, keyboard.Durability);
+
+            // A hit box with no weapon beside it: part 1's fallback of 1, and nothing from parts 2 and 3.
+            Dummy.damageCountMode = DamageCountMode.Precision;
+            HitScript bare = new GameObject("BareHit").AddComponent<HitScript>();
+            bare.AttackTarget = AttackTarget.Player;
+            Engine.CallMessage(Dummy.hurtCollider2Ds[0].GetComponent<CharacterHurtScript>(), "OnTriggerEnter2D", bare.gameObject.AddComponent<BoxCollider2D>());
+            Assert.Equal(150 - 1, Dummy.HealthPoint);
+        }
+
+        [Fact]
+        public void RemovedWeaponsLeaveTheCharactersEventsAndAnEndlessSubLeavesTheMainDigits()
+        {
+            Start(2);
+            Frames(10);
+            var baguette = Hero.MainWeapon.GetComponent<SolratroBaseWeaponScript>();
+            PickUp("KeyboardItem");
+            var keyboard = Hero.MainWeapon.GetComponent<SolratroBaseWeaponScript>();
+            Event("Keyboard", "RemoveAndNoWeapon");
+
+            // A sub weapon in infinite mode: the main slot (the Pan's) keeps its digits.
+            PickUp("PanItem");
+            Hero.AddSubAttackEvent(1);
+            var cup = Hero.SubWeapon.GetComponent<SolratroBaseWeaponScript>();
+            Scenes.Set(cup.GetComponent<WeaponDurabilityExtendScript>(), "_isPositiveInfinityMode", true);
+            Frames(2);
+            Assert.True(Singleton<UI_WeaponGroupScript>.Instance._mainWeaponNumber[0].enabled);
+            Assert.False(GameObject.Find("PositiveInfinity").GetComponent<Image>().enabled);
+
+            Event("Cup", "RemoveAndNoWeapon");
+            foreach (System.Delegate handlers in new System.Delegate[] { Hero.eventAttack, Hero.eventCancelJump, Hero.eventSubAttack, Hero.eventSubAttackReleased })
+            {
+                Assert.DoesNotContain(handlers?.GetInvocationList() ?? new System.Delegate[0],
+                    d => d.Target == (object)baguette || d.Target == (object)keyboard || d.Target == (object)cup);
+            }
         }
 
         [Fact]
