@@ -308,6 +308,9 @@ namespace Player
             ZombieCoworkerGoat character = goat.AddComponent<ZombieCoworkerGoat>();
             CharacterValues(character, 20, 2f);
             character.characterItemManager = goat.AddComponent<CharacterItemManager>();
+            // Its attack item lists, empty as the inspector leaves them: a prop in Precision mode reads them.
+            Set(character.characterItemManager, "attackItem_multiplication", new System.Collections.Generic.List<BaseItem>());
+            Set(character.characterItemManager, "attackItem_addition", new System.Collections.Generic.List<BaseItem>());
 
             GameObject body = Node("GoatBody", goat, Vector3.zero);
             Animator animator = Anim(body, "ZombieCoworkerGoat", PigStates);

@@ -417,6 +417,23 @@ namespace Tests
         }
 
         [Theory]
+        [InlineData("Pool: MugCup")]
+        [InlineData("Pool: Book")]
+        [InlineData("Pool: Dumbbells")]
+        public void APropInPrecisionModeHurtsThroughItsThrowersItems(string pool)
+        {
+            Character hero = Of<Character>(Hero);
+            hero.damageCountMode = DamageCountMode.Precision;
+            Frames(1);
+            Put(PlayRoom.Goat.transform.position.x - 3f);
+            GameObject.Find(pool).GetComponent<BasePool<BaseAmmo>>().Get(-1, Of<Character>(PlayRoom.Goat).characterItemManager, PlayRoom.Goat, Hero);
+            GameObject.Find(pool).GetComponentInChildren<BaseWeaponScript>().damageCountMode = DamageCountMode.Precision;
+            // 1, the goat's items' multiplication and addition (none), 1.
+            Assert.True(Until(() => hero.HealthPoint < hero.MaxHealthPoint, 180));
+            Assert.Equal(hero.MaxHealthPoint - 2, hero.HealthPoint);
+        }
+
+        [Theory]
         [InlineData(5f, 1f)]
         [InlineData(20f, -1f)]
         public void GoatBacksOffInsideTenAndClosesInBeyondFifteen(float distance, float direction)
