@@ -62,8 +62,10 @@ public class BasePoolSpawner<T, K, E> : MonoBehaviour where T : BasePool<K> wher
     private void Start() {
         print(objectPrefabs.poolObjectPrefabs.Length);
         for (int i = 0; i < objectPrefabs.poolObjectPrefabs.Length; i++) {
-            // Prefabs without a K component add null entries here.
-            ammoPrefabs.Add(objectPrefabs.poolObjectPrefabs[i].GetComponent<K>());
+            // Prefabs without a K component are skipped, so every entry gets a pool.
+            if (objectPrefabs.poolObjectPrefabs[i].GetComponent<K>() != null) {
+                ammoPrefabs.Add(objectPrefabs.poolObjectPrefabs[i].GetComponent<K>());
+            }
         }
 
         foreach (K prefab in ammoPrefabs) {

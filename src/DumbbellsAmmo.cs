@@ -21,7 +21,9 @@ public class DumbbellsAmmo : BaseAmmo {
     Collider2D collider2D;
 
     private void Update() {
-        if (WallAheadCheck()) {
+        // Once stopped (its box off until the pool resets it) the wall is not checked again, so
+        // the release timer runs out.
+        if (boxCollider2D.enabled && WallAheadCheck()) {
             HurtCollider();
         }
     }

@@ -431,6 +431,21 @@ namespace Tests
             Assert.Equal(direction > 0 ? States.DWalking : States.Walking, Of<Character>(PlayRoom.Goat).MovementState);
         }
 
+        [Theory]
+        [InlineData("Pool: Dumbbells")]
+        [InlineData("Pool: Durian")]
+        public void PropStoppedAtTheEndWallReturnsToItsPoolFiveSecondsLater(string pool)
+        {
+            Frames(2);
+            Put(PlayRoom.EnemiesRight - 5f);
+            GameObject.Find(pool).GetComponent<BasePool<BaseAmmo>>().Get(1, null, Hero);
+            BaseAmmo prop = GameObject.Find(pool).GetComponentInChildren<BaseAmmo>();
+            Assert.True(Until(() => !prop.GetComponent<BoxCollider2D>().enabled, 120));
+            Frames(290);
+            Assert.True(prop.gameObject.activeSelf);
+            Assert.True(Until(() => !prop.gameObject.activeSelf, 20));
+        }
+
         [Fact]
         public void PoolHandsOutReleasesAndReusesItsProp()
         {
