@@ -267,13 +267,13 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
         SaveDataButton();
     }
     /// <summary>
-    /// Only a value of 0 becomes 1; an uncollected value of -1 stays -1 here.
+    /// An uncollected value, 0 or the -1 of a new game, becomes 1.
     /// </summary>
     public void ItemFunctionD_002_To_D_007(string index, SolratroAdventure.Character character)
     {
         ItemCollects(index);
 
-        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] == 0)
+        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] <= 0)
         {
             itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] = 1;
         }

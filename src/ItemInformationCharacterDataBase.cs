@@ -110,7 +110,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "多功能战术铲\r\n“你还在逐一准备锯子、铲子、匕首、螺丝刀和手电筒吗？一把Foxcell公司出品多功能战术铲就能帮你把那些全搞定！”看起来莫名眼熟。";
             
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\nIt even features a sonar!";
+            case 1: return "Multi-purpose Tactical Shovel\r\n\"Still packing a saw, a shovel, a dagger, a screwdriver and a flashlight one by one? One multi-purpose tactical shovel made by Foxcell does it all!\" It looks strangely familiar.";
 
             default: break;
         }
@@ -126,7 +126,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "精致怀表\r\n一个上面有个微型指南针的，看起来就很贵的怀表。不过在我要去的地方，物品的贵贱不重要。";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "Fine Pocket Watch\r\nA pocket watch with a tiny compass on it that looks very expensive. But where I am going, what a thing costs does not matter.";
 
             default: break;
         }
@@ -142,7 +142,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "高科技净水器\r\n说是“高科技”，但是依然是靠蒸馏法来获取水份。如果给它供电的话，产水速度会更快一些。我没有把自己的尿液放到里面去的打算。";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "High-tech Water Purifier\r\nIt is called \"high-tech\", but it still gets its water by distillation. With power it makes water faster. I have no plans to put my own urine in it.";
 
             default: break;
         }
@@ -158,7 +158,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "高效率太阳能版\r\n有了这个，只要天气状况良好，很大一部分的电量需求就不用发愁了。";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "High-efficiency Solar Panel\r\nWith this, as long as the weather is good, a large part of the power needs is taken care of.";
 
             default: break;
         }
@@ -174,7 +174,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "大容量蓄电池\r\n在人类社会之外如何储存电能是个大问题，但是有了这个大容量电池就不是问题了！请注意不要用手去捏电池的正负极，或者把电池含在嘴巴里。";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "High-capacity Battery\r\nStoring power away from human society is a big problem, but with this high-capacity battery it is not! Please do not pinch its terminals with your fingers or put the battery in your mouth.";
 
             default: break;
         }
@@ -190,7 +190,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "仓鼠跑轮（发电用）\r\n“想要把你身上多余的脂肪变成更有用的东西么？既可以健身，又可以发电，为您介绍Foxcell公司出品的——仓鼠跑轮！（电能储存设备不包含）”";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "Hamster Wheel (for Power)\r\n\"Want to turn your extra fat into something more useful? Keep fit and make power at once: the Hamster Wheel made by Foxcell! (Power storage not included)\"";
 
             default: break;
         }
@@ -206,7 +206,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "旧学校泳装交换卡\r\n可以交换“莉莉穿过的旧学校泳装”的卡片。……我不知道这个世上为什么存在这种东西。究竟是什么样的变态会去使用这些卡片啊？";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "Old School Swimsuit Exchange Card\r\nA card that can be exchanged for \"the old school swimsuit Lily wore\". ...I do not know why such a thing exists in this world. What kind of pervert would use these cards?";
 
             default: break;
         }
@@ -222,7 +222,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "莉莉穿过的旧学校泳装\r\n我真心希望这个泳装没有真的被别人穿过。莉莉只是个虚拟角色对吧？……对吧？";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "Old School Swimsuit Lily Wore\r\nI truly hope no one has really worn this swimsuit. Lily is only a virtual character, right? ...Right?";
 
             default: break;
         }
@@ -240,7 +240,7 @@ public class ItemInformationCharacterDataBase : Singleton<ItemInformationCharact
                 return "莉莉的虚拟演唱会门票\r\n从黄牛手里抢来的……黄牛票。目前手里有" + Singleton<EscapeCharacterDataBase>.Instance.EscapeCharacter("<Lily's_Virtual_Concert_Tickets>") + "张。";
 
             //英文
-            case 1: return "Fish Terminator\r\nA carbon fiber fishing rod made by Foxcell.\r\nIt even features a sonar!";
+            case 1: return "Lily's Virtual Concert Ticket\r\nSnatched from a scalper... a scalped ticket. I have " + Singleton<EscapeCharacterDataBase>.Instance.EscapeCharacter("<Lily's_Virtual_Concert_Tickets>") + " of them now.";
 
             default: break;
         }

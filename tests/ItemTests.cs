@@ -87,6 +87,16 @@ namespace Tests
         }
 
         [Fact]
+        public void KeyCardTakenAfterANewGameResetCountsAsHeld()
+        {
+            Start(2);
+            Frames(30);
+            Items.AllItemVauleDefault();
+            Use("KeyCard1");
+            Assert.Equal(1, Items.SelectDataForIDGetValue("D_002"));
+        }
+
+        [Fact]
         public void InteractablesShowTheirKeyIconAndActOnUse()
         {
             Start(2);

@@ -272,6 +272,7 @@ namespace Tests
             Assert.Equal("Passer-by", lines.characterName[0]);
             Assert.Equal("Attack: press <sprite=\"Key2\" name=\"J\"> to swing the weapon.", Singleton<SkillDataBase>.Instance.SkillInformationText("001"));
             Assert.StartsWith("Fish Terminator", Singleton<ItemInformationCharacterDataBase>.Instance.EscapeCharacter("1_001"));
+            Assert.StartsWith("Multi-purpose Tactical Shovel\r\n", Singleton<ItemInformationCharacterDataBase>.Instance.EscapeCharacter("1_002"));
         }
     }
 }
