@@ -33,12 +33,12 @@ public class ZombieCoworkerGoatCharacterAI : ZombieCoworkerPigCharacterAI, IGetC
             // The goat keeps a 10 to 15 unit band from the target. Inside 10 it retreats, beyond
             // 15 it closes in, and inside the band it drifts in the moveDirection direction (0
             // means left). Example: target at -12 with moveDirection 0 moves it left.
-            if (_playerTarget.transform.position.x - transform.position.x < 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) > 10f && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 15f && moveDirection == 0 || ((_playerTarget.transform.position.x - transform.position.x > 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 10f) || (_playerTarget.transform.position.x - transform.position.x < 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) >15f) ))
+            if (Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) > 10f && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 15f && moveDirection == 0 || ((_playerTarget.transform.position.x - transform.position.x > 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 10f) || (_playerTarget.transform.position.x - transform.position.x < 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) >15f) ))
             {
                
                 EventTrigger(DelegateEvent.LeftMove);
             }
-            else if (_playerTarget.transform.position.x - transform.position.x > 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) > 10f && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 15f && moveDirection == 1 ||((_playerTarget.transform.position.x - transform.position.x < 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 10f )|| (_playerTarget.transform.position.x - transform.position.x > 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) >15f)))
+            else if (Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) > 10f && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 15f && moveDirection == 1 ||((_playerTarget.transform.position.x - transform.position.x < 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) <= 10f )|| (_playerTarget.transform.position.x - transform.position.x > 0 && Mathf.Abs(_playerTarget.transform.position.x - transform.position.x) >15f)))
             {
                 
                 EventTrigger(DelegateEvent.RightMove);
@@ -144,6 +144,7 @@ public class ZombieCoworkerGoatCharacterAI : ZombieCoworkerPigCharacterAI, IGetC
     {
         // These register into this class's own dictionary, not the base one. Only events fired
         // through this class's EventTrigger reach these handlers.
+        AddEventListener(DelegateEvent.Idle, character.idle);
         AddEventListener(DelegateEvent.LeftMove, character.leftMove);
         AddEventListener(DelegateEvent.RightMove, character.rightMove);
         AddEventListener(DelegateEvent.Attack, character.mainAttack);

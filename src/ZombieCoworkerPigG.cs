@@ -75,10 +75,10 @@ public class ZombieCoworkerPigG : ZombieCoworkerPig
     public override void Hurt()
     {
         eventHurt?.Invoke();
-        // Hurt sets speed to 0 first and only then clears attackMoveSpeed, so any leftover push is
-        // applied once more through SetMoveSpeed. This override does not reduce health.
-        SetMoveSpeed(0);
+        // The dash push is cleared before the speed is set, so SetMoveSpeed gives 0. This override
+        // does not reduce health.
         attackMoveSpeed = 0;
+        SetMoveSpeed(0);
         attackCount = 0;
 
     }

@@ -418,8 +418,9 @@ namespace Tests
 
         [Theory]
         [InlineData(5f, 1f)]
+        [InlineData(12f, 1f)]
         [InlineData(20f, -1f)]
-        public void GoatBacksOffInsideTenAndClosesInBeyondFifteen(float distance, float direction)
+        public void GoatBacksOffInsideTenDriftsInTheBandAndClosesInBeyondFifteen(float distance, float direction)
         {
             Frames(1);
             Scenes.Set(Of<ZombieCoworkerGoatCharacterAI>(PlayRoom.Goat), "attackRange", 0f);
