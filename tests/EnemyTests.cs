@@ -435,8 +435,9 @@ namespace Tests
 
         [Theory]
         [InlineData(5f, 1f)]
+        [InlineData(12f, 1f)]
         [InlineData(20f, -1f)]
-        public void GoatBacksOffInsideTenAndClosesInBeyondFifteen(float distance, float direction)
+        public void GoatBacksOffInsideTenDriftsInTheBandAndClosesInBeyondFifteen(float distance, float direction)
         {
             Frames(1);
             Scenes.Set(Of<ZombieCoworkerGoatCharacterAI>(PlayRoom.Goat), "attackRange", 0f);
@@ -446,6 +447,21 @@ namespace Tests
             Frames(30);
             Assert.Equal(direction, System.Math.Sign(PlayRoom.Goat.transform.position.x - x));
             Assert.Equal(direction > 0 ? States.DWalking : States.Walking, Of<Character>(PlayRoom.Goat).MovementState);
+        }
+
+        [Theory]
+        [InlineData("Pool: Dumbbells")]
+        [InlineData("Pool: Durian")]
+        public void PropStoppedAtTheEndWallReturnsToItsPoolFiveSecondsLater(string pool)
+        {
+            Frames(2);
+            Put(PlayRoom.EnemiesRight - 5f);
+            GameObject.Find(pool).GetComponent<BasePool<BaseAmmo>>().Get(1, null, Hero);
+            BaseAmmo prop = GameObject.Find(pool).GetComponentInChildren<BaseAmmo>();
+            Assert.True(Until(() => !prop.GetComponent<BoxCollider2D>().enabled, 120));
+            Frames(290);
+            Assert.True(prop.gameObject.activeSelf);
+            Assert.True(Until(() => !prop.gameObject.activeSelf, 20));
         }
 
         [Fact]
