@@ -130,9 +130,9 @@ public class UI_WeaponGroupScript : Singleton<UI_WeaponGroupScript>
                 //这里把value转换成_subWeaponNumber对应的数字
                 int _tempValue = (int)((_value * 1f) / (_maxValue * 1f) * 100 );
                 _subWeaponNumber[0].sprite =
-                    GetNumber_SO_Group(_tempValue).numberImage[_value/100];
-                _subWeaponNumber[1].sprite = GetNumber_SO_Group(_tempValue).numberImage[_value/10 % 10];
-                _subWeaponNumber[2].sprite = GetNumber_SO_Group(_tempValue).numberImage[_value % 100 % 10];
+                    GetNumber_SO_Group(_tempValue).numberImage[_tempValue/100];
+                _subWeaponNumber[1].sprite = GetNumber_SO_Group(_tempValue).numberImage[_tempValue/10 % 10];
+                _subWeaponNumber[2].sprite = GetNumber_SO_Group(_tempValue).numberImage[_tempValue % 100 % 10];
             }
         }
         catch (Exception)

@@ -1,6 +1,7 @@
 // Issue 6: the weapons in scene 2 as the player program builds it (J14, with J12's hit feedback): an
 // attack sequence on the training dummy, the drop-and-pick-up round trip, durability down to breaking
 // and the fallback, and the damage parts by mode. Animation events are sent as the animator would.
+using System.Linq;
 using Player;
 using SolratroAdventure;
 using UnityEngine;
@@ -137,6 +138,10 @@ namespace Tests
             Assert.Equal("Weapon_Baguette", Hud("Image"));
 
             PickUp("CupItem");
+            // The whole cup (1 of 1) reads 100 in the sub slot.
+            Transform sub = GameObject.Find("WeaponGroup").transform.Find("SubWeapon");
+            Assert.Equal(new[] { "UI_NumberWhite_1", "UI_NumberWhite_0", "UI_NumberWhite_0" },
+                new[] { 0, 1, 2 }.Select(i => sub.Find("Number" + i).GetComponent<Image>().sprite.name));
             PlayRoom.Character.transform.position = PlayRoom.Dummy.transform.position - new Vector3(1.2f, 0f, 0f);
             Frames(2);
             Press(KeyCode.H);
