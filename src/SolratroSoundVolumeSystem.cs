@@ -12,6 +12,10 @@ public class SolratroSoundVolumeSystem : MonoBehaviour
     /// </summary>
     private SolratroSoundVolumeSystem saveVolumeData;
     private AudioSource audioSource;
+    /// <summary>
+    /// The manager subscribed to in Awake, kept so OnDestroy unsubscribes from that same one.
+    /// </summary>
+    private SoundVolumeManager soundVolumeManager;
 
     /// <summary>
     /// Fade multiplier, 1 at full level; VolumeFadeOut lowers it toward 0 and then resets it.
@@ -74,10 +78,16 @@ public class SolratroSoundVolumeSystem : MonoBehaviour
         {
             audioSource.Play();
         }
-        // These subscriptions are never removed here, so the manager keeps a reference to this
-        // component after it is destroyed.
+        // OnDestroy removes these subscriptions again.
+        soundVolumeManager = Singleton<SoundVolumeManager>.Instance;
         Singleton<SoundVolumeManager>.Instance.saveVolumeData += LoadVolume;
         Singleton<SoundVolumeManager>.Instance.setVolume += SetAudioSourceVolume;
+    }
+
+    private void OnDestroy()
+    {
+        soundVolumeManager.saveVolumeData -= LoadVolume;
+        soundVolumeManager.setVolume -= SetAudioSourceVolume;
     }
 
     // Start is called before the first frame update
@@ -174,8 +184,8 @@ public class SolratroSoundVolumeSystem : MonoBehaviour
             // Falls linearly at fadeVolume per second. SetVolumeFadeOut sets that rate to the
             // current multiplier, so from 1 the fade lasts about one second.
             _adjustSetVolume -= fadeVolume * Time.deltaTime;
-            // The base volume is left out here, so a fading source ignores _originalVolume.
-            audioSource.volume = _adjustSetVolume * _systemSetVolume * ((isMute) ? 0 : 1);
+            // Same product as SetAudioSourceVolume, with the falling multiplier.
+            audioSource.volume = _originalVolume * _adjustSetVolume * _systemSetVolume * ((isMute) ? 0 : 1);
             if (_adjustSetVolume < 0)
             {
                 // After the fade, the multiplier goes back to the fade rate (usually the level
@@ -183,7 +193,7 @@ public class SolratroSoundVolumeSystem : MonoBehaviour
                 _adjustSetVolume = fadeVolume;
                 fadeOut = false;
                 audioSource.Stop();
-                audioSource.volume = _adjustSetVolume * _systemSetVolume * ((isMute) ? 0 : 1);
+                audioSource.volume = _originalVolume * _adjustSetVolume * _systemSetVolume * ((isMute) ? 0 : 1);
             }
         }
     }

@@ -336,12 +336,14 @@ namespace Tests
             Assert.False(Audio("BGM_Intro").isPlaying);
             Assert.True(Audio("BGM_Loop").isPlaying);
 
+            // The loop's own level is half, so it fades from 0.4 (0.5 of the BGM volume) and returns to it.
+            Scenes.Set(Audio("BGM_Loop").GetComponent<SolratroSoundVolumeSystem>(), "_originalVolume", 0.5f);
             BackgroundMusicManager.Instance.SwitchBackgroundMusic(0);
             Frames(30);
-            Assert.InRange(Audio("BGM_Loop").volume, 0.3f, 0.5f);
+            Assert.InRange(Audio("BGM_Loop").volume, 0.15f, 0.25f);
             Frames(35);
             Assert.False(Audio("BGM_Loop").isPlaying);
-            Assert.Equal(0.8f, Audio("BGM_Loop").volume, 3);
+            Assert.Equal(0.4f, Audio("BGM_Loop").volume, 3);
             Assert.False(Audio("BGM_Room").isPlaying);
             Frames(60);
             Assert.True(Audio("BGM_Room").isPlaying);
