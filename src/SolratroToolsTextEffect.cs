@@ -122,12 +122,12 @@ public class SolratroToolsTextEffect : MonoBehaviour
             if (textEffect == SolratroToolsTextMode.Text)
             {
                 // Border scales with font size using integer division: fontSize 32 gives 2, and
-                // anything under 16 gives 0, which stacks every copy on one spot.
-                borderSize = text.fontSize / 16;
+                // anything under 32 gives 1, so the copies never stack on one spot.
+                borderSize = text.fontSize < 16 ? 1 : text.fontSize / 16;
             }
             else if (textEffect == SolratroToolsTextMode.TextMeshPro)
             {
-                borderSize = (int)textMeshPro.fontSize / 16;
+                borderSize = textMeshPro.fontSize < 16 ? 1 : (int)textMeshPro.fontSize / 16;
             }
 
         }

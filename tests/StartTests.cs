@@ -79,6 +79,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ATitleUnderSixteenPointsStillGetsItsStrokeOneUnitOut()
+        {
+            Start(1);
+            GameObject.Find("PressAnyKey").GetComponent<Text>().fontSize = 14;
+            Frames(1);
+            Assert.Equal(new Vector3(481f, 99f, 0f), GameObject.Find("PressAnyKey0").transform.position);
+        }
+
+        [Fact]
         public void SelectionMovesWithTheBoundKeysAndClamps()
         {
             Start(1);
