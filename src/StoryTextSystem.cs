@@ -576,6 +576,8 @@ public class StoryTextSystem : Singleton<StoryTextSystem>
     {
         if (_run)
         {
+            // The shake centres on where the placement code last put the window.
+            originalPosition = transform.position;
             ShakeWindows();
         }
     }
@@ -600,7 +602,7 @@ public class StoryTextSystem : Singleton<StoryTextSystem>
         CancelInvoke("ShakeWindows");
         if (_run)
         {
-            // Puts the window back at the spot read in Start.
+            // Puts the window back at the spot read in StartShake.
             transform.position = originalPosition;
         }
     }

@@ -128,6 +128,11 @@ namespace Tests
                 Story.MoveWindowPosition();
                 Assert.Equal(y, Story.transform.localPosition.y);
             }
+            // A shake started and stopped leaves the window where it was placed.
+            Story.StartShake();
+            Frames(6);
+            Story.StopShake();
+            Assert.Equal(174f, Story.transform.localPosition.y);
         }
 
         [Fact]
