@@ -431,6 +431,8 @@ public class GameSettingMenuScript : BaseSettingMenuScript
     {
         SolratroToolsTextType textType = textMesh.GetComponent<SolratroToolsTextType>();
         textType.TextCheckNull();
+        // Whatever path types the text, the mouse compares against the row shown.
+        mouseKey = id;
         // Ids outside 0 to 3 leave the text unchanged.
         switch (id)
         {

@@ -265,8 +265,10 @@ public class KeyBoardSettingMenuScript : BaseSettingMenuScript
         // paused.
         settingIcon.transform.DOMove(objectIcon.position.transform.position, 0.1f).SetUpdate(isIndependentUpdate: true);
         settingIcon.GetComponent<RectTransform>().DOSizeDelta(new Vector2(objectIcon.width, 111), 0.1f).SetUpdate(isIndependentUpdate: true);
-        // The slot the highlight lands on becomes the target for SetKey and the later rebinding.
+        // The slot the highlight lands on becomes the target for SetKey and the later rebinding,
+        // and its button id the one a second click must match.
         mouseClickObj = objectIcon.position;
+        mouseClickKeyNumber = 10 + firstMenuNumber * 10 + secondMenuNumber;
     }
 
 
@@ -319,6 +321,8 @@ public class KeyBoardSettingMenuScript : BaseSettingMenuScript
                     mouseClickObj.transform.Find("Image").GetComponent<SolratroKeyCodeIcon>().SwitchNormalSO();
                     isWaitInputKey = false;
                     SolratroSystem.isSetKey = false;
+                    // One key per capture: a second key down in the same frame is not bound too.
+                    break;
                 }
                 else if (Input.GetKeyDown(KeyCode.Escape))
                 {

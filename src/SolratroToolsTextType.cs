@@ -144,11 +144,12 @@ public class SolratroToolsTextType : MonoBehaviour
             allText = allText + typeText;
         }
 
-        // Kills any running tween first so two typings never write to the cache together.
+        // Kills any running tween first so two typings never write to the cache together. The
+        // cache is tweened to allText, so text typed earlier stays in front of the appended text.
         cacheText.DOKill();
         // Duration is per-character: 0.05 s × 20 characters = 1 s, halved to 0.5 s when
         // LanguageTypeSpeed() is true. SetUpdate(true) lets it run while timeScale is 0.
-        cacheText.DOText(typeText, typeTime * typeText.Length / (LanguageTypeSpeed()==true?2:1)).SetEase(Ease.Linear).SetUpdate(true);
+        cacheText.DOText(allText, typeTime * typeText.Length / (LanguageTypeSpeed()==true?2:1)).SetEase(Ease.Linear).SetUpdate(true);
         isType = true;
     }
 

@@ -216,8 +216,8 @@ public class SoundSettingMenuScript : BaseSettingMenuScript
         if (_initializeComplete)
         {
             firstMenuNumber = number;
-            // Pressing a slider starts a mouse drag; MouseOut ends it.
-            secondMenuNumber = 2;
+            // A slider press selects the slider column and starts a mouse drag; MouseOut ends it.
+            secondMenuNumber = 1;
             firstMenuSelect = true;
             secondMenuSelect = false;
             IconPosition();
@@ -380,7 +380,8 @@ public class SoundSettingMenuScript : BaseSettingMenuScript
     private void ChangedInformationText(int id)
     {
         SolratroToolsTextType textString = textMesh.GetComponent<SolratroToolsTextType>();
-
+        // Whatever path types the text, the mouse compares against the row shown.
+        mouseKey = id;
 
         switch (id)
         {

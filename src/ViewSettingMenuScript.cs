@@ -122,8 +122,8 @@ public class ViewSettingMenuScript : BaseSettingMenuScript
 
     public void LeftArrow0()
     {
-        // _resolutionCount 0 is 960*540 and 1 is 1920*1080; saving derives the size as (1 + count)
-        // times 960 by 540.
+        // _resolutionCount 0 is 960*540 and 1 is 1920*1080; saving reads the size from the label
+        // these write.
         if (_resolutionCount == 0)
         {
             text[0].text = "1920*1080";
@@ -367,8 +367,10 @@ public class ViewSettingMenuScript : BaseSettingMenuScript
             Singleton<InitializationScenesScript>.Instance.ResolutionScriptableObject;
 
         // 赋值
-        resolutionScriptableObject.resolutionX = (1 + _resolutionCount) * 960;
-        resolutionScriptableObject.resolutionY = (1 + _resolutionCount) * 540;
+        // The label holds the live screen size until an arrow picks one of the two sizes, so a
+        // size the menu does not list is kept as it is.
+        resolutionScriptableObject.resolutionX = int.Parse(text[0].text.Split('*')[0]);
+        resolutionScriptableObject.resolutionY = int.Parse(text[0].text.Split('*')[1]);
         resolutionScriptableObject.FullScreen = toggle[0].isOn;
         resolutionScriptableObject.PostProcessing = toggle[1].isOn;
         resolutionScriptableObject.Light2D = toggle[2].isOn;
@@ -483,6 +485,8 @@ public class ViewSettingMenuScript : BaseSettingMenuScript
     private void ChangedInformationText(int id)
     {
         SolratroToolsTextType textString = textMesh.GetComponent<SolratroToolsTextType>();
+        // Whatever path types the text, the mouse compares against the row shown.
+        mouseKey = id;
 
         switch (id)
         {

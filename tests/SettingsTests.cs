@@ -83,6 +83,40 @@ namespace Tests
         }
 
         [Fact]
+        public void TypedHelpTextKeepsItsEarlierTextWhenMoreIsAppended()
+        {
+            OpenSettings();
+            Frames(60);
+            var help = Get<SolratroToolsTextType>("Sound/Help");
+            string first = Text("Sound/Help");
+            help.TextType("！", 0.02f, false);
+            Frames(10);
+            Assert.Equal(first + "！", Text("Sound/Help"));
+            Assert.False(Field<bool>(help, "isType"));
+        }
+
+        [Fact]
+        public void MouseClicksAfterKeyboardMovesShowTheirRowsHelpAndPickTheSliderColumn()
+        {
+            OpenSettings();
+            // A slider pressed with the mouse: confirm then adjusts the volume and leaves the mute alone.
+            Get<SoundSettingMenuScript>("Sound").MouseClickFirstMenu(0);
+            Press(KeyCode.Return, KeyCode.D);
+            Assert.False(Get<Toggle>("Sound/BGM/Mute").isOn);
+            Assert.Equal(0.81f, Get<Slider>("Sound/BGM/Slider").value, 3);
+
+            // Game tab: row 1 clicked, row 2 reached with the keyboard, row 1 clicked again.
+            Press(KeyCode.E);
+            var game = Get<GameSettingMenuScript>("Game");
+            game.MouseClickMenu(1);
+            Press(KeyCode.D);
+            Frames(60);
+            game.MouseClickMenu(1);
+            Frames(60);
+            Assert.Equal("是否启用屏幕震动（未实装）。", Text("Game/Help"));
+        }
+
+        [Fact]
         public void LanguageAndTogglesAreSavedAndTheLabelsReload()
         {
             OpenSettings();
@@ -152,6 +186,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AScreenSizeTheMenuDoesNotListIsKeptWhenTheWindowOpensAndCloses()
+        {
+            Start(1);
+            string file = Path.Combine(DataPath, "Set", "Resolution.json");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("1920", "1280").Replace("1080", "720"));
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.E);
+            Assert.Equal("1280*720", Text("View/Resolution/Value"));
+            Press(KeyCode.Escape);
+
+            Assert.Equal(1280, Screen.width);
+            Assert.Equal(720, Screen.height);
+            Assert.Contains("\"resolutionX\":1280,\"resolutionY\":720", Saved("Resolution.json"));
+        }
+
+        [Fact]
         public void RefreshRateCyclesBothWays()
         {
             OpenSettings();
@@ -200,6 +250,31 @@ namespace Tests
             Press(KeyCode.Escape, KeyCode.P);
             Assert.False(window.gameObject.activeSelf);
             Assert.Equal(2, Field<int>(Object.FindObjectOfType<MainMenuManager>(), "menuCount"));
+        }
+
+        [Fact]
+        public void AClickedSlotRebindsAfterKeyboardMovesAndTakesOneKey()
+        {
+            OpenSettings();
+            InputScriptableObject keys = Singleton<InitializationScenesScript>.Instance.InputScriptableObject;
+            var keyboard = Get<KeyBoardSettingMenuScript>("KeyBoard");
+            // Button 21 is row 1 (Down), slot 1: clicked, left with the keyboard, clicked back, then clicked again.
+            Press(KeyCode.Q);
+            keyboard.MouseClickSecondMenu(21);
+            Press(KeyCode.D);
+            keyboard.MouseClickSecondMenu(21);
+            Assert.False(SolratroSystem.isSetKey);
+            keyboard.MouseClickSecondMenu(21);
+            Assert.True(SolratroSystem.isSetKey);
+
+            // Two keys down in one frame: the first one binds.
+            Input.SetKey(KeyCode.G, true);
+            Input.SetKey(KeyCode.P, true);
+            Frames(1);
+            Input.SetKey(KeyCode.G, false);
+            Input.SetKey(KeyCode.P, false);
+            Assert.Equal(new[] { KeyCode.G, KeyCode.DownArrow, KeyCode.None }, keys.DownKey);
+            Assert.False(SolratroSystem.isSetKey);
         }
 
         [Fact]
