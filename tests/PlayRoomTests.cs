@@ -173,6 +173,29 @@ namespace Tests
         }
 
         [Fact]
+        public void EachActionRunsOnceWithTheCharacterLookedUpByTheControllerAndAfterTheYKey()
+        {
+            Start(2);
+            // Unassigned in the inspector, the character is looked up on enable and again at Start.
+            var controller = PlayRoom.Character.GetComponent<SolratroAdventure.CharacterController>();
+            Scenes.Set(controller, "character", null);
+            controller.enabled = false;
+            controller.enabled = true;
+            Frames(10);
+            Place(GameObject.Find("MopItem").transform.position.x, 1.2f, 3);
+            Press(KeyCode.F);
+            Commands.SendEvent("CharacterAnim", "RecoverGetItem", System.IO.TextWriter.Null);
+            Frames(2);
+
+            // Dropping a weapon takes Use held for 1 s.
+            Hold(KeyCode.F, 45);
+            Assert.Equal("Mop", Hero.WeaponName);
+            Press(KeyCode.Y);
+            Hold(KeyCode.F, 45);
+            Assert.Equal("Mop", Hero.WeaponName);
+        }
+
+        [Fact]
         public void CrouchCrouchWalkDashWithDustAndDropThroughThePlatform()
         {
             Room();

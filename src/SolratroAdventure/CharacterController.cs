@@ -141,11 +141,12 @@ namespace SolratroAdventure
         }
 
         /// <summary>
-        /// Handlers are appended with +=, so each call adds another copy of every handler, and each
-        /// later trigger runs it once per call made.
+        /// The dictionary is emptied first, so each call registers every handler once for the
+        /// current character, however often it is called.
         /// </summary>
         public virtual void AddEvent()
         {
+            actionDictionary.Clear();
             AddEventListener(DelegateEvent.Idle, character.idle);
             AddEventListener(DelegateEvent.LeftMove, character.leftMove);
             AddEventListener(DelegateEvent.RightMove, character.rightMove);
