@@ -19,8 +19,9 @@ public class SolratroInput : Singleton<SolratroInput>
     /// </summary>
     public static int _horizontalKey;
     /// <summary>
-    /// Stick latch for up and down, shared by both directions. It works the same way as
-    /// _horizontalKey, and UpKey can also set it.
+    /// Stick latch for up and down, shared by both directions: 1 once the stick has crossed 0.3
+    /// upwards, -1 once it has crossed -0.3 downwards, back to 0 only inside ±0.1, so each release
+    /// edge answers only to its own direction.
     /// </summary>
     public static int _verticalKey;
     public static Gamepad gamepad;
@@ -120,13 +121,8 @@ public class SolratroInput : Singleton<SolratroInput>
         {
             if (Gamepad.current.leftStick.ReadValue().y > 0)
             {
-                // Polling UpKey while the stick is above 0.3 sets the vertical latch. A later
-                // UpKeyDown in the same push then gets no stick press edge.
-                if (Gamepad.current.leftStick.ReadValue().y > .3f)
-                {
-                    _verticalKey = 1;
-                }
-                
+                // The held state leaves the vertical latch to UpKeyDown, so that its stick press
+                // edge is still reported after UpKey was polled.
                 return true;
             }
         }
@@ -182,7 +178,7 @@ public class SolratroInput : Singleton<SolratroInput>
     }
 
     /// <summary>
-    /// Held state for down. Any negative stick y counts, and unlike UpKey this method never touches
+    /// Held state for down. Any negative stick y counts, and like UpKey this method never touches
     /// the latch.
     /// </summary>
     public bool DownKey()
@@ -759,7 +755,7 @@ public class SolratroInput : Singleton<SolratroInput>
     {
         try
         {
-            if (Gamepad.current.leftStick.ReadValue().y >= .3f && _verticalKey != 1)
+            if (Gamepad.current.leftStick.ReadValue().y >= .3f && _verticalKey == 0)
             {
                 _verticalKey = 1;
                 return true;
@@ -774,7 +770,7 @@ public class SolratroInput : Singleton<SolratroInput>
     }
 
     /// <summary>
-    /// Release edge for up, reported while the latch is set and y is below 0.3. It does not clear
+    /// Release edge for up, reported while up set the latch and y is below 0.3. It does not clear
     /// the latch itself, so it keeps returning true every frame the stick sits between the dead
     /// zone and 0.3, until Update clears the latch.
     /// </summary>
@@ -801,9 +797,9 @@ public class SolratroInput : Singleton<SolratroInput>
         {
             // Down uses the same vertical latch as up, so only one vertical stick edge fires until
             // the stick recenters.
-            if (Gamepad.current.leftStick.ReadValue().y <= -.3f && _verticalKey != 1)
+            if (Gamepad.current.leftStick.ReadValue().y <= -.3f && _verticalKey == 0)
             {
-                _verticalKey = 1;
+                _verticalKey = -1;
                 return true;
             }
 
@@ -823,7 +819,7 @@ public class SolratroInput : Singleton<SolratroInput>
     {
         try
         {
-            if (Gamepad.current.leftStick.ReadValue().y > -.3f && _verticalKey == 1)
+            if (Gamepad.current.leftStick.ReadValue().y > -.3f && _verticalKey == -1)
             {
                 return true;
             }

@@ -135,6 +135,34 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStickEdgesKeepToTheirOwnDirectionAndTheStickUpEntersTheTransferPoint()
+        {
+            Room();
+            SolratroInput input = Singleton<SolratroInput>.Instance;
+            Commands.Plug("xbox", System.IO.TextWriter.Null);
+            Commands.Stick(Vector2.down, System.IO.TextWriter.Null);
+            Frames(1);
+            Assert.True(input.DownKeyDown());
+            Assert.False(input.UpKeyUp());
+            Commands.Stick(Vector2.zero, System.IO.TextWriter.Null);
+            Frames(1);
+            Commands.Stick(Vector2.up, System.IO.TextWriter.Null);
+            Frames(1);
+            Assert.False(input.DownKeyUp());
+            Commands.Stick(Vector2.zero, System.IO.TextWriter.Null);
+            Frames(2);
+
+            Singleton<ItemActionGroupSystem>.Instance.ItemFunction("D_002", Hero);
+            Place(GameObject.Find("TestDemo1Door").transform.position.x, 1.2f, 3);
+            Press(KeyCode.F);
+            Commands.SendEvent("CharacterAnim", "RecoverGetItem", System.IO.TextWriter.Null);
+            Place(GameObject.Find("TransferPoint").transform.position.x, 1.2f, 3);
+            Commands.Stick(Vector2.up, System.IO.TextWriter.Null);
+            Frames(1);
+            Assert.False(PlayRoom.Character.GetComponent<SolratroAdventure.CharacterController>().ControllerEnable);
+        }
+
+        [Fact]
         public void JumpIsLowerOnAShortPressAndTheDoubleJumpIsSpentUntilLanding()
         {
             Room();
