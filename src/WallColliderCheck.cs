@@ -99,7 +99,7 @@ public class WallColliderCheck : MonoBehaviour
         {
             // The height is hightY * rayHeadDistance * HightVaule(). For example, 1 * 5 * 0.25 =
             // 1.25 above the box base when standing, and 0.4125 when crouching.
-            positionU[i] = new Vector2(this.transform.position.x - boxCollider2D.offset.x - boxCollider2D.size.x / 2 + boxCollider2D.size.x / 2 * i,
+            positionU[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x * character.transform.localScale.x - boxCollider2D.size.x / 2 + boxCollider2D.size.x / 2 * i,
                                       this.transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y + offsetY + (hightY * rayHeadDistance * HightVaule()));
             Debug.DrawRay(positionU[i], distanceU, Color.blue);
             hitU[i] = Physics2D.Raycast(positionU[i], distanceU, distanceU_, colliderLayer);
@@ -138,8 +138,8 @@ public class WallColliderCheck : MonoBehaviour
         float distanceL_ = rayDistance;
         for (int i = 0; i < 3; i++)
         {
-            // The left edge subtracts offset.x, mirroring the right side's addition.
-            positionL[i] = new Vector2(this.transform.position.x - boxCollider2D.offset.x - boxCollider2D.size.x / 2,
+            // offset.x follows the character's facing, as the collider's own offset does.
+            positionL[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x * character.transform.localScale.x - boxCollider2D.size.x / 2,
                                       this.transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y + offsetY + (hightY * i * HightVaule()));
             Debug.DrawRay(positionL[i], distanceL, Color.blue);
             hitL[i] = Physics2D.Raycast(positionL[i], distanceL, distanceL_, colliderLayer);
@@ -176,7 +176,7 @@ public class WallColliderCheck : MonoBehaviour
         float distanceR_ = rayDistance;
         for (int i = 0; i < 3; i++)
         {
-            positionR[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x + boxCollider2D.size.x / 2,
+            positionR[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x * character.transform.localScale.x + boxCollider2D.size.x / 2,
                                       this.transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y + offsetY + (hightY * i * HightVaule()));
             Debug.DrawRay(positionR[i], distanceR, Color.blue);
             hitR[i] = Physics2D.Raycast(positionR[i], distanceR, distanceR_, colliderLayer);
@@ -299,7 +299,7 @@ public class WallColliderCheck : MonoBehaviour
         float distanceAL_ = airWallJumpRayDistance;
         for (int i = 0; i < 3; i++)
         {
-            _airPositionL[i] = new Vector2(this.transform.position.x - boxCollider2D.offset.x - boxCollider2D.size.x / 2,
+            _airPositionL[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x * character.transform.localScale.x - boxCollider2D.size.x / 2,
                                       this.transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y + offsetY + ((hightY + _addAirJumpHightY) * i * HightVaule()));
             Debug.DrawRay(_airPositionL[i], distanceAL, Color.white);
             _airHitL[i] = Physics2D.Raycast(_airPositionL[i], distanceAL, distanceAL_, colliderLayer);
@@ -339,7 +339,7 @@ public class WallColliderCheck : MonoBehaviour
         float distanceAR_ = airWallJumpRayDistance;
         for (int i = 0; i < 3; i++)
         {
-            _airPositionR[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x + boxCollider2D.size.x / 2,
+            _airPositionR[i] = new Vector2(this.transform.position.x + boxCollider2D.offset.x * character.transform.localScale.x + boxCollider2D.size.x / 2,
                                       this.transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y + offsetY + ((hightY + _addAirJumpHightY) * i * HightVaule()));
             Debug.DrawRay(_airPositionR[i], distanceAR, Color.white);
             _airHitR[i] = Physics2D.Raycast(_airPositionR[i], distanceAR, distanceAR_, colliderLayer);

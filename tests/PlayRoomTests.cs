@@ -337,6 +337,26 @@ namespace Tests
             Assert.Equal(y, At.y, 3);
         }
 
+        [Fact]
+        public void WallHeadAndGroundRaysStartAtTheEdgesOfAnOffsetColliderOnEitherFacing()
+        {
+            Room();
+            // The body's box sits 1 behind the character: facing right it spans x - 1.5 to x - 0.5.
+            PlayRoom.Character.GetComponent<BoxCollider2D>().offset = new Vector2(-1f, 0f);
+            float wall = PlayRoom.RoomLeft + 2f;
+            Place(wall + 2.05f, 6f, 1);
+            Assert.True(Hero.LeftCollider && Hero.LeftClimb && Hero.LeftAirWallJump);
+            Place(wall + 0.5f, 1.5f, 1);
+            Assert.True(Hero.JumpUpColliderCollider);
+
+            // Facing left it spans x + 0.5 to x + 1.5.
+            Hold(KeyCode.A, 1);
+            Place(wall - 2.05f, 6f, 1);
+            Assert.True(Hero.RightCollider && Hero.RightClimb && Hero.RightAirWallJump);
+            Place(PlayRoom.RoomLeft + 12.5f, 3.8f, 1);
+            Assert.False(Hero.Ground);
+        }
+
         [Theory]
         [InlineData(0.5f, 1f, false, MovementStates.Hurt_Back, 3f)]
         [InlineData(0.5f, -1f, false, MovementStates.Hurt, 3f)]

@@ -1564,10 +1564,9 @@ namespace SolratroAdventure
 
 
             // Each probe starts at the bottom edge of the box collider (centre y minus half height
-            // plus offset) and casts _groundCheckDistance downward against groundLayer only. The
-            // middle ray ignores localScale on the offset while the side rays multiply offset.x by
-            // localScale.x, so the side rays follow the facing flip.
-            Vector2 middlePoint = new Vector2(transform.position.x + boxCollider2D.offset.x, transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y);
+            // plus offset) and casts _groundCheckDistance downward against groundLayer only. All
+            // rays multiply offset.x by localScale.x, so they follow the facing flip.
+            Vector2 middlePoint = new Vector2(transform.position.x + (boxCollider2D.offset.x * transform.localScale.x), transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y);
 
             Vector2 middleTargetPoint = Vector2.down * _groundCheckDistance;
 
