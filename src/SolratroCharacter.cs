@@ -673,9 +673,9 @@ public class SolratroCharacter : Character
         //这里解除受伤状态，所以需要使用没跳跃时可以解除的条件，而不是没着陆时可以解除的条件
         if (_isHurt && JumpUpColliderCollider)
         {
-            // The invincibility end is scheduled through SolratroWait, not Invoke, so this cancel
-            // finds nothing to stop.
-            CancelInvoke("CancelInvincibleState");
+            // The pending end of the knockback is stopped, so that CancelCharaterHurtFun runs only
+            // once, here.
+            CancelInvoke("CancelCharaterHurtFun");
             CancelCharaterHurtFun();
 
         }

@@ -418,6 +418,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AHurtCancelledEarlyEndsOnceAndTheNextHurtKeepsItsInvincibility()
+        {
+            Room();
+            float spikes = GameObject.Find("Spikes").transform.position.x;
+            Place(spikes - 0.6f, 1.2f, 1);
+            Assert.True(Hero.Hurting);
+            Hero.JumpUpColliderCollider = true;
+            Hero.CancelHurtState();
+            Assert.False(Hero.Hurting);
+            Place(spikes - 4f, 1.2f, 70);
+            Assert.False(Hero.Invincible);
+            Place(spikes - 0.6f, 1.2f, 1);
+            int health = Hero.HealthPoint;
+            Frames(30);
+            Assert.Equal(health, Hero.HealthPoint);
+        }
+
+        [Fact]
         public void StompingFromAboveDamagesTheEnemyAndBouncesButNotFromBelowItsTop()
         {
             Room();

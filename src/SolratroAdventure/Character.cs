@@ -1247,9 +1247,9 @@ namespace SolratroAdventure
 
                     if(MovementState == CharacterStates.MovementStates.ClimbPre)
                     {
-                        // When hurt with HurtStillClimbMode on, this grip block is skipped, so the
+                        // When hurt with HurtStillClimbMode off, this grip block is skipped, so the
                         // character falls under the gravity scale it already has.
-                        if(_isHurt == false || _isHurtStillClimb == false)
+                        if(_isHurt == false || _isHurtStillClimb == true)
                         {
                             // Clamping the vertical speed to 0 or more and using gravity 0 keeps
                             // the body stuck to the wall without sliding. An upward speed is kept.
@@ -1261,7 +1261,7 @@ namespace SolratroAdventure
 
                     if (MovementState == CharacterStates.MovementStates.Climbing)
                     {
-                       if (_isHurt == false || _isHurtStillClimb == false)
+                       if (_isHurt == false || _isHurtStillClimb == true)
                        {
                           rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, Mathf.Max(0, VelocityY()));
                               rigidbody2D.gravityScale = 0;
