@@ -208,10 +208,13 @@ public class TransferPoint : ItemScript
             if (_switchDefaultBackgroundMusicIndex != -1)
             PlayerPrefs.SetInt("DefaultBackgroundMusic", _switchDefaultBackgroundMusicIndex);
             //摄像机区域
-            PlayerPrefs.SetFloat("SceneRelifeCameraAreaTop", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().TopBoundary);
-            PlayerPrefs.SetFloat("SceneRelifeCameraAreaBottom", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().BottomBoundary);
-            PlayerPrefs.SetFloat("SceneRelifeCameraAreaLeft", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().LeftBoundary);
-            PlayerPrefs.SetFloat("SceneRelifeCameraAreaRight", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().RightBoundary);
+            if (_cameraMoveObj != null)
+            {
+                PlayerPrefs.SetFloat("SceneRelifeCameraAreaTop", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().TopBoundary);
+                PlayerPrefs.SetFloat("SceneRelifeCameraAreaBottom", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().BottomBoundary);
+                PlayerPrefs.SetFloat("SceneRelifeCameraAreaLeft", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().LeftBoundary);
+                PlayerPrefs.SetFloat("SceneRelifeCameraAreaRight", _cameraMoveObj.GetComponent<ProCamera2DTriggerBoundaries>().RightBoundary);
+            }
         }
 
     }

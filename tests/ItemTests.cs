@@ -182,7 +182,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TransferPointLetsGoInTheAirAndKeepsTheSavedMusicWhenItSwitchesNone()
+        public void TransferPointLetsGoInTheAirAndKeepsTheSavedMusicAndCameraAreaWhenItHasNone()
         {
             Start(2);
             Frames(30);
@@ -190,6 +190,7 @@ namespace Tests
             Use("TestDemo1Door");
             GameObject transfer = StandAt("TransferPoint");
             Scenes.Set(transfer.GetComponentInChildren<TransferPoint>(), "_switchDefaultBackgroundMusicIndex", -1);
+            Scenes.Set(transfer.GetComponentInChildren<TransferPoint>(), "_cameraMoveObj", null);
             Assert.NotNull(Me.eventEnter);
             Press(KeyCode.K);
             Frames(6);
