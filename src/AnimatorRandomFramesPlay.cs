@@ -17,9 +17,9 @@ public class AnimatorRandomFramesPlay : MonoBehaviour
     {
         if (RandomMode)
         {
-            // The time argument of Play is normalized (0 to 1), but the range here is frames, so
-            // most values fall past the clip's end. Needs a clip playing on layer 0.
-            animator.Play(animator.GetCurrentAnimatorClipInfo(0)[0].clip.name, 0, Random.Range(0f, animator.GetCurrentAnimatorClipInfo(0)[0].clip.frameRate * animator.GetCurrentAnimatorClipInfo(0)[0].clip.length));
+            // The time argument of Play is normalized (0 to 1), so a random point of the clip is a
+            // value in that range. Needs a clip playing on layer 0.
+            animator.Play(animator.GetCurrentAnimatorClipInfo(0)[0].clip.name, 0, Random.Range(0f, 1f));
         }
             
     }

@@ -201,9 +201,10 @@ namespace Tests
             Assert.NotNull(Me.eventEnter);
 
             PlayerPrefs.SetInt("DefaultBackgroundMusic", 1);
+            PlayerPrefs.SetFloat("SceneRelifeCameraAreaLeft", 7f);
             Press(KeyCode.W);
             Assert.Equal("D_2_TransferPoint", PlayerPrefs.GetString("ScenecheckPointName"));
-            Assert.Equal(1, PlayerPrefs.GetInt("DefaultBackgroundMusic"));
+            Assert.Equal((1, 7f), (PlayerPrefs.GetInt("DefaultBackgroundMusic"), PlayerPrefs.GetFloat("SceneRelifeCameraAreaLeft")));
             Frames(130);
             Assert.True(Audio("BGM_Room").isPlaying);
         }
@@ -255,6 +256,7 @@ namespace Tests
         public void LevelHelpersDoWhatTheirCodeSays()
         {
             Start(2);
+            Assert.InRange(GameObject.Find("FlickerLamp").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime, 0f, 1f);
             GameObject dip = GameObject.Find("DipPlatform");
             GameObject panel = GameObject.Find("GroundPanel");
             GameObject crate = GameObject.Find("Crate");
