@@ -135,6 +135,34 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStickEdgesKeepToTheirOwnDirectionAndTheStickUpEntersTheTransferPoint()
+        {
+            Room();
+            SolratroInput input = Singleton<SolratroInput>.Instance;
+            Commands.Plug("xbox", System.IO.TextWriter.Null);
+            Commands.Stick(Vector2.down, System.IO.TextWriter.Null);
+            Frames(1);
+            Assert.True(input.DownKeyDown());
+            Assert.False(input.UpKeyUp());
+            Commands.Stick(Vector2.zero, System.IO.TextWriter.Null);
+            Frames(1);
+            Commands.Stick(Vector2.up, System.IO.TextWriter.Null);
+            Frames(1);
+            Assert.False(input.DownKeyUp());
+            Commands.Stick(Vector2.zero, System.IO.TextWriter.Null);
+            Frames(2);
+
+            Singleton<ItemActionGroupSystem>.Instance.ItemFunction("D_002", Hero);
+            Place(GameObject.Find("TestDemo1Door").transform.position.x, 1.2f, 3);
+            Press(KeyCode.F);
+            Commands.SendEvent("CharacterAnim", "RecoverGetItem", System.IO.TextWriter.Null);
+            Place(GameObject.Find("TransferPoint").transform.position.x, 1.2f, 3);
+            Commands.Stick(Vector2.up, System.IO.TextWriter.Null);
+            Frames(1);
+            Assert.False(PlayRoom.Character.GetComponent<SolratroAdventure.CharacterController>().ControllerEnable);
+        }
+
+        [Fact]
         public void JumpIsLowerOnAShortPressAndTheDoubleJumpIsSpentUntilLanding()
         {
             Room();
@@ -170,6 +198,29 @@ namespace Tests
             Hold(KeyCode.K, 2);
             Assert.True(Body.velocity.y < rising);
             Assert.False(Hero.DoubleJump);
+        }
+
+        [Fact]
+        public void EachActionRunsOnceWithTheCharacterLookedUpByTheControllerAndAfterTheYKey()
+        {
+            Start(2);
+            // Unassigned in the inspector, the character is looked up on enable and again at Start.
+            var controller = PlayRoom.Character.GetComponent<SolratroAdventure.CharacterController>();
+            Scenes.Set(controller, "character", null);
+            controller.enabled = false;
+            controller.enabled = true;
+            Frames(10);
+            Place(GameObject.Find("MopItem").transform.position.x, 1.2f, 3);
+            Press(KeyCode.F);
+            Commands.SendEvent("CharacterAnim", "RecoverGetItem", System.IO.TextWriter.Null);
+            Frames(2);
+
+            // Dropping a weapon takes Use held for 1 s.
+            Hold(KeyCode.F, 45);
+            Assert.Equal("Mop", Hero.WeaponName);
+            Press(KeyCode.Y);
+            Hold(KeyCode.F, 45);
+            Assert.Equal("Mop", Hero.WeaponName);
         }
 
         [Fact]
@@ -286,6 +337,26 @@ namespace Tests
             Assert.Equal(y, At.y, 3);
         }
 
+        [Fact]
+        public void WallHeadAndGroundRaysStartAtTheEdgesOfAnOffsetColliderOnEitherFacing()
+        {
+            Room();
+            // The body's box sits 1 behind the character: facing right it spans x - 1.5 to x - 0.5.
+            PlayRoom.Character.GetComponent<BoxCollider2D>().offset = new Vector2(-1f, 0f);
+            float wall = PlayRoom.RoomLeft + 2f;
+            Place(wall + 2.05f, 6f, 1);
+            Assert.True(Hero.LeftCollider && Hero.LeftClimb && Hero.LeftAirWallJump);
+            Place(wall + 0.5f, 1.5f, 1);
+            Assert.True(Hero.JumpUpColliderCollider);
+
+            // Facing left it spans x + 0.5 to x + 1.5.
+            Hold(KeyCode.A, 1);
+            Place(wall - 2.05f, 6f, 1);
+            Assert.True(Hero.RightCollider && Hero.RightClimb && Hero.RightAirWallJump);
+            Place(PlayRoom.RoomLeft + 12.5f, 3.8f, 1);
+            Assert.False(Hero.Ground);
+        }
+
         [Theory]
         [InlineData(0.5f, 1f, false, MovementStates.Hurt_Back, 3f)]
         [InlineData(0.5f, -1f, false, MovementStates.Hurt, 3f)]
@@ -344,6 +415,24 @@ namespace Tests
             Assert.False(Hero.Invincible);
             Assert.True(Hero.hurtCollider2Ds[0].enabled);
             Assert.False(GameObject.Find("CharacterAnim").GetComponent<Animator>().GetBool("isHurt"));
+        }
+
+        [Fact]
+        public void AHurtCancelledEarlyEndsOnceAndTheNextHurtKeepsItsInvincibility()
+        {
+            Room();
+            float spikes = GameObject.Find("Spikes").transform.position.x;
+            Place(spikes - 0.6f, 1.2f, 1);
+            Assert.True(Hero.Hurting);
+            Hero.JumpUpColliderCollider = true;
+            Hero.CancelHurtState();
+            Assert.False(Hero.Hurting);
+            Place(spikes - 4f, 1.2f, 70);
+            Assert.False(Hero.Invincible);
+            Place(spikes - 0.6f, 1.2f, 1);
+            int health = Hero.HealthPoint;
+            Frames(30);
+            Assert.Equal(health, Hero.HealthPoint);
         }
 
         [Fact]

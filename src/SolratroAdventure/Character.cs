@@ -1247,9 +1247,9 @@ namespace SolratroAdventure
 
                     if(MovementState == CharacterStates.MovementStates.ClimbPre)
                     {
-                        // When hurt with HurtStillClimbMode on, this grip block is skipped, so the
+                        // When hurt with HurtStillClimbMode off, this grip block is skipped, so the
                         // character falls under the gravity scale it already has.
-                        if(_isHurt == false || _isHurtStillClimb == false)
+                        if(_isHurt == false || _isHurtStillClimb == true)
                         {
                             // Clamping the vertical speed to 0 or more and using gravity 0 keeps
                             // the body stuck to the wall without sliding. An upward speed is kept.
@@ -1261,7 +1261,7 @@ namespace SolratroAdventure
 
                     if (MovementState == CharacterStates.MovementStates.Climbing)
                     {
-                       if (_isHurt == false || _isHurtStillClimb == false)
+                       if (_isHurt == false || _isHurtStillClimb == true)
                        {
                           rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, Mathf.Max(0, VelocityY()));
                               rigidbody2D.gravityScale = 0;
@@ -1564,10 +1564,9 @@ namespace SolratroAdventure
 
 
             // Each probe starts at the bottom edge of the box collider (centre y minus half height
-            // plus offset) and casts _groundCheckDistance downward against groundLayer only. The
-            // middle ray ignores localScale on the offset while the side rays multiply offset.x by
-            // localScale.x, so the side rays follow the facing flip.
-            Vector2 middlePoint = new Vector2(transform.position.x + boxCollider2D.offset.x, transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y);
+            // plus offset) and casts _groundCheckDistance downward against groundLayer only. All
+            // rays multiply offset.x by localScale.x, so they follow the facing flip.
+            Vector2 middlePoint = new Vector2(transform.position.x + (boxCollider2D.offset.x * transform.localScale.x), transform.position.y - boxCollider2D.size.y / 2 + boxCollider2D.offset.y);
 
             Vector2 middleTargetPoint = Vector2.down * _groundCheckDistance;
 
