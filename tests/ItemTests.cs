@@ -19,23 +19,6 @@ namespace Tests
 
         private static ItemActionGroupSystem Items => Singleton<ItemActionGroupSystem>.Instance;
 
-        /// <summary>Puts the player on the floor at the named object and lets the triggers meet.</summary>
-        private static GameObject StandAt(string name)
-        {
-            GameObject target = GameObject.Find(name);
-            PlayRoom.Character.transform.position = new Vector3(target.transform.position.x, 1.2f, 0f);
-            Frames(3);
-            return target;
-        }
-
-        /// <summary>Use at the named object, then the pickup pose ends (its clip's event).</summary>
-        private static void Use(string name)
-        {
-            StandAt(name);
-            Press(KeyCode.F);
-            PlayRoom.Character.transform.Find("CharacterAnim").SendMessage("RecoverGetItem");
-        }
-
         [Fact]
         public void PickedUpItemsCountAndStayTakenAfterAReload()
         {

@@ -153,9 +153,7 @@ namespace Tests
             Frames(2);
 
             Singleton<ItemActionGroupSystem>.Instance.ItemFunction("D_002", Hero);
-            Place(GameObject.Find("TestDemo1Door").transform.position.x, 1.2f, 3);
-            Press(KeyCode.F);
-            Commands.SendEvent("CharacterAnim", "RecoverGetItem", System.IO.TextWriter.Null);
+            Use("TestDemo1Door");
             Place(GameObject.Find("TransferPoint").transform.position.x, 1.2f, 3);
             Commands.Stick(Vector2.up, System.IO.TextWriter.Null);
             Frames(1);
@@ -210,9 +208,7 @@ namespace Tests
             controller.enabled = false;
             controller.enabled = true;
             Frames(10);
-            Place(GameObject.Find("MopItem").transform.position.x, 1.2f, 3);
-            Press(KeyCode.F);
-            Commands.SendEvent("CharacterAnim", "RecoverGetItem", System.IO.TextWriter.Null);
+            Use("MopItem");
             Frames(2);
 
             // Dropping a weapon takes Use held for 1 s.

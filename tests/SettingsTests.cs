@@ -23,6 +23,16 @@ namespace Tests
             window = Object.FindObjectOfType<SettingScript>().transform;
         }
 
+        /// <summary>The saved screen size set to WIDTH*HEIGHT in place of 1920*1080, then the settings window on its View tab.</summary>
+        private void OpenViewWithSavedSize(string width, string height)
+        {
+            Start(1);
+            string file = Path.Combine(DataPath, "Set", "Resolution.json");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("1920", width).Replace("1080", height));
+            OpenSettings();
+            Press(KeyCode.E, KeyCode.E);
+        }
+
         private T Get<T>(string path) where T : Component => window.Find(path).GetComponent<T>();
 
         private string Text(string path) => Get<TextMeshProUGUI>(path).text;
@@ -170,11 +180,8 @@ namespace Tests
         [Fact]
         public void ResolutionStartsFromTheScreenAndMapsBothWays()
         {
-            Start(1);
-            string file = Path.Combine(DataPath, "Set", "Resolution.json");
-            File.WriteAllText(file, File.ReadAllText(file).Replace("1920", "960").Replace("1080", "540"));
-            OpenSettings();
-            Press(KeyCode.E, KeyCode.E, KeyCode.Return);
+            OpenViewWithSavedSize("960", "540");
+            Press(KeyCode.Return);
             Assert.Equal("960*540", Text("View/Resolution/Value"));
 
             Press(KeyCode.D);
@@ -188,11 +195,7 @@ namespace Tests
         [Fact]
         public void AScreenSizeTheMenuDoesNotListIsKeptWhenTheWindowOpensAndCloses()
         {
-            Start(1);
-            string file = Path.Combine(DataPath, "Set", "Resolution.json");
-            File.WriteAllText(file, File.ReadAllText(file).Replace("1920", "1280").Replace("1080", "720"));
-            OpenSettings();
-            Press(KeyCode.E, KeyCode.E);
+            OpenViewWithSavedSize("1280", "720");
             Assert.Equal("1280*720", Text("View/Resolution/Value"));
             Press(KeyCode.Escape);
 
