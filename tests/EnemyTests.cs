@@ -1,4 +1,4 @@
-// Issue 7: enemies, thrown props and the enemy room (J16-J21), through scene 2 as the player program builds it.
+// Enemies, thrown props and the enemy room, through scene 2 as the player program builds it.
 using System.Collections.Generic;
 using System.Linq;
 using Com.LuisPedroFonseca.ProCamera2D;

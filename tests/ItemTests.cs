@@ -1,5 +1,5 @@
-// Issue 9: items and pickups (J24), interactables (J25), the D_1 restore (J26), level helpers (J27),
-// music and sound (J28), through scene 2 as the player program builds it.
+// Items and pickups, interactables, the D_1 restore, level helpers,
+// music and sound, through scene 2 as the player program builds it.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Issue 5: the player character in scene 2 as the player program builds it: HUD (J9), input (J10),
-// movement (J11), hurt and stomp (J12), defeat and respawn (J13), item modifiers (J15), and the rules
+// The player character in scene 2 as the player program builds it: HUD, input,
+// movement, hurt and stomp, defeat and respawn, item modifiers, and the rules
 // they rest on (jump conditions, hurt directions, damage modes, climb stamina, dash flags, respawn).
 using System.Linq;
 using Com.LuisPedroFonseca.ProCamera2D;

@@ -1,5 +1,5 @@
-// Issue 4: the settings window (J3-J7) opened from the main menu of scene 1, and the state menu in
-// scene 2 (J8), through the prefabs as Resources loads them.
+// The settings window opened from the main menu of scene 1, and the state menu in
+// scene 2, through the prefabs as Resources loads them.
 using System.IO;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 3: the boot scene (J1) and the main menu (J2), through the scenes the player program builds.
+// The boot scene and the main menu, through the scenes the player program builds.
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// Issue 8: the dialogue (J22) and the text lookups (J23), through scene 2 as the player program builds it.
+// The dialogue and the text lookups, through scene 2 as the player program builds it.
 using System.IO;
 using Player;
 using SolratroAdventure.Controller;

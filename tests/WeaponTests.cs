@@ -1,4 +1,4 @@
-// Issue 6: the weapons in scene 2 as the player program builds it (J14, with J12's hit feedback): an
+// The weapons in scene 2 as the player program builds it (with the hit feedback of hurt and stomp): an
 // attack sequence on the training dummy, the drop-and-pick-up round trip, durability down to breaking
 // and the fallback, and the damage parts by mode. Animation events are sent as the animator would.
 using System.Linq;
