@@ -1,4 +1,4 @@
-// Build index 2, the play room: the player character and the room (issue "The play room"), then
+// Build index 2, the play room: the player character and the room, then
 // the weapons, the enemies, the dialogue and the items and interactables, each in its own file.
 using UnityEngine;
 

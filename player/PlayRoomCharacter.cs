@@ -1,4 +1,4 @@
-// Scene 2, issue 5: the room (floor, a wall to climb, a slope, a one-way platform, spikes), the
+// Scene 2: the room (floor, a wall to climb, a slope, a one-way platform, spikes), the
 // player character wired as SolratroCharacter and its helpers read it, and the HUD. The character
 // starts at x 0; the room's own things stand from x 26 to 58 (RoomLeft), between the weapon pickups and the story; the floor runs under the
 // whole play room.

@@ -1,4 +1,4 @@
-// Scene 2, the enemies (issue 7): the cleaner owl, the bull and the ramming bull, an enemy room with
+// Scene 2, the enemies: the cleaner owl, the bull and the ramming bull, an enemy room with
 // the zombie pig and pig G, and the zombie goat with its four ammo pools, each wired as its scripts
 // read it. They stand on their own stretch of ground right of the room, apart from each other.
 using Com.LuisPedroFonseca.ProCamera2D;
@@ -65,7 +65,7 @@ namespace Player
             Goat = BuildGoat(new Vector3(205f, 0.8f, 0f));
         }
 
-        // ---- the cleaner owl (J18) ----
+        // ---- the cleaner owl ----
 
         private static GameObject BuildOwl(Vector3 position)
         {
@@ -158,7 +158,7 @@ namespace Player
             return bucket;
         }
 
-        // ---- the bull and the ramming bull (J17) ----
+        // ---- the bull and the ramming bull ----
 
         private static GameObject BuildBull(string name, Vector3 position, bool ramming)
         {
@@ -260,7 +260,7 @@ namespace Player
             "Hurt", "Hurt_Hurt", "Strike", "Strike_Hurt", "Defeat", "HurtWhite",
         };
 
-        // ---- the zombie pig and pig G (J19) ----
+        // ---- the zombie pig and pig G ----
 
         private static GameObject BuildPig(string name, Vector3 position, bool dashing)
         {
@@ -300,7 +300,7 @@ namespace Player
             "Hurt", "Defeat", "HurtWhite",
         };
 
-        // ---- the zombie goat with its thrown props (J20) ----
+        // ---- the zombie goat with its thrown props ----
 
         private static GameObject BuildGoat(Vector3 position)
         {
@@ -339,7 +339,7 @@ namespace Player
             return goat;
         }
 
-        // ---- the enemy room (J21) ----
+        // ---- the enemy room ----
 
         private static GameObject BuildEnemyRoom(Vector3 centre, Vector3 size, params GameObject[] enemies)
         {

@@ -1,4 +1,4 @@
-// Scene 2, issue 9: the item system with its pickups (honey pomelo tea, key cards, coins), the
+// Scene 2: the item system with its pickups (honey pomelo tea, key cards, coins), the
 // interactables (switch, TestDemo1 door and transfer point, reset, checkpoint), the D_1 restore,
 // music and sound, and one of each level helper. They stand in their own stretch left of the room,
 // each interactable with its key icon and action icon group.

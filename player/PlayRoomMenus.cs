@@ -1,4 +1,4 @@
-// Build index 2, the pause menus (issue "Settings window ... and the pause menu"): the manager that
+// Build index 2, the pause menus: the manager that
 // opens the state menu on Tab and the options on Escape. The windows themselves are the prefabs
 // "MenuWin/UI_Mode1Menu" and "NewSettingWin/Setting" that SettingManager instantiates under "Canvas".
 using UnityEngine;

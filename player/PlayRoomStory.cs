@@ -1,4 +1,4 @@
-// Build index 2, the dialogue (issue "Dialogue and text lookups"): the story window under its own
+// Build index 2, the dialogue: the story window under its own
 // canvas, wired as StoryTextSystem reads it; SkillDataBase; and the story triggers with what they are
 // wired to, in a row of their own past the room's other objects: an EnterStoryTrigger, two NPCs talked
 // to with Use (TalkTrigger + TalkStoryTrigger, and a QuickModeStoryTrigger), Demo0225Story_01 (walk

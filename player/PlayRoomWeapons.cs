@@ -1,4 +1,4 @@
-// Scene 2, the weapons (issue "Weapons"): the character's weapon lists, the Baguette in hand, the item
+// Scene 2, the weapons: the character's weapon lists, the Baguette in hand, the item
 // manager that drops and picks up weapons, a pickup of each other weapon on the floor right of the
 // start, so that every weapon can be equipped with the Use key, a training dummy to hit, and between the
 // story triggers and the enemies a wall that stands while no main weapon is held (WeaponCheckCollider).
