@@ -152,7 +152,7 @@ namespace Player
             Set(wall, "offsetY", 0.1f);
             Set(wall, "hightY", 2f);
             Set(wall, "_isCheckUpCollider", true);
-            Set(wall, "character", (Character)character);
+            Set(wall, "character", character);
             wall.AirWallJumpMode = true;
 
             // At the feet, inside the body's box: it looks for ground ahead and measures the slope under it.
@@ -161,7 +161,7 @@ namespace Player
             var slope = slopeCheck.AddComponent<SlopeCheck>();
             Set(slope, "slopCheckDistance", 0.5f);
             Set(slope, "layerMask", (LayerMask)GroundMask);
-            Set(slope, "character", (Character)character);
+            Set(slope, "character", character);
             Set(character, "collider2Ds", new Collider2D[] { box, edge, slopeCheck.GetComponent<CapsuleCollider2D>() });
 
             // The stomp box: on while falling; an enemy's hurt box under it takes 1 and bounces the player.
@@ -173,7 +173,7 @@ namespace Player
             treadBox.size = new Vector2(1f, 2.4f);
             var treadWeapon = tread.AddComponent<JumpTreadWeaponScript>();
             Set(treadWeapon, "rigidbody2D", body);
-            Set(treadWeapon, "character", (Character)character);
+            Set(treadWeapon, "character", character);
             Set(treadWeapon, "boxCollider2D", new[] { treadBox });
             Set(treadWeapon, "hitSound", new[] { RoomSound("JumpTreadHit") });
             var treadHit = tread.AddComponent<HitScript>();
@@ -196,16 +196,16 @@ namespace Player
             baseAnimator.runtimeAnimatorController = controller;
             var script = anim.AddComponent<SolratroCharacterAnimationScript>();
             Set(script, "baseAnimator", baseAnimator);
-            Set(script, "character", (Character)character);
+            Set(script, "character", character);
             GameObject parts = RoomThing("Parts", anim, anim.transform.position);
             foreach (string part in new[] { "head", "chest", "legs", "feet", "face", "neck", "backA", "backB", "emote", "tailAnimator" })
             {
                 Set(script, part, RoomThing(part, parts, parts.transform.position).AddComponent<Animator>());
             }
             var fixer = anim.AddComponent<SolratroAnimatiorGetItemFixed>();
-            Set(fixer, "character", (Character)character);
+            Set(fixer, "character", character);
             Set(fixer, "animator", baseAnimator);
-            Set(anim.AddComponent<CharacterAnimationRecover>(), "character", (Character)character);
+            Set(anim.AddComponent<CharacterAnimationRecover>(), "character", character);
         }
 
         static partial void BuildHud()
