@@ -4,12 +4,12 @@ public static class Vector2Extension
 {     
     public static Vector2 Rotate( this Vector2 v, float degrees ) 
 	{         
-        float cos = Mathf.Sin( degrees * Mathf.Deg2Rad );         
-        float sin = Mathf.Cos( degrees * Mathf.Deg2Rad );          
+        float sin = Mathf.Sin( degrees * Mathf.Deg2Rad );         
+        float cos = Mathf.Cos( degrees * Mathf.Deg2Rad );          
         float tx = v.x;         
         float ty = v.y;         
 
-        return new Vector2( sin * tx - cos * ty, cos * tx + sin * ty);     
+        return new Vector2( cos * tx - sin * ty, sin * tx + cos * ty);     
     } 
 
     /// <summary>
