@@ -122,27 +122,27 @@ public class InitializationScenesScript : Singleton<InitializationScenesScript>
     /// If the slot has no JSON yet, the Resources default is written there; otherwise the field is
     /// replaced with the loaded copy.
     /// </summary>
-    private void LoadSkill(string s)
+    private void LoadSkill(string dataPathFix)
     {
-        var value = "Skill";
+        var dataName = "Skill";
         _playerData_Skill_00_ScriptableObject =
-            Resources.Load("Scriptable/Data/00_Prologue/00_Prologue_" + value) as PlayerDataScriptableObject;
+            Resources.Load("Scriptable/Data/00_Prologue/00_Prologue_" + dataName) as PlayerDataScriptableObject;
 
-        if (!File.Exists(filePath + @"/PlayerData/Data" + s +
-                         "/Data_" + value + ".json"))
+        if (!File.Exists(filePath + @"/PlayerData/Data" + dataPathFix +
+                         "/Data_" + dataName + ".json"))
         {
-            MonoBehaviour.print(s + value);
+            MonoBehaviour.print(dataPathFix + dataName);
             SaveWithJson.Instance.SaveToJson_Code(_playerData_Skill_00_ScriptableObject,
-                filePath + @"/PlayerData/Data" + s +
-                "/Data_" + value + ".json");
+                filePath + @"/PlayerData/Data" + dataPathFix +
+                "/Data_" + dataName + ".json");
         }
         else
         {
             MonoBehaviour.print("保存到新目录了");
             _playerData_Skill_00_ScriptableObject =
                 SaveWithJson.Instance.LoadFromJsonFile_Code<PlayerDataScriptableObject>(filePath + @"/PlayerData/Data" +
-                    s +
-                    "/Data_" + value + ".json");
+                    dataPathFix +
+                    "/Data_" + dataName + ".json");
         }
     }
 
@@ -150,53 +150,53 @@ public class InitializationScenesScript : Singleton<InitializationScenesScript>
     /// Same pattern as LoadSkill: write the Resources default on first run, otherwise take the
     /// slot's saved JSON.
     /// </summary>
-    private void LoadItem(string s)
+    private void LoadItem(string dataPathFix)
     {
-        var value = "Item";
+        var dataName = "Item";
         _playerData_Item_ScriptableObject =
             Resources.Load("Scriptable/Item/Item Action Scriptable Object") as ItemActionScriptableObject;
 
-        if (!File.Exists(filePath + @"/PlayerData/Data" + s +
-                         "/Data_" + value + ".json"))
+        if (!File.Exists(filePath + @"/PlayerData/Data" + dataPathFix +
+                         "/Data_" + dataName + ".json"))
         {
-            MonoBehaviour.print(s + value);
+            MonoBehaviour.print(dataPathFix + dataName);
             SaveWithJson.Instance.SaveToJson_Code(_playerData_Item_ScriptableObject,
-                filePath + @"/PlayerData/Data" + s +
-                "/Data_" + value + ".json");
+                filePath + @"/PlayerData/Data" + dataPathFix +
+                "/Data_" + dataName + ".json");
         }
         else
         {
             MonoBehaviour.print("保存到新目录了");
             _playerData_Item_ScriptableObject =
                 SaveWithJson.Instance.LoadFromJsonFile_Code<ItemActionScriptableObject>(filePath +
-                    @"/PlayerData/Data" + s + "/Data_" + value + ".json");
+                    @"/PlayerData/Data" + dataPathFix + "/Data_" + dataName + ".json");
         }
     }
 
     /// <summary>
     /// Same pattern again, applied to the weapon data.
     /// </summary>
-    private void LoadWeapon(string s)
+    private void LoadWeapon(string dataPathFix)
     {
-        var value = "Weapon";
+        var dataName = "Weapon";
         _playerData_Weapon_00_ScriptableObject =
-            Resources.Load("Scriptable/Data/00_Prologue/00_Prologue_" + value) as PlayerDataScriptableObject;
+            Resources.Load("Scriptable/Data/00_Prologue/00_Prologue_" + dataName) as PlayerDataScriptableObject;
 
-        if (!File.Exists(filePath + @"/PlayerData/Data" + s +
-                         "/Data_" + value + ".json"))
+        if (!File.Exists(filePath + @"/PlayerData/Data" + dataPathFix +
+                         "/Data_" + dataName + ".json"))
         {
-            MonoBehaviour.print(s + value);
+            MonoBehaviour.print(dataPathFix + dataName);
             SaveWithJson.Instance.SaveToJson_Code(_playerData_Weapon_00_ScriptableObject,
-                filePath + @"/PlayerData/Data" + s +
-                "/Data_" + value + ".json");
+                filePath + @"/PlayerData/Data" + dataPathFix +
+                "/Data_" + dataName + ".json");
         }
         else
         {
             MonoBehaviour.print("保存到新目录了");
             _playerData_Weapon_00_ScriptableObject =
                 SaveWithJson.Instance.LoadFromJsonFile_Code<PlayerDataScriptableObject>(filePath + @"/PlayerData/Data" +
-                    s +
-                    "/Data_" + value + ".json");
+                    dataPathFix +
+                    "/Data_" + dataName + ".json");
         }
     }
 

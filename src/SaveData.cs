@@ -93,85 +93,85 @@ public class SaveData : Singleton<SaveData>
     //保存存档
     public void GameSaveDate(PlayerDataScriptableObject value,string _information)
     {
-        string _fileName = "";
+        string dataPathFix = "";
         // PlayerPrefs.GetInt returns 0 when "DataNumber" is unset, so slot X is the default.
-        // Values outside 0 to 2 leave _fileName empty and the path becomes
+        // Values outside 0 to 2 leave dataPathFix empty and the path becomes
         // "Data/Data_<information>.json".
         switch (PlayerPrefs.GetInt("DataNumber"))
         {
             case 0:
-                _fileName = "X";
+                dataPathFix = "X";
                 break;
             case 1:
-                _fileName = "Y";
+                dataPathFix = "Y";
                 break;
             case 2:
-                _fileName = "Z";
+                dataPathFix = "Z";
                 break;
         }
 
         // Slot data goes through the _Code save path, unlike the settings files, so it must be
         // read back with LoadFromJsonFile_Code.
-        SaveWithJson.Instance.SaveToJson_Code(value, Application.persistentDataPath + "/PlayerData/Data"+_fileName+"/Data_"+_information+".json");
+        SaveWithJson.Instance.SaveToJson_Code(value, Application.persistentDataPath + "/PlayerData/Data"+dataPathFix+"/Data_"+_information+".json");
     }
     public PlayerDataScriptableObject LoadSaveDate(string _information)
     {
-        string _fileName = "";
+        string dataPathFix = "";
         // This slot mapping must match GameSaveDate exactly or loads read a different folder than
         // saves wrote.
         switch (PlayerPrefs.GetInt("DataNumber"))
         {
             case 0:
-                _fileName = "X";
+                dataPathFix = "X";
                 break;
             case 1:
-                _fileName = "Y";
+                dataPathFix = "Y";
                 break;
             case 2:
-                _fileName = "Z";
+                dataPathFix = "Z";
                 break;
         }
-        return SaveWithJson.Instance.LoadFromJsonFile_Code<PlayerDataScriptableObject>(Application.persistentDataPath + "/PlayerData/Data"+_fileName + "/Data_" + _information + ".json");
+        return SaveWithJson.Instance.LoadFromJsonFile_Code<PlayerDataScriptableObject>(Application.persistentDataPath + "/PlayerData/Data"+dataPathFix + "/Data_" + _information + ".json");
     }
 
     public void GameSaveItemDate(ItemActionScriptableObject value)
     {
-        string _fileName = "";
+        string dataPathFix = "";
         switch (PlayerPrefs.GetInt("DataNumber"))
         {
             case 0:
-                _fileName = "X";
+                dataPathFix = "X";
                 break;
             case 1:
-                _fileName = "Y";
+                dataPathFix = "Y";
                 break;
             case 2:
-                _fileName = "Z";
+                dataPathFix = "Z";
                 break;
         }
         
-        SaveWithJson.Instance.SaveToJson_Code(value, Application.persistentDataPath + "/PlayerData/Data"+_fileName+"/Data_Item.json");
+        SaveWithJson.Instance.SaveToJson_Code(value, Application.persistentDataPath + "/PlayerData/Data"+dataPathFix+"/Data_Item.json");
     }
     /// <summary>
     /// _information is not used; the item file is always Data_Item.json in the current slot.
     /// </summary>
     public ItemActionScriptableObject LoadSaveItemDate(string _information)
     {
-        string _fileName = "";
+        string dataPathFix = "";
         switch (PlayerPrefs.GetInt("DataNumber"))
         {
             case 0:
-                _fileName = "X";
+                dataPathFix = "X";
                 break;
             case 1:
-                _fileName = "Y";
+                dataPathFix = "Y";
                 break;
             case 2:
-                _fileName = "Z";
+                dataPathFix = "Z";
                 break;
         }
 
-        return SaveWithJson.Instance.LoadFromJsonFile_Code<ItemActionScriptableObject>(Application.persistentDataPath + "/PlayerData/Data"+_fileName+"/Data_Item.json");
+        return SaveWithJson.Instance.LoadFromJsonFile_Code<ItemActionScriptableObject>(Application.persistentDataPath + "/PlayerData/Data"+dataPathFix+"/Data_Item.json");
     }
 
     /// <summary>
