@@ -22,7 +22,7 @@ public class ActionIconcTypeScript : MonoBehaviour
     {
         // Enum value 0 disables the animator. SwitchIcon still runs afterwards, but its Play call
         // then has no visible effect.
-        if (_iconcType == 0)
+        if (_iconcType == IconcType.Null)
         {
             _iconAnimator.enabled = false;
         }

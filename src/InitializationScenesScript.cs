@@ -320,10 +320,10 @@ public class InitializationScenesScript : Singleton<InitializationScenesScript>
     {
         switch (GameSetScriptableObject.Language)
         {
-            case 0: //中文
+            case (int)Language.简体中文: //中文
                 path += "CH";
                 break;
-            case 1: //美国英文
+            case (int)Language.English: //美国英文
                 path += "EN";
                 break;
         }

@@ -88,7 +88,7 @@ public class InputKeyGamePadCheck : Singleton<InputKeyGamePadCheck>
 
             // KeyCode values from 330 (JoystickButton0) up are gamepad buttons; anything lower
             // counts as keyboard or mouse.
-            if (keycode_ >= 330)
+            if (keycode_ >= (int)KeyCode.JoystickButton0)
             {
                 if (_isUseKey)
                 {

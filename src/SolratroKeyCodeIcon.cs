@@ -76,7 +76,7 @@ public class SolratroKeyCodeIcon : MonoBehaviour
     {
 
         // 如果传入值有对应Sprite意味着可以按
-        if (_iconSO.sprites[iconNumber] != null&& iconNumber!=27)
+        if (_iconSO.sprites[iconNumber] != null&& iconNumber!=(int)KeyCode.Escape)
         {
             return true;
         }

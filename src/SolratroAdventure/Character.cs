@@ -942,7 +942,7 @@ namespace SolratroAdventure
             {
                 _dropPreTime = 0;
 
-                Singleton<ItemManager>.Instance.CreateNewItemChapter_1(this, 1);
+                Singleton<ItemManager>.Instance.CreateNewItemChapter_1(this, (int)WeaponMainAndSub.Main);
 
                 // AddMainAttackEvent(0) resets the main attack after the weapon has been dropped.
                 GetComponent<Character>().AddMainAttackEvent(0);
