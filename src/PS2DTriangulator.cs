@@ -113,8 +113,8 @@ public class PS2DTriangulator
 		float A = 0.0f; //  設面積為零。 
 		for (int p = n - 1, q = 0; q < n; p = q++) 
 		{ 
-			Vector2 pPoint = (Vector2)m_points[p]; // 把List的 p arg丟進來。 
-			Vector2 qPoint = (Vector2)m_points[q]; // 把List的 q arg丟進來。 
+			Vector2 pPoint = m_points[p]; // 把List的 p arg丟進來。 
+			Vector2 qPoint = m_points[q]; // 把List的 q arg丟進來。 
 			A += pPoint.x * qPoint.y - qPoint.x * pPoint.y; // A = A + (p * q) - (q * p) 
 		}
 		return A * 0.5f; // 如果正值代表逆時針 
@@ -125,9 +125,9 @@ public class PS2DTriangulator
 	private bool Snip(int u, int v, int w, int n, int[] V) // 檢查u、v、w能否剪成一個三角形，由Triangulate呼叫 
 	{		
 		int p;
-		Vector2 A = (Vector2)m_points[V[u]]; // 把u丟進來 
-		Vector2 B = (Vector2)m_points[V[v]]; // 把v丟進來 
-		Vector2 C = (Vector2)m_points[V[w]]; // 把w丟進來 
+		Vector2 A = m_points[V[u]]; // 把u丟進來 
+		Vector2 B = m_points[V[v]]; // 把v丟進來 
+		Vector2 C = m_points[V[w]]; // 把w丟進來 
 
 		// Rejects collinear corners (zero cross product) and reflex corners (negative cross
 		// product).
@@ -140,7 +140,7 @@ public class PS2DTriangulator
 		{ // 如果p < n的話，呼叫InsideTriangle 
 			if ((p != u) && (p != v) && (p != w)) 
 			{
-				Vector2 P = (Vector2)m_points[V[p]]; // 把p丟進來 
+				Vector2 P = m_points[V[p]]; // 把p丟進來 
 				if (InsideTriangle(A, B, C, P)) 
 				{ // 檢查三角形內是否有點回傳值 
 					return false; // 有點在裡面，不能剪 
