@@ -10,15 +10,15 @@ public class DumbbellsPool : BasePool<BaseAmmo> {
     }
 
     protected override BaseAmmo OnCreatePoolItem() {
-        BaseAmmo book = base.OnCreatePoolItem();
+        BaseAmmo dumbbell = base.OnCreatePoolItem();
 
         // The closure keeps this exact instance, so each dumbbell always releases into the pool
         // that created it.
-        book.SetDeactivateAction(a => {
-            Release(book);
+        dumbbell.SetDeactivateAction(a => {
+            Release(dumbbell);
         });
 
-        return book;
+        return dumbbell;
     }
 
     protected override void OnGetPoolItem(BaseAmmo ammo) {

@@ -10,14 +10,14 @@ public class DurianPool : BasePool<BaseAmmo> {
     }
 
     protected override BaseAmmo OnCreatePoolItem() {
-        BaseAmmo book = base.OnCreatePoolItem();
+        BaseAmmo durian = base.OnCreatePoolItem();
 
         // Each durian releases itself into the pool that created it.
-        book.SetDeactivateAction(a => {
-            Release(book);
+        durian.SetDeactivateAction(a => {
+            Release(durian);
         });
 
-        return book;
+        return durian;
     }
 
     protected override void OnGetPoolItem(BaseAmmo ammo) {

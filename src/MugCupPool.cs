@@ -10,15 +10,15 @@ public class MugCupPool : BasePool<BaseAmmo> {
     }
 
     protected override BaseAmmo OnCreatePoolItem() {
-        BaseAmmo book = base.OnCreatePoolItem();
+        BaseAmmo mugCup = base.OnCreatePoolItem();
 
         // The callback captures this instance, so it always releases the same mug it was created
         // with.
-        book.SetDeactivateAction(a => {
-            Release(book);
+        mugCup.SetDeactivateAction(a => {
+            Release(mugCup);
         });
 
-        return book;
+        return mugCup;
     }
 
     protected override void OnGetPoolItem(BaseAmmo ammo) {
