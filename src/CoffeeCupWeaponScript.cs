@@ -177,11 +177,11 @@ public class CoffeeCupWeaponScript : SolratroBaseWeaponScript
     {
         for (int i = 0; i < _coffeeWaterBallCreateCount; i++)
         {
-            GameObject gameObject = Instantiate(_coffeeWaterBallObj, CoffeeWaterBallGroup.transform.position, Quaternion.identity);
-            gameObject.transform.parent = CoffeeWaterBallGroup.transform;
+            GameObject waterBall = Instantiate(_coffeeWaterBallObj, CoffeeWaterBallGroup.transform.position, Quaternion.identity);
+            waterBall.transform.parent = CoffeeWaterBallGroup.transform;
             // The character must already be set up here, since each drop copies its item manager.
-            gameObject.GetComponent<CoffeeWaterBallScript>().characterItemManager = character.characterItemManager;
-            gameObject.SetActive(true);
+            waterBall.GetComponent<CoffeeWaterBallScript>().characterItemManager = character.characterItemManager;
+            waterBall.SetActive(true);
         }
     }
 
