@@ -305,31 +305,31 @@ public class MopWeaponScript : SolratroBaseWeaponScript
     {
         // hitEffects[0] is the default for any other hitID. Int Random.Range(0, 2) gives 0 or 1,
         // and (4, 6) gives 4 or 5.
-        GameObject TempObj = hitEffects[0];
+        GameObject hitEffect = hitEffects[0];
 
         try
         {
             switch (hitID)
             {
                 case 1:
-                    TempObj = hitEffects[Random.Range(0, 2)];
+                    hitEffect = hitEffects[Random.Range(0, 2)];
                     break;
 
                 case 2:
-                    TempObj = hitEffects[3];
+                    hitEffect = hitEffects[3];
                     break;
 
                 case 11:
-                    TempObj = hitEffects[Random.Range(4, 6)];
+                    hitEffect = hitEffects[Random.Range(4, 6)];
                     break;
 
                 case 12:
-                    TempObj = hitEffects[7];
+                    hitEffect = hitEffects[7];
                     break;
             }
 
-            Singleton<StrikeFXPoolSpawner>.Instance.Spawn(TempObj.GetComponent<Animator>().runtimeAnimatorController,
-                gameObject, otherGameObject, setHitScriptOption, GetLight2D(TempObj));
+            Singleton<StrikeFXPoolSpawner>.Instance.Spawn(hitEffect.GetComponent<Animator>().runtimeAnimatorController,
+                gameObject, otherGameObject, setHitScriptOption, GetLight2D(hitEffect));
         }
         catch { }
     }
