@@ -10,11 +10,11 @@ public class StrikeFXScript : MonoBehaviour
     /// Takes the Animator from this object each call and swaps its controller, so one pooled prefab
     /// can play different strikes.
     /// </summary>
-    public void SetAnimator(RuntimeAnimatorController strikeAnimatorSprite, StrikeFXPoolScript strikeFXPoolScript)
+    public void SetAnimator(RuntimeAnimatorController runtimeAnimatorController, StrikeFXPoolScript strikeFXPoolScript)
     {
         _strikeAnimatorSprite = GetComponent<Animator>();
         _strikeFXPoolScript = strikeFXPoolScript;
-        _strikeAnimatorSprite.runtimeAnimatorController = strikeAnimatorSprite;
+        _strikeAnimatorSprite.runtimeAnimatorController = runtimeAnimatorController;
     }
     /// <summary>
     /// Return happens only through OnDisable; disabling by any other means also sends the object
