@@ -47,7 +47,7 @@ public class BasePoolSpawner<T, K, E> : MonoBehaviour where T : BasePool<K> wher
         
     }
 
-    public virtual void Spawn(int dirdection, CharacterItemManager characterItemManager, GameObject gameObject) {
+    public virtual void Spawn(int dirdection, CharacterItemManager characterItemManager, GameObject createObject) {
         
     }
 
