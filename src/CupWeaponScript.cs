@@ -103,7 +103,7 @@ public class CupWeaponScript : SolratroBaseWeaponScript
                 if (part == 0 && !character.Attacking && character.MovementState != CharacterStates.MovementStates.Attack_A1)
                 {
                     if (character.WeaponState[WeaponAnimID] == CharacterStates.MovementStates.NoAttack ||
-                        character.WeaponState[WeaponAnimID] == 0)
+                        character.WeaponState[WeaponAnimID] == CharacterStates.MovementStates.Null)
                     {
                         if (wasReleasedThisFrame)
                         {
