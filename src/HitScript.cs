@@ -17,7 +17,7 @@ public class HitScript : MonoBehaviour
     private bool hitRotation = true;
 
     public GameObject targetScript;
-    BaseWeaponScript weaponHit;
+    BaseWeaponScript weapon;
 
     [SerializeField]
     AttackTarget attackTarget;
@@ -64,9 +64,9 @@ public class HitScript : MonoBehaviour
     {
         try
         {
-            // Each lookup is wrapped on its own, so a missing targetScript leaves weaponHit null
+            // Each lookup is wrapped on its own, so a missing targetScript leaves weapon null
             // and the serialized damageCountMode unchanged.
-            weaponHit = targetScript.GetComponent<BaseWeaponScript>();
+            weapon = targetScript.GetComponent<BaseWeaponScript>();
         }
         catch { }
         try
@@ -80,7 +80,7 @@ public class HitScript : MonoBehaviour
     {
         try
         {
-            weaponHit.HitEffect(hitModeID, gameObject, otherGameObject, SetHitScriptOption());
+            weapon.HitEffect(hitModeID, gameObject, otherGameObject, SetHitScriptOption());
         }
         catch
         {
@@ -109,14 +109,14 @@ public class HitScript : MonoBehaviour
 
     public void JumpTread(float jumpTreadForce)
     {
-        weaponHit.JumpTread(jumpTreadForce);
+        weapon.JumpTread(jumpTreadForce);
     }
 
     public void HitSound()
     {
         try
         {
-            weaponHit.HitSound(hitSoundID);
+            weapon.HitSound(hitSoundID);
         }
         catch
         {
@@ -150,7 +150,7 @@ public class HitScript : MonoBehaviour
         try
         {
             // Cast truncates: a weapon damage of 3 with a magnification of 1.5 gives 4.
-            return (int)(weaponHit.HitDamagePart1(hitModeID) * damageMagnification);
+            return (int)(weapon.HitDamagePart1(hitModeID) * damageMagnification);
         }
         catch 
         {
@@ -164,13 +164,13 @@ public class HitScript : MonoBehaviour
     {
         // With no weapon parts 2 and 3 add nothing, as a weapon's own defaults do, so the hit
         // deals part 1's fallback alone.
-        if (weaponHit == null) return 0;
-        return(int)(weaponHit.HitDamagePart2(hitModeID) * damageMagnification);
+        if (weapon == null) return 0;
+        return(int)(weapon.HitDamagePart2(hitModeID) * damageMagnification);
     }
     public int HitDamagePart3()
     {
-        if (weaponHit == null) return 0;
-        return (int)(weaponHit.HitDamagePart3(hitModeID) * damageMagnification);
+        if (weapon == null) return 0;
+        return (int)(weapon.HitDamagePart3(hitModeID) * damageMagnification);
     }
 
     /// <summary>
