@@ -46,7 +46,7 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
         if (TestMode)
         {
             PassivityItemFunctionD_001();
-            PassivityItemFunctionD_002_To_D_006();
+            PassivityItemFunctionD_002_To_D_007();
         }
 
     }
@@ -315,10 +315,10 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// 如果列表里刚好是1或以上，启动它们
     /// </summary>
-    public void PassivityItemFunctionD_002_To_D_006()
+    public void PassivityItemFunctionD_002_To_D_007()
     {
         print("当前述职：");
-        // Checks D_002 to D_007 despite the method name; a missing ID reads -1 and is skipped.
+        // Checks D_002 to D_007; a missing ID reads -1 and is skipped.
         for (int i = 2; i <= 7; i++)
         {
             if (SelectDataForIDGetValue("D_00" + i) > 0)
