@@ -25,11 +25,11 @@ public class BaseItem : MonoBehaviour
     /// <summary>
     /// Linear search that returns the first matching index, or -1 when the string is absent.
     /// </summary>
-    protected virtual int GetIDIndexForString(string index)
+    protected virtual int GetIDIndexForString(string itemID)
     {
         for(int i = 0; i < Singleton<InitializationScenesScript>.Instance.PlayerData_Item_ScriptableObject.item_ID.Length; i++)
         {
-            if(Singleton<InitializationScenesScript>.Instance.PlayerData_Item_ScriptableObject.item_ID[i] == index)
+            if(Singleton<InitializationScenesScript>.Instance.PlayerData_Item_ScriptableObject.item_ID[i] == itemID)
             {
                 return i;
             }

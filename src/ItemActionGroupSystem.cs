@@ -91,12 +91,12 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// Returns -1 when the ID is absent; callers that index with it directly throw IndexOutOfRange.
     /// </summary>
-    public int SelectDataForIDGetIndex(string value)
+    public int SelectDataForIDGetIndex(string itemID)
     {
 
         for (int i = 0; i < itemActionScriptableObject.item_ID.Length; i++)
         {
-            if (itemActionScriptableObject.item_ID[i] == value)
+            if (itemActionScriptableObject.item_ID[i] == itemID)
             {
                 print("查找结果" + "\nID：" + itemActionScriptableObject.item_ID[i] + "\n名称：" + itemActionScriptableObject.item_Name[i] + "\n数值：" + itemActionScriptableObject.item_Vaule[i] + "\n模式：" + itemActionScriptableObject.item_Type[i]);
                 return i;
@@ -107,40 +107,40 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// Every matching entry is updated and saved, so duplicate IDs each trigger a save.
     /// </summary>
-    public void UpdateVauleForIDGetIndex(string value, int value2)
+    public void UpdateVauleForIDGetIndex(string itemID, int value)
     {
 
         for (int i = 0; i < itemActionScriptableObject.item_ID.Length; i++)
         {
-            if (itemActionScriptableObject.item_ID[i] == value)
+            if (itemActionScriptableObject.item_ID[i] == itemID)
             {
                 print("查找结果" + "\nID：" + itemActionScriptableObject.item_ID[i] + "\n名称：" + itemActionScriptableObject.item_Name[i] + "\n数值：" + itemActionScriptableObject.item_Vaule[i] + "\n模式：" + itemActionScriptableObject.item_Type[i]);
-                itemActionScriptableObject.item_Vaule[i] = value2;
+                itemActionScriptableObject.item_Vaule[i] = value;
                 SaveDataButton();
             }
         }
 
     }
-    public void UpdateShowItemForIDGetIndex(string value, bool value2)
+    public void UpdateShowItemForIDGetIndex(string itemID, bool value)
     {
 
         for (int i = 0; i < itemActionScriptableObject.item_ID.Length; i++)
         {
-            if (itemActionScriptableObject.item_ID[i] == value)
+            if (itemActionScriptableObject.item_ID[i] == itemID)
             {
                 print("查找结果" + "\nID：" + itemActionScriptableObject.item_ID[i] + "\n名称：" + itemActionScriptableObject.item_Name[i] + "\n数值：" + itemActionScriptableObject.item_Vaule[i] + "\n模式：" + itemActionScriptableObject.item_Type[i]);
-                itemActionScriptableObject._isShowItem[i] = value2;
+                itemActionScriptableObject._isShowItem[i] = value;
                 SaveDataButton();
             }
         }
 
     }
-    public bool SelectShowItemForIDGetIndex(string value)
+    public bool SelectShowItemForIDGetIndex(string itemID)
     {
 
         for (int i = 0; i < itemActionScriptableObject.item_ID.Length; i++)
         {
-            if (itemActionScriptableObject.item_ID[i] == value)
+            if (itemActionScriptableObject.item_ID[i] == itemID)
             {
                 print("查找结果" + "\nID：" + itemActionScriptableObject.item_ID[i] + "\n名称：" + itemActionScriptableObject.item_Name[i] + "\n数值：" + itemActionScriptableObject.item_Vaule[i] + "\n模式：" + itemActionScriptableObject.item_Type[i]);
                 return itemActionScriptableObject._isShowItem[i];
@@ -151,12 +151,12 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// -1 is returned both for a missing ID and for an item reset to -1.
     /// </summary>
-    public int SelectDataForIDGetValue(string value)
+    public int SelectDataForIDGetValue(string itemID)
     {
 
         for (int i = 0; i < itemActionScriptableObject.item_ID.Length; i++)
         {
-            if (itemActionScriptableObject.item_ID[i] == value)
+            if (itemActionScriptableObject.item_ID[i] == itemID)
             {
                 return itemActionScriptableObject.item_Vaule[i];
             }
@@ -166,11 +166,11 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// Does not save; callers must call SaveDataButton themselves.
     /// </summary>
-    public void SelectDataForIDSetValue(string value_str, int vaule)
+    public void SelectDataForIDSetValue(string itemID, int vaule)
     {
         for (int i = 0; i < itemActionScriptableObject.item_ID.Length; i++)
         {
-            if (itemActionScriptableObject.item_ID[i] == value_str)
+            if (itemActionScriptableObject.item_ID[i] == itemID)
             {
                 itemActionScriptableObject.item_Vaule[i] = vaule;
             }
@@ -181,53 +181,53 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// 标记道具为已收集并显示
     /// </summary>
-    public void ItemCollects(string index)
+    public void ItemCollects(string itemID)
     {
-        itemActionScriptableObject._isCollection[SelectDataForIDGetIndex(index)] = true;
-        itemActionScriptableObject._isShowItem[SelectDataForIDGetIndex(index)] = true;
+        itemActionScriptableObject._isCollection[SelectDataForIDGetIndex(itemID)] = true;
+        itemActionScriptableObject._isShowItem[SelectDataForIDGetIndex(itemID)] = true;
     }
     /// <summary>
     /// 扫描道具功能
     /// </summary>
-    /// <param name="index"></param>
+    /// <param name="itemID"></param>
     /// <param name="character"></param>
-    public void ItemFunction(string index, SolratroAdventure.Character character)
+    public void ItemFunction(string itemID, SolratroAdventure.Character character)
     {
 
         // Only IDs starting with 'D' are dispatched; an empty string is skipped.
-        if (index.Length > 0 && index[0] == 'D')
+        if (itemID.Length > 0 && itemID[0] == 'D')
         {
             print("第一个道具");
-            ItemFunctionD(index, character);
+            ItemFunctionD(itemID, character);
         }
     }
-    public void ItemFunctionD(string index, SolratroAdventure.Character character)
+    public void ItemFunctionD(string itemID, SolratroAdventure.Character character)
     {
-        switch (index)
+        switch (itemID)
         {
             case "D_001":
-                ItemFunctionD_001(index, character);
+                ItemFunctionD_001(itemID, character);
                 break;
             case "D_002":
-                ItemFunctionD_002_To_D_007(index, character);
+                ItemFunctionD_002_To_D_007(itemID, character);
                 break;
             case "D_003":
-                ItemFunctionD_002_To_D_007(index, character);
+                ItemFunctionD_002_To_D_007(itemID, character);
                 break;
             case "D_004":
-                ItemFunctionD_002_To_D_007(index, character);
+                ItemFunctionD_002_To_D_007(itemID, character);
                 break;
             case "D_005":
-                ItemFunctionD_002_To_D_007(index, character);
+                ItemFunctionD_002_To_D_007(itemID, character);
                 break;
             case "D_006":
-                ItemFunctionD_002_To_D_007(index, character);
+                ItemFunctionD_002_To_D_007(itemID, character);
                 break;
             case "D_007":
-                ItemFunctionD_002_To_D_007(index, character);
+                ItemFunctionD_002_To_D_007(itemID, character);
                 break;
             case "D_008":
-                StartCoroutine(ItemFunctionD_008(index, character));
+                StartCoroutine(ItemFunctionD_008(itemID, character));
                 break;
             default:
                 break;
@@ -238,21 +238,21 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// 启动“蜂蜜柚子茶”的收集逻辑
     /// </summary>
-    public void ItemFunctionD_001(string index, SolratroAdventure.Character character)
+    public void ItemFunctionD_001(string itemID, SolratroAdventure.Character character)
     {
-        ItemCollects(index);
+        ItemCollects(itemID);
 
-        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] == -1)
+        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] == -1)
         {
-            itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] += 2;
+            itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] += 2;
         }
         else
         {
-            itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] += 1;
+            itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] += 1;
         }
 
-        print("当前蜂蜜柚子茶(测试)的持有数量为：" + itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)]);
-        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] % 3 == 0)
+        print("当前蜂蜜柚子茶(测试)的持有数量为：" + itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)]);
+        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] % 3 == 0)
         {
             if (character.MaxHealthPoint < 10)
             {
@@ -269,13 +269,13 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// <summary>
     /// An uncollected value, 0 or the -1 of a new game, becomes 1.
     /// </summary>
-    public void ItemFunctionD_002_To_D_007(string index, SolratroAdventure.Character character)
+    public void ItemFunctionD_002_To_D_007(string itemID, SolratroAdventure.Character character)
     {
-        ItemCollects(index);
+        ItemCollects(itemID);
 
-        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] <= 0)
+        if (itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] <= 0)
         {
-            itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] = 1;
+            itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] = 1;
         }
 
         SaveDataButton();
@@ -284,19 +284,19 @@ public class ItemActionGroupSystem : Singleton<ItemActionGroupSystem>
     /// A coroutine only so the assignment can be yielded; it counts up from -1 the same way as
     /// D_001 and saves after one frame.
     /// </summary>
-    public IEnumerator ItemFunctionD_008(string index, SolratroAdventure.Character character)
+    public IEnumerator ItemFunctionD_008(string itemID, SolratroAdventure.Character character)
     {
-        ItemCollects(index);
+        ItemCollects(itemID);
 
 
-        int indexVaule = itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)];
+        int indexVaule = itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)];
         if (indexVaule == -1)
         {
-            yield return itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] = indexVaule + 2;
+            yield return itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] = indexVaule + 2;
         }
         else
         {
-            yield return itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(index)] = indexVaule + 1;
+            yield return itemActionScriptableObject.item_Vaule[SelectDataForIDGetIndex(itemID)] = indexVaule + 1;
         }
         SaveDataButton();
 
