@@ -126,11 +126,11 @@ public class EnemyRoom_ActiveAndClear_Base_Script : MonoBehaviour
         print("房间内已经没有剩余敌人");
     }
 
-    private void SetAirWallGroup(bool index)
+    private void SetAirWallGroup(bool active)
     {
         for (int i = 0; i < _airWallGroup.Length; i++)
         {
-            _airWallGroup[i].SetActive(index);
+            _airWallGroup[i].SetActive(active);
         }
     }
 
