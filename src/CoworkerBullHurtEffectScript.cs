@@ -11,8 +11,7 @@ public class CoworkerBullHurtEffectScript : MonoBehaviour
 
     private void Start()
     {
-        BaseHurtScript characterHurtScript = GetComponent<BaseHurtScript>();
-        characterHurtScript.FailEffectCollider2D += EffectShow;
+        GetComponent<BaseHurtScript>().FailEffectCollider2D += EffectShow;
     }
 
     private void EffectShow(Collider2D collider2D)
