@@ -54,20 +54,20 @@ public class UIBasicScript : Singleton<UIBasicScript>
    private void UIImage_Changed(int _id)
    {
       image.sprite = storyHeadImageScriptableObject._headImage[_id].GetComponent<Image>().sprite;
-      Animator gloria = null;
+      Animator animator = null;
       // The catch only covers the Animator lookup; a portrait without an Animator yields null and
       // leaves the current controller in place.
       try
       {
-         gloria = storyHeadImageScriptableObject._headImage[_id].GetComponent<Animator>();
+         animator = storyHeadImageScriptableObject._headImage[_id].GetComponent<Animator>();
       }
       catch
       {
          print("物体没有动画");
       }
-      if (gloria != null)
+      if (animator != null)
       {
-         image.GetComponent<Animator>().runtimeAnimatorController = gloria.runtimeAnimatorController;
+         image.GetComponent<Animator>().runtimeAnimatorController = animator.runtimeAnimatorController;
       }
    }
     

@@ -23,40 +23,40 @@
         {
             // Pads to two digits, so 7 shows as "07/18" and 12 as "12/18"; values of 100 or more
             // are printed unpadded.
-            int gloria = Singleton<ItemActionGroupSystem>.Instance.SelectDataForIDGetValue("D_001");
-            string gloria2 = "";
-            if (gloria < 10)
+            int teaCount = Singleton<ItemActionGroupSystem>.Instance.SelectDataForIDGetValue("D_001");
+            string teaText = "";
+            if (teaCount < 10)
             {
-                gloria2 = $"0{gloria}";
+                teaText = $"0{teaCount}";
 
             }
             else
             {
-                gloria2 = $"{gloria}";
+                teaText = $"{teaCount}";
             }
-            teaUI.text = $"{gloria2}/18";
+            teaUI.text = $"{teaText}/18";
         }
 
         void ShowCoin()
         {
             // Pads to three digits: 5 shows as "005/600", 42 as "042/600", 600 as "600/600". A
             // negative count falls into the two-zero branch.
-            int gloria = Singleton<ItemActionGroupSystem>.Instance.SelectDataForIDGetValue("D_008");
-            string gloria2 = "";
-            if (gloria < 100 && gloria >= 10)
+            int coinCount = Singleton<ItemActionGroupSystem>.Instance.SelectDataForIDGetValue("D_008");
+            string coinText = "";
+            if (coinCount < 100 && coinCount >= 10)
             {
-                gloria2 = $"0{gloria}";
+                coinText = $"0{coinCount}";
 
             }
-            else if (gloria < 10)
+            else if (coinCount < 10)
             {
-                gloria2 = $"00{gloria}";
+                coinText = $"00{coinCount}";
 
             }
             else
             {
-                gloria2 = $"{gloria}";
+                coinText = $"{coinCount}";
             }
-            coinUI.text = $"{gloria2}/600";
+            coinUI.text = $"{coinText}/600";
         }
     }
