@@ -379,7 +379,7 @@ public class SoundSettingMenuScript : BaseSettingMenuScript
 
     private void ChangedInformationText(int id)
     {
-        SolratroToolsTextType textString = textMesh.GetComponent<SolratroToolsTextType>();
+        SolratroToolsTextType textType = textMesh.GetComponent<SolratroToolsTextType>();
         // Whatever path types the text, the mouse compares against the row shown.
         mouseKey = id;
 
@@ -388,16 +388,16 @@ public class SoundSettingMenuScript : BaseSettingMenuScript
             case 0:
                 // Help text is typed out at 0.02 per character; ids outside 0 to 3 leave it
                 // unchanged.
-                textString.TextType(Information0(), 0.02f, true);
+                textType.TextType(Information0(), 0.02f, true);
                 break;
             case 1:
-                textString.TextType(Information1(), 0.02f, true);
+                textType.TextType(Information1(), 0.02f, true);
                 break;
             case 2:
-                textString.TextType(Information2(), 0.02f, true);
+                textType.TextType(Information2(), 0.02f, true);
                 break;
             case 3:
-                textString.TextType(Information3(), 0.02f, true);
+                textType.TextType(Information3(), 0.02f, true);
                 break;
         }
     }

@@ -484,26 +484,26 @@ public class ViewSettingMenuScript : BaseSettingMenuScript
 
     private void ChangedInformationText(int id)
     {
-        SolratroToolsTextType textString = textMesh.GetComponent<SolratroToolsTextType>();
+        SolratroToolsTextType textType = textMesh.GetComponent<SolratroToolsTextType>();
         // Whatever path types the text, the mouse compares against the row shown.
         mouseKey = id;
 
         switch (id)
         {
             case 0:
-                textString.TextType(Information0(), 0.02f, true);
+                textType.TextType(Information0(), 0.02f, true);
                 break;
             case 1:
-                textString.TextType(Information1(), 0.02f, true);
+                textType.TextType(Information1(), 0.02f, true);
                 break;
             case 2:
-                textString.TextType(Information2(), 0.02f, true);
+                textType.TextType(Information2(), 0.02f, true);
                 break;
             case 3:
-                textString.TextType(Information3(), 0.02f, true);
+                textType.TextType(Information3(), 0.02f, true);
                 break;
             case 4:
-                textString.TextType(Information4(), 0.02f, true);
+                textType.TextType(Information4(), 0.02f, true);
                 break;
         }
     }
