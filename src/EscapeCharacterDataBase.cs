@@ -288,7 +288,7 @@ public class EscapeCharacterDataBase : Singleton<EscapeCharacterDataBase>
     /// </summary>
     private string Lilys_Virtual_Concert_Tickets()
     {
-        return Singleton<ItemActionGroupSystem>.Instance.itemActionScriptableObject.item_Vaule[(int)Singleton<ItemActionGroupSystem>.Instance.SelectDataForIDGetIndex("1_010")].ToString();
+        return Singleton<ItemActionGroupSystem>.Instance.itemActionScriptableObject.item_Vaule[Singleton<ItemActionGroupSystem>.Instance.SelectDataForIDGetIndex("1_010")].ToString();
     }
 
 

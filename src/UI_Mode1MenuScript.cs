@@ -51,7 +51,7 @@ public class UI_Mode1MenuScript : UI_ModeBaseMenuScript
 
     void Start()
     {
-        ((RectTransform)GetComponent<RectTransform>()).localScale = new Vector3(1,1,1);
+        GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
         print("刷新分辨率");
         
         // Each (page, slot) key may be added only once; running these again would throw on a
