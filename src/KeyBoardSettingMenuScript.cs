@@ -299,7 +299,6 @@ public class KeyBoardSettingMenuScript : BaseSettingMenuScript
             {//取得所有按鍵List
                 if (Input.GetKeyDown(key) && !Singleton<SolratroInput>.Instance.ReturnButton())
                 {
-                    KeyCode currentKey = key;
                     // The icon decides whether the pressed key is bindable. An unbindable Escape
                     // clears the slot to KeyCode.None instead.
                     bool keySetState = mouseClickObj.transform.Find("Image").GetComponent<SolratroKeyCodeIcon>().EnableIconNumber((int)key);//取得圖示是否可以被切換
@@ -308,9 +307,9 @@ public class KeyBoardSettingMenuScript : BaseSettingMenuScript
                     {
                         // secondMenuNumber is 1 to 3 here, so the column maps to array index 0 to
                         // 2.
-                        SaveInputDate(currentKey, solratroIconMode);//存取資料
+                        SaveInputDate(key, solratroIconMode);//存取資料
                     }
-                    else if (!keySetState && currentKey == KeyCode.Escape)//丟棄設定值
+                    else if (!keySetState && key == KeyCode.Escape)//丟棄設定值
                     {
                         SaveInputDate(KeyCode.None, solratroIconMode);//存取資料
                     }
