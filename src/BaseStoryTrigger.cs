@@ -96,7 +96,7 @@ public class BaseStoryTrigger : MonoBehaviour
         storyTextSystemValue.nameID = 0;
         storyTextSystemValue.textID = 0;
         storyTextSystemValue.soundID = 0;
-        storyTextSystemValue.absoluteStoryWindowPosition = 1;
+        storyTextSystemValue.absoluteStoryWindowPosition = (int)AbsoluteStoryWindowPosition.Up;
         Singleton<StoryTextSystem>.Instance.AbsolutePosition = true;
         storyTextSystemValue.autoText = false;
         storyTextSystemValue.winShake = false;

@@ -26,7 +26,7 @@ public class Demo0225Story_01 : EnterStoryTrigger
         storyTextSystemValue.nameID = 0;
         storyTextSystemValue.textID = 0;
         storyTextSystemValue.soundID = 0;
-        storyTextSystemValue.absoluteStoryWindowPosition = 1;
+        storyTextSystemValue.absoluteStoryWindowPosition = (int)AbsoluteStoryWindowPosition.Up;
         Singleton<StoryTextSystem>.Instance.AbsolutePosition = true;
         storyTextSystemValue.autoText = false;
         storyTextSystemValue.winShake = false;

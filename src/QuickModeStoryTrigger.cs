@@ -58,7 +58,7 @@ public class QuickModeStoryTrigger: TalkStoryTrigger
 
         //直接预设文本到相关处
         storyTextSystemValue.soundID = 0;
-        storyTextSystemValue.absoluteStoryWindowPosition = 1;
+        storyTextSystemValue.absoluteStoryWindowPosition = (int)AbsoluteStoryWindowPosition.Up;
         Singleton<StoryTextSystem>.Instance.AbsolutePosition = true;
         storyTextSystemValue.autoText = false;
         storyTextSystemValue.winShake = false;
