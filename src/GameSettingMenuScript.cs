@@ -102,19 +102,18 @@ public class GameSettingMenuScript : BaseSettingMenuScript
     {
         print(Language.English.ToString());
         // An unknown number is shown as its digits instead of a language name.
-        string lenguageSort = number switch
+        return number switch
         {
             0 => Language.简体中文.ToString(),
             1 => Language.English.ToString(),
             //无法匹配时默认返回方法
             _ => number.ToString(),
         };
-        return lenguageSort;
     }
     int LanguageToInt(string name)
     {
         // An unmatched name falls back to 0.
-        int number = name switch
+        return name switch
         {
             "简体中文" => 0,
             "English" => 1,
@@ -122,7 +121,6 @@ public class GameSettingMenuScript : BaseSettingMenuScript
             //无法匹配时默认返回方法
             _ => 0,
         };
-        return number;
     }
 
     //光标移动，里面修改光标记录数值
@@ -456,50 +454,45 @@ public class GameSettingMenuScript : BaseSettingMenuScript
     private string Information0()
     {
         // A Language value with no case shows an empty string.
-        string lenguageSort = Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
+        return Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
         {
             0 => "设置游戏语言",
             1 => "Change the language of the text in the game.",
             //无法匹配时默认返回方法
             _ => "",
         };
-
-        return lenguageSort;
     }
 
     private string Information1()
     {
-        string lenguageSort = Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
+        return Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
         {
             0 => "是否启用屏幕震动（未实装）。",
             1 => "Whether to enable screen shaking(Unimplemented).",
             //无法匹配时默认返回方法
             _ => "",
         };
-        return lenguageSort;
     }
 
     private string Information2()
     {
-        string lenguageSort = Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
+        return Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
         {
             0 => "是否启用屏幕闪烁（未实装）。",
             1 => "Whether to enable screen flashing(unimplemented).",
             //无法匹配时默认返回方法
             _ => "",
         };
-        return lenguageSort;
     }
 
     private string Information3()
     {
-        string lenguageSort = Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
+        return Singleton<InitializationScenesScript>.Instance.GameSetScriptableObject.Language switch
         {
             0 => "一些特殊行为和事件是否会触发手柄震动。",
             1 => "Whether certain actions and events\nwill trigger controller vibration.",
             //无法匹配时默认返回方法
             _ => "",
         };
-        return lenguageSort;
     }
 }
