@@ -63,8 +63,9 @@ public class BasePoolSpawner<T, K, E> : MonoBehaviour where T : BasePool<K> wher
         print(objectPrefabs.poolObjectPrefabs.Length);
         for (int i = 0; i < objectPrefabs.poolObjectPrefabs.Length; i++) {
             // Prefabs without a K component are skipped, so every entry gets a pool.
-            if (objectPrefabs.poolObjectPrefabs[i].GetComponent<K>() != null) {
-                ammoPrefabs.Add(objectPrefabs.poolObjectPrefabs[i].GetComponent<K>());
+            K pooled = objectPrefabs.poolObjectPrefabs[i].GetComponent<K>();
+            if (pooled != null) {
+                ammoPrefabs.Add(pooled);
             }
         }
 

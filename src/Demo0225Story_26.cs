@@ -50,7 +50,6 @@ public class Demo0225Story_26 : QuickModeStoryTrigger
 
         //直接预设文本到相关处
         storyTextSystemValue.soundID = 0;
-        // 1 maps to the Up position in SetAbsoluteStoryWindowPosition.
         storyTextSystemValue.absoluteStoryWindowPosition = (int)AbsoluteStoryWindowPosition.Up;
         Singleton<StoryTextSystem>.Instance.AbsolutePosition = true;
         storyTextSystemValue.autoText = false;

@@ -80,8 +80,8 @@ public class SolratroSoundVolumeSystem : MonoBehaviour
         }
         // OnDestroy removes these subscriptions again.
         soundVolumeManager = Singleton<SoundVolumeManager>.Instance;
-        Singleton<SoundVolumeManager>.Instance.saveVolumeData += LoadVolume;
-        Singleton<SoundVolumeManager>.Instance.setVolume += SetAudioSourceVolume;
+        soundVolumeManager.saveVolumeData += LoadVolume;
+        soundVolumeManager.setVolume += SetAudioSourceVolume;
     }
 
     private void OnDestroy()

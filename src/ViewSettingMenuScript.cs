@@ -369,8 +369,9 @@ public class ViewSettingMenuScript : BaseSettingMenuScript
         // 赋值
         // The label holds the live screen size until an arrow picks one of the two sizes, so a
         // size the menu does not list is kept as it is.
-        resolutionScriptableObject.resolutionX = int.Parse(text[0].text.Split('*')[0]);
-        resolutionScriptableObject.resolutionY = int.Parse(text[0].text.Split('*')[1]);
+        string[] size = text[0].text.Split('*');
+        resolutionScriptableObject.resolutionX = int.Parse(size[0]);
+        resolutionScriptableObject.resolutionY = int.Parse(size[1]);
         resolutionScriptableObject.FullScreen = toggle[0].isOn;
         resolutionScriptableObject.PostProcessing = toggle[1].isOn;
         resolutionScriptableObject.Light2D = toggle[2].isOn;

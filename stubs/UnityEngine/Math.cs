@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's value types: Vector2, Vector3, Vector4, Vector2Int, Vector3Int,
+// Stand-in for UnityEngine's value types: Vector2, Vector3, Vector4, Vector3Int,
 // Quaternion, Color, Rect, LayerMask, Mathf and Random (seeded the same at each engine reset, so that a
 // run of the player program or a test repeats).
 using System;
